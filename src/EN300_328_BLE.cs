@@ -1,0 +1,650 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+using Excel = Microsoft.Office.Interop.Excel;
+using Wd = Microsoft.Office.Interop.Word;
+
+using Microsoft.Office.Interop.Excel;
+using System.Threading;
+using System.Drawing;
+using Microsoft.Office.Core;
+
+namespace RadioCEReportMaker
+{
+    partial class EN300_328_BLE : ReportBase
+    {
+        RTapRadioReport.Conf config;
+        RTapRadioReport.PathInfo pathInfo;
+        RTapRadioReport.RowConf rowConf;
+        private MainWindow mainWnd;
+        private string WorTemplateFolder;
+        private string ExcelSource;
+
+        int chapterIndex = 0;
+        public struct CheckData
+        {
+            public bool Power1M;
+            public bool Power2M;
+        }
+        private string PHY_LE_1M_Title, PHY_LE_2M_Title;
+        private bool bPHY_LE_2M = false;
+        private CheckData checkData;
+
+        public EN300_328_BLE(MainWindow wnd)
+            : base(wnd)
+        {
+            this.mainWnd = wnd;
+            checkData = new CheckData();
+        }
+
+        public bool MakeReport(RTapRadioReport.PathInfo pathInfo,
+                                                RTapRadioReport.RowConf rowConf,
+                                                RTapRadioReport.Conf conf)
+        {
+            bool log = true;
+            //initialization
+            this.pathInfo = pathInfo;
+            this.rowConf = rowConf;
+            this.config = conf;
+            WorTemplateFolder = pathInfo.TemplatePath;
+            this.ExcelSource = pathInfo.WorksheetPath;
+            log = OpenExcel(this.ExcelSource);
+            if (!log) return log;
+
+            log = OpenWord(WorTemplateFolder + "\\HeaderFooter.docx");
+            // Excel is already open at this point, so it has to be closed here before returning,
+            // or the workbook would be left open.
+            if (!log) { this.CloseExcel(ExcelSource + "Temp"); return log; }
+
+            // The &= keeps Excel and Word closing even when the body fails, and the result stays
+            // false if any step failed.
+            log &= this.MakeReportBody();
+
+            log &= this.CloseExcel(ExcelSource + "Temp");
+            log &= this.CloseWord(pathInfo.WordOutputFile);
+
+            return log;
+        }
+
+#region Check Data
+        public bool CheckPowerData()
+        {
+            //////////////////////////
+            // power table
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets["328LE(1M)"];
+            Excel.Range r = (Excel.Range)sheet.Cells[13, "T"];
+            // A cell that holds text instead of a number leaves the flag at its previous value.
+            // The flag is neither cleared nor set by that case.
+            if (r.Value2 == null) checkData.Power1M = false;
+            else
+            {
+                if (r.Value2.GetType() == typeof(double))
+                {
+                    checkData.Power1M = true;
+                    // Value2 is boxed as a double, so it has to be unboxed as a double before any
+                    // narrowing. Unboxing it straight to float throws InvalidCastException.
+                    this.LogDebug(string.Format("{0:F3}", (float)r.Value2));
+                }
+            }
+
+            sheet = ExcelWorkbook.Sheets["328LE(2M)"];
+            r = (Excel.Range)sheet.Cells[13, "T"];
+            if (r.Value2 == null) checkData.Power2M = false;
+            else
+            {
+                if (r.Value2.GetType() == typeof(double))
+                {
+                    checkData.Power2M = true;
+                    this.LogDebug(string.Format("{0:F3}", (float)r.Value2));
+                }
+            }
+
+            // The check passes when either PHY has a numeric power value at T13, so a workbook
+            // that has only the 1M or only the 2M data still counts as usable.
+            return checkData.Power1M | checkData.Power2M;
+        }
+        public bool GetPower(ref List<string> tempList, ref List<string> lowList,
+                       ref List<string> midList, ref List<string> highList, ref string volt, string sheetName)
+        {
+            bool log = true;
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+
+            tempList.Clear(); lowList.Clear(); midList.Clear(); highList.Clear();
+            int offset = 0;
+
+            // Temperatures are read from rows 12, 14 and 16. Each measurement takes two rows, and
+            // the second row of each pair is read through the 13 + i terms in the loop below.
+            tempList.Add(GetCellString(sheet, 12 + offset, "D") + " " + GetCellString(sheet, 12 + offset, "E") + GetCellString(sheet, 12 + offset, "F"));
+            tempList.Add(GetCellString(sheet, 14 + offset, "D") + " " + GetCellString(sheet, 14 + offset, "E") + GetCellString(sheet, 14 + offset, "F"));
+            tempList.Add(GetCellString(sheet, 16 + offset, "D") + " " + GetCellString(sheet, 16 + offset, "E") + GetCellString(sheet, 16 + offset, "F"));
+
+            volt = GetCellString(sheet, 12 + offset, "G") + " " + GetCellString(sheet, 12 + offset, "H")
+                            + GetCellString(sheet, 12 + offset, "I");
+
+            // i takes the values 0, 2 and 4, which give the row pairs 12/13, 14/15 and 16/17. Each
+            // of the three lists gets one entry per temperature, and each entry has the two rows
+            // of that pair joined with a newline.
+            for (int i = 0; i < 6; i += 2)
+            {
+                lowList.Add(GetCellString(sheet, 12 + i, "J") + " " + GetCellString(sheet, 12 + i, "K") + " "
+                                + GetCellString(sheet, 12 + i, "L") + GetCellString(sheet, 12 + i, "M") + "\n"
+                                + GetCellString(sheet, 13 + i, "J") + " " + GetCellString(sheet, 13 + i, "K")
+                                + GetCellString(sheet, 13 + i, "L") + GetCellString(sheet, 13 + i, "M"));
+
+                midList.Add(GetCellString(sheet, 12 + i, "N") + " " + GetCellString(sheet, 12 + i, "O") + " "
+                                + GetCellString(sheet, 12 + i, "P") + GetCellString(sheet, 12 + i, "Q") + "\n"
+                                + GetCellString(sheet, 13 + i, "N") + " " + GetCellString(sheet, 13 + i, "O")
+                                + GetCellString(sheet, 13 + i, "P") + GetCellString(sheet, 13 + i, "Q"));
+
+                highList.Add(GetCellString(sheet, 12 + i, "R") + " " + GetCellString(sheet, 12 + i, "S") + " "
+                                + GetCellString(sheet, 12 + i, "T") + GetCellString(sheet, 12 + i, "U") + "\n"
+                                + GetCellString(sheet, 13 + i, "R") + " " + GetCellString(sheet, 13 + i, "S")
+                                + GetCellString(sheet, 13 + i, "T") + GetCellString(sheet, 13 + i, "U"));
+            }
+
+            foreach (string item in lowList)
+            {
+                // Each low, mid and high entry has at least a space and a newline in it, so it is
+                // never empty and this check can never fail for those lists. A tempList entry is
+                // always at least " " for the same reason.
+                if (item == "" || item == string.Empty) log = false;
+            }
+
+            foreach (string item in midList)
+            {
+                if (item == "" || item == string.Empty) log = false;
+            }
+
+            foreach (string item in highList)
+            {
+                if (item == "" || item == string.Empty) log = false;
+            }
+
+            foreach (string item in tempList)
+            {
+                if (item == "" || item == string.Empty) log = false;
+            }
+
+            return log;
+        }
+
+        /// <summary>
+        /// The caller has to pass in an empty list, because values are appended to it. Only then do
+        /// index 0 to 2 hold the 1M low, mid and high values, and index 3 to 5 the 2M ones. A value
+        /// of exactly 0 counts as missing.
+        /// </summary>
+        public bool CheckPSDData(ref List<double> psdData)
+        {
+            bool boolResult = true;
+
+            Excel._Worksheet sheet = (Excel._Worksheet)ExcelWorkbook.Sheets["328LE(1M) Density"];
+            
+            psdData.Add(GetCellData(sheet, 5, "V"));
+            psdData.Add(GetCellData(sheet, 5, "X"));
+            psdData.Add(GetCellData(sheet, 5, "Z"));
+
+            sheet = (Excel._Worksheet)ExcelWorkbook.Sheets["328LE(2M) Density"];
+
+            psdData.Add(GetCellData(sheet, 5, "V"));
+            psdData.Add(GetCellData(sheet, 5, "X"));
+            psdData.Add(GetCellData(sheet, 5, "Z"));
+
+            foreach (double item in psdData)
+            {
+                double value = item;
+                if (value == 0) { boolResult = false; }
+            }
+
+            return boolResult;
+
+        }
+        private bool ExtractPicFromExcel(int baseNum, string folderPath, Excel._Worksheet sheet)
+        {
+            string chartFile = string.Empty;
+            object oMissing = System.Reflection.Missing.Value;
+            // The shapes are counted with 1-based indices. ChartObjects(i) uses the same index i
+            // as Shapes, so the two line up only while every shape before a chart is itself a
+            // chart.
+            for (int i = 1; i <= sheet.Shapes.Count; i++)
+            {
+                Excel.Shape shape = sheet.Shapes.Item(i);
+                if (shape.Type != Microsoft.Office.Core.MsoShapeType.msoPicture)
+                {
+                    if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoChart)
+                    {
+                        Excel.ChartObject chartobject = sheet.ChartObjects(i) as Excel.ChartObject;
+                        chartobject.Select(Missing.Value);
+
+                        Excel.Chart chart;
+                        chart = chartobject.Chart;
+
+                        // The file name uses baseNum + i. For example, with baseNum 10, the third
+                        // shape becomes Chart13.png. Calls that use overlapping bases overwrite
+                        // each other's files.
+                        chartFile = folderPath + "\\Chart" + (baseNum + i).ToString() + ".png";
+                        chart.Export(chartFile, "PNG", oMissing);
+
+                    }
+                }
+
+            }
+            return true;
+        }
+        /// <summary>
+        /// This appends 12 strings, six from each PHY sheet in rows 32 and 33. The caller should
+        /// pass in an empty list so the indices line up.
+        /// </summary>
+        public bool CheckOCBData(ref List<string> ocbData)
+        {
+            bool boolResult = true;
+
+            Excel._Worksheet sheet = (Excel._Worksheet)ExcelWorkbook.Sheets["328LE(1M)"];
+
+            ocbData.Add(this.GetCellString(sheet, 32, "L"));
+            ocbData.Add(this.GetCellString(sheet, 32, "N", 3));
+            ocbData.Add(this.GetCellString(sheet, 32, "R", 3));
+            ocbData.Add(this.GetCellString(sheet, 33, "L"));
+            ocbData.Add(this.GetCellString(sheet, 33, "N", 3));
+            ocbData.Add(this.GetCellString(sheet, 33, "R", 3));
+
+            sheet = (Excel._Worksheet)ExcelWorkbook.Sheets["328LE(2M)"];
+
+            ocbData.Add(this.GetCellString(sheet, 32, "L"));
+            ocbData.Add(this.GetCellString(sheet, 32, "N", 3));
+            ocbData.Add(this.GetCellString(sheet, 32, "R", 3));
+            ocbData.Add(this.GetCellString(sheet, 33, "L"));
+            ocbData.Add(this.GetCellString(sheet, 33, "N", 3));
+            ocbData.Add(this.GetCellString(sheet, 33, "R", 3));
+
+            foreach (string item in ocbData)
+            {
+                if (item == "" || item == string.Empty) { boolResult = false; }
+            }
+
+            return boolResult;
+        }
+
+        /// <summary>
+        /// This appends 9 strings. The voltage is at index 0, then frequency and E.I.R.P. pairs at
+        /// index 1 to 4 for row 42 and at index 5 to 8 for row 43, both shifted down by rowOffset.
+        /// MakeOOBTableHeader reads them by these fixed indices.
+        /// </summary>
+        public bool CheckOOBData(ref List<string> oobData, string shhetName, int rowOffset)
+        {
+            bool boolResult = true;
+
+            Excel._Worksheet sheet = (Excel._Worksheet)ExcelWorkbook.Sheets[shhetName];
+            oobData.Add(this.GetCellString(sheet, 5, "H"));
+            oobData.Add(this.GetCellFreq(sheet, 42 + rowOffset, "X", 2));
+            oobData.Add(this.GetCellString_UnderPoint2(sheet, 42 + rowOffset, "Y"));
+            oobData.Add(this.GetCellFreq(sheet, 42 + rowOffset, "Z", 2));
+            oobData.Add(this.GetCellString_UnderPoint2(sheet, 42 + rowOffset, "AA"));
+            oobData.Add(this.GetCellFreq(sheet, 43 + rowOffset, "X", 2));
+            oobData.Add(this.GetCellString_UnderPoint2(sheet, 43 + rowOffset, "Y"));
+            oobData.Add(this.GetCellFreq(sheet, 43 + rowOffset, "Z", 2));
+            oobData.Add(this.GetCellString_UnderPoint2(sheet, 43 + rowOffset, "AA"));
+
+            foreach (string item in oobData)
+            {
+                if (item == "" || item == string.Empty) { boolResult = false; }
+            }
+
+            return boolResult;
+        }
+
+        /// <summary>
+        /// The table is expected to be 5 rows by 7 columns, with oobData already filled in by
+        /// CheckOOBData.
+        /// </summary>
+        private void MakeOOBTableHeader(List<string> oobData, Wd.Table pelsaraTable)
+        {
+
+            pelsaraTable.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
+
+            pelsaraTable.Range.Bold = 0;
+            pelsaraTable.Range.Font.Size = 10;
+
+            pelsaraTable.Borders.InsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
+            pelsaraTable.Borders.OutsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
+            pelsaraTable.LeftPadding = 0f; pelsaraTable.RightPadding = 0f;
+            pelsaraTable.Rows.Height = 20;
+            pelsaraTable.Columns[1].Width = 81;
+            pelsaraTable.Columns[2].Width = 81;
+            pelsaraTable.Columns[3].Width = 40;
+            pelsaraTable.Columns[4].Width = 70;
+            pelsaraTable.Columns[5].Width = 70;
+            pelsaraTable.Columns[6].Width = 70;
+            pelsaraTable.Columns[7].Width = 70;
+            pelsaraTable.Cell(1, 1).Range.Text = "Test temp. (°C)";
+            pelsaraTable.Cell(1, 2).Range.Text = "Voltage (Vd.c.)";
+            pelsaraTable.Cell(1, 3).Range.Text = "Band";
+            pelsaraTable.Cell(1, 4).Range.Text = "Transmitter spurious emission in the OOB domain";
+            pelsaraTable.Cell(2, 4).Range.Text = "Low ch. (2 402 ㎒)";
+            pelsaraTable.Cell(2, 6).Range.Text = "High ch. (2 480 ㎒)";
+            pelsaraTable.Cell(3, 4).Range.Text = "Frequency (㎒)";
+            pelsaraTable.Cell(3, 5).Range.Text = "E.I.R.P.\n(㏈m/㎒)";
+            pelsaraTable.Cell(3, 6).Range.Text = "Frequency (㎒)";
+            pelsaraTable.Cell(3, 7).Range.Text = "E.I.R.P.\n(㏈m/㎒)";
+
+            // Formatting takes place while every cell still has its unmerged coordinates, before
+            // the merges further down.
+            this.SetSubscript(pelsaraTable, 1, 2, "d.c.", 4, true);
+
+            this.SetFont(pelsaraTable, 4, 2, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 6, 2, "㎒", 1, "바탕");
+
+            this.SetFont(pelsaraTable, 4, 3, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 5, 3, "㎒", 1, "바탕");
+            this.SetFont(pelsaraTable, 5, 3, "㏈", 1, "바탕");
+
+            this.SetFont(pelsaraTable, 6, 3, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 7, 3, "㎒", 1, "바탕");
+            this.SetFont(pelsaraTable, 7, 3, "㏈", 1, "바탕");
+
+            pelsaraTable.AutoFitBehavior(Wd.WdAutoFitBehavior.wdAutoFitWindow);
+            Color gray = Color.FromArgb(192, 192, 192);
+            // Word's WdColor packs the colour as R + 256·G + 65536·B. For 192, 192, 192 that gives
+            // 12632256.
+            Wd.WdColor myColor = (Wd.WdColor)(gray.R + (256 * gray.G) + (65536 * gray.B));
+
+            for (int i = 1; i <= 3; i++)
+            {
+                pelsaraTable.Rows[i].Range.Bold = 1;
+                pelsaraTable.Rows[i].Range.Shading.BackgroundPatternColor = myColor;
+            }
+
+            pelsaraTable.Cell(4, 1).Range.Text = "T nom = 23";
+            SetSubscript(pelsaraTable, 4, 1, "nom", 3, true);
+            pelsaraTable.Cell(4, 2).Range.Text = "V nom = " + oobData[0];
+            SetSubscript(pelsaraTable, 4, 2, "nom", 3, true);
+            pelsaraTable.Cell(4, 3).Range.Text = "A"; pelsaraTable.Cell(5, 3).Range.Text = "B";
+
+            pelsaraTable.Cell(4, 4).Range.Text = oobData[1]; pelsaraTable.Cell(4, 5).Range.Text = oobData[2];
+            pelsaraTable.Cell(4, 6).Range.Text = oobData[3]; pelsaraTable.Cell(4, 7).Range.Text = oobData[4];
+
+            pelsaraTable.Cell(5, 4).Range.Text = oobData[5]; pelsaraTable.Cell(5, 5).Range.Text = oobData[6];
+            pelsaraTable.Cell(5, 6).Range.Text = oobData[7]; pelsaraTable.Cell(5, 7).Range.Text = oobData[8];
+
+            // All text goes in before any merge, because merging shifts cell indices. The merges
+            // also run from right to left and from the bottom up, so every Cell(row, col) here
+            // still points at the cell it was meant for when it is merged.
+            pelsaraTable.Cell(2, 6).Merge(pelsaraTable.Cell(2, 7));
+
+            pelsaraTable.Cell(2, 4).Merge(pelsaraTable.Cell(2, 5));
+
+            pelsaraTable.Cell(1, 4).Merge(pelsaraTable.Cell(1, 7));
+
+            pelsaraTable.Cell(1, 3).Merge(pelsaraTable.Cell(3, 3));
+
+            pelsaraTable.Cell(4, 2).Merge(pelsaraTable.Cell(5, 2));
+            pelsaraTable.Cell(1, 2).Merge(pelsaraTable.Cell(3, 2));
+
+            pelsaraTable.Cell(4, 1).Merge(pelsaraTable.Cell(5, 1));
+            pelsaraTable.Cell(1, 1).Merge(pelsaraTable.Cell(3, 1));
+
+        }
+
+#endregion
+
+        private void CopyExcelAppendixRange(Microsoft.Office.Interop.Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth)
+        {
+            LogDebug("Open "+sheetName+ " open");
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+            sheet.Unprotect("300328");
+
+            // The pause gives Excel time after Unprotect before the next COM call. Without it, a
+            // busy Excel can reject the call.
+            Thread.Sleep(500);
+
+            sheet.Columns[(colStart + ":" + colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
+
+            LogDebug("Searching End of the information");
+            int end = rowStart;
+            // The scan stops before rowEnd. If no "End of the information" marker turns up, end
+            // stays at rowStart and only that one row is copied, not the whole range up to rowEnd.
+            for (int i = rowStart; i < rowEnd; i++)
+            {
+                Excel.Range temp = (Excel.Range)sheet.Cells[i, "A"];
+                if (temp.Value2 == null) continue;
+                // Numeric cells come back from Value2 as double and are skipped here. Every other
+                // non-null value is cast to string, so a bool or error value in column A would
+                // throw at the cast.
+                if (temp.Value2.GetType() != typeof(double))
+                {
+                    string text = (string)temp.Value2;
+                    if (text.Contains("End of the information"))
+                    {
+                        LogDebug("found End of the information");
+                        end = i;
+                        break;
+                    }
+                    else
+                    {
+                        if (text.Contains("9.1") || text.Contains("9.2") || text.Contains("9.4") || text.Contains("9.5"))
+                        {
+                            // Only the first "9." in the text is turned into the current chapter
+                            // number, e.g. with chapterIndex = 6, "9.2 Power" becomes "6.2 Power".
+                            // The new text is written back to the sheet, so a second pass over the
+                            // same rows finds no "9.x" left to replace.
+                            text = text.Replace("9.", String.Format("{0}.", chapterIndex));
+                            sheet.Cells[i, "A"] = text;
+                        }
+                    }
+                }
+            }
+
+            LogDebug("copying Excel data range to Target Word.");
+            Excel.Range r = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[end, colEnd]];
+
+            // Set Range to CopyRange text 
+            Thread.Sleep(500);
+            // Copy and Paste go through the system clipboard, so anything else that writes to the
+            // clipboard between these two calls changes what lands in Word.
+            r.Copy(Missing.Value);
+            range.Select();
+            range.Paste();
+
+        }
+
+        /// <summary>
+        /// This only logs the column A values of rows rowStart up to rowEnd - 1. It does not use
+        /// range, the column bounds or cellWidth.
+        /// </summary>
+        private void DebugData(Microsoft.Office.Interop.Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd,  double cellWidth)
+        {
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+            sheet.Unprotect("300328");
+
+            Thread.Sleep(500);
+
+            for(int i=rowStart; i<rowEnd; i++)
+            {
+                Excel.Range temp = (Excel.Range)sheet.Cells[i, "A"];
+                if (temp.Value2 == null) continue;
+                if (temp.Value2.GetType() != typeof(double))
+                {
+                    LogDebug((string)temp.Value2);
+                }
+                else
+                {
+                    LogDebug(temp.Value2.ToString());
+                }
+
+            }
+        }
+        /// <summary>
+        /// The copy is tried up to three times, with 500 ms and then 1000 ms of extra wait between
+        /// tries, because Excel can reject COM calls while it is busy. Only the last failure is
+        /// logged, and then the method returns without throwing.
+        /// </summary>
+        private void CopyExcelTable(Microsoft.Office.Interop.Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth)
+        {
+            try
+            {
+                Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+                sheet.Unprotect("300328");
+
+                Thread.Sleep(500);
+
+                sheet.Columns[(colStart + ":" + colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
+
+                string start = string.Format("{0}{1}", colStart, rowStart);
+                string end = string.Format("{0}{1}", colEnd, rowEnd);
+                // Borders are drawn on the source sheet before the copy, so the table pasted into
+                // Word carries them. This also changes the workbook itself.
+                sheet.Range[start, end].Borders.LineStyle = XlLineStyle.xlContinuous;
+
+                Excel.Range r = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                // Set Range to CopyRange text 
+                r.Copy(Missing.Value);
+                range.Select();
+                range.Paste();
+
+            }
+            catch (Exception)
+            {
+                this.LogWarnig("Call rejected by Callee. Rery.");
+
+                Thread.Sleep(500);
+
+                try
+                {
+                    Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+                    sheet.Unprotect("300328");
+
+                    Thread.Sleep(500);
+
+                    sheet.Columns[(colStart + ":" + colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
+
+                    string start = string.Format("{0}{1}", colStart, rowStart);
+                    string end = string.Format("{0}{1}", colEnd, rowEnd);
+                    sheet.Range[start, end].Borders.LineStyle = XlLineStyle.xlContinuous;
+
+                    Excel.Range r = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                    // Set Range to CopyRange text 
+                    r.Copy(Missing.Value);
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception)
+                {
+                    this.LogWarnig("Call rejected by Callee. Rery.");
+
+                    Thread.Sleep(1000);
+
+                    try
+                    {
+                        Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+                        sheet.Unprotect("300328");
+
+                        Thread.Sleep(500);
+
+                        sheet.Columns[(colStart + ":" + colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
+
+                        string start = string.Format("{0}{1}", colStart, rowStart);
+                        string end = string.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.Range[start, end].Borders.LineStyle = XlLineStyle.xlContinuous;
+
+                        Excel.Range r = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                        // Set Range to CopyRange text 
+                        r.Copy(Missing.Value);
+                        range.Select();
+                        range.Paste();
+                    }
+                    catch (Exception ex1)
+                    {
+                        LogError(ex1.ToString());
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The structure is the same as in the other overload, but this one fetches the sheet only
+        /// once, before any try block. If that lookup fails, the exception reaches the caller.
+        /// drawTable decides whether borders are added to the source range.
+        /// </summary>
+        private void CopyExcelTable(Microsoft.Office.Interop.Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)
+        {
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+
+            try
+            {
+                sheet.Unprotect("300328");
+
+                if (drawTable == true)
+                {
+                    Thread.Sleep(1000);
+                    string start = string.Format("{0}{1}", colStart, rowStart);
+                    string end = string.Format("{0}{1}", colEnd, rowEnd);
+                    sheet.Range[start, end].Borders.LineStyle = XlLineStyle.xlContinuous;
+                }
+
+                sheet.Columns[(colStart + ":" + colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
+
+                Excel.Range r = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                // Set Range to CopyRange text 
+                r.Copy(Missing.Value);
+                range.Select();
+                range.Paste();
+            }
+            catch (Exception)
+            {
+                try
+                {
+                    Thread.Sleep(500);
+                    sheet.Unprotect("300328");
+
+                    if (drawTable == true)
+                    {
+                        Thread.Sleep(1000);
+                        string start = string.Format("{0}{1}", colStart, rowStart);
+                        string end = string.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.Range[start, end].Borders.LineStyle = XlLineStyle.xlContinuous;
+                    }
+
+                    sheet.Columns[(colStart + ":" + colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
+
+                    Excel.Range r = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                    // Set Range to CopyRange text 
+                    r.Copy(Missing.Value);
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception)
+                {
+                    try
+                    {
+                        Thread.Sleep(500);
+                        sheet.Unprotect("300328");
+
+                        if (drawTable == true)
+                        {
+                            Thread.Sleep(1000);
+                            string start = string.Format("{0}{1}", colStart, rowStart);
+                            string end = string.Format("{0}{1}", colEnd, rowEnd);
+                            sheet.Range[start, end].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        }
+
+                        sheet.Columns[(colStart + ":" + colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
+
+                        Excel.Range r = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                        // Set Range to CopyRange text 
+                        r.Copy(Missing.Value);
+                        range.Select();
+                        range.Paste();
+                    }
+                    catch (Exception ex1)
+                    {
+                        LogError(ex1.ToString());
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,925 @@
+using System;
+using System.Collections.Generic;
+using Excel = Microsoft.Office.Interop.Excel;
+using Word = Microsoft.Office.Interop.Word;
+
+using Microsoft.Office.Core;
+
+using BriroTroRadioReport;
+using System.Threading;
+
+using System.Windows;
+
+namespace RadioCEReportMaker
+{
+    internal partial class EN300_328_SISO : ReportBase
+    {
+        Conf config;
+        PathInfo pathInfo;
+        RowConf rowConf;
+        MainWindow mainWnd;
+        string WorTemplateFolder;
+        string ExcelSource;
+        int chapterIndex;
+
+        bool[] ChapterList           = new bool[9];     // 챕터의 삽입 여부
+        bool[] ModeList              = new bool[4];     // 변조 모드 종류 [ B, G, N20, N40 ]
+
+        string AntennaGain           = "";
+
+        enum TechType
+        {
+            B , G , N20 , N40
+        }
+
+        public EN300_328_SISO(MainWindow wnd) : base(wnd)
+        {
+            mainWnd = wnd;
+        }
+        public bool MakeReport(PathInfo pathInfo, RowConf rowConf, Conf conf)
+        {
+            bool retVal = true;
+            this.pathInfo = pathInfo;
+            this.rowConf  = rowConf;
+            this.config   = conf;
+
+            WorTemplateFolder       = pathInfo.TemplatePath;
+            ExcelSource             = pathInfo.WorksheetPath;
+
+            retVal = OpenExcel(ExcelSource);
+
+            if (!retVal) return retVal;
+
+            retVal = OpenWord(WorTemplateFolder + "\\HeaderFooter.docx");
+
+            if (!retVal)
+            {
+                CloseExcel(ExcelSource + "Temp");
+
+                return retVal;
+            }
+
+            // Results are combined with &=, so a failed chapter still lets the later steps run and
+            // the files still get closed. The caller only sees the combined flag.
+            retVal &= MakeReportBody();
+
+            retVal &= CloseExcel(ExcelSource + "Temp");
+            retVal &= CloseWord(pathInfo.WordOutputFile);
+
+
+            return retVal;
+        }
+        /// <summary>
+        /// Builds the report in a fixed order: cover, contents, chapters 1 to 10, then a refresh of
+        /// the contents. If the cover fails, it returns before anything else is inserted.
+        /// </summary>
+        public bool MakeReportBody()
+        {
+            bool retVal                   = true;
+
+            // 목차
+            retVal = AddChapterCover("Cover.docx");
+
+            if (!retVal) return retVal;
+
+            // The table of contents goes in straight after the cover. It is filled in only by
+            // UpdateIndex at the end, once every chapter is present, so its page numbers match the
+            // final layout.
+            Word.TableOfContents idx      = InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
+
+            // chapterIndex moves forward even when a chapter is skipped. Each template slot
+            // therefore keeps a fixed index, whichever chapters are selected.
+            chapterIndex++;
+
+            // 본문
+                 retVal &= AddCH1("CH1.docx");
+            chapterIndex++;
+            if (this.ChapterList[0]) retVal &= AddCH2("CH2.docx");
+            chapterIndex++;
+            if (this.ChapterList[1]) retVal &= AddCH3("CH3.docx");
+            chapterIndex++;
+            if (this.ChapterList[2]) retVal &= AddCH4("CH4.docx");
+            chapterIndex++;
+            if (this.ChapterList[3]) retVal &= AddCH5("CH5.docx");
+            chapterIndex++;
+            if (this.ChapterList[4]) retVal &= AddCH6("CH6.docx");
+            chapterIndex++;
+            if (this.ChapterList[5]) retVal &= AddCH7("CH7.docx");
+            chapterIndex++;
+            if (this.ChapterList[6]) retVal &= AddCH8("CH8.docx");
+            chapterIndex++;
+            if (this.ChapterList[7]) retVal &= AddCH9("CH9.docx");
+            chapterIndex++;
+                              retVal &= AddCH10("CH10.docx");
+            LogTitle("Updating Index paragraph Style.");
+            UpdateIndex(idx);
+
+            // Collapses to the start of the first paragraph and selects it, so the saved document
+            // opens at the top and not at the last paste point.
+            Word.Range firstRange         = WordDoc.Paragraphs[1].Range;
+            object     collapseStart      = Word.WdCollapseDirection.wdCollapseStart;
+            firstRange.Collapse(ref collapseStart);
+            firstRange.Select();
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Pastes an occupied-bandwidth block from the sheet and then adds a "Limits" row below the
+        /// pasted table. The fixed column widths set on L to W apply to the sheet itself and stay
+        /// in the workbook.
+        /// </summary>
+        void CopyOBWTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, int hideStart, int hideEnd, double cellWidth, bool drawTable)
+        {
+            Excel._Worksheet             spd            = ExcelWorkbook.Sheets[sheetName];
+            spd.Columns["L:M", Type.Missing].ColumnWidth = 19.6;
+            spd.Columns["N:O", Type.Missing].ColumnWidth = 19.6;
+            spd.Columns["P:S", Type.Missing].ColumnWidth =  9.8;
+            spd.Columns["T:W", Type.Missing].ColumnWidth =  9.8;
+
+            // Up to three attempts. A failure is swallowed and retried with no delay and no log.
+            // If every attempt fails, nothing is pasted.
+            for (int i = 0; i < 3; i++)
+            {
+                try
+                {
+                    spd.Unprotect("300328");
+
+                    if (drawTable)
+                    {
+                        // Waits one second before drawing the borders. This happens on every
+                        // attempt where drawTable is set.
+                        System.Threading.Thread.Sleep(1000);
+
+                        string s = String.Format("{0}{1}", colStart, rowStart);
+                        string e = String.Format("{0}{1}", colEnd, rowEnd);
+
+                        spd.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    }
+
+                    string tableBodyStart = String.Format("{0}{1}", colStart, rowStart);
+                    // The first three rows, rowStart to rowStart+2, form the header and get full
+                    // thin borders. The body only gets a top edge at rowStart+3 and a bottom edge
+                    // at rowEnd.
+                    string tableBodyEnd   = String.Format("{0}{1}", colEnd, rowStart + 2);
+
+                    spd.Range[tableBodyStart, tableBodyEnd].Borders.Weight    = Excel.XlBorderWeight.xlThin;
+                    spd.Range[tableBodyStart, tableBodyEnd].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+
+                    tableBodyStart = String.Format("{0}{1}", colStart, rowStart + 3);
+                    tableBodyEnd   = String.Format("{0}{1}", colEnd, rowStart + 3);
+                    spd.Range[tableBodyStart, tableBodyEnd].Borders[Excel.XlBordersIndex.xlEdgeTop].Weight    = Excel.XlBorderWeight.xlThin;
+                    spd.Range[tableBodyStart, tableBodyEnd].Borders[Excel.XlBordersIndex.xlEdgeTop].LineStyle = Excel.XlLineStyle.xlContinuous;
+
+                    tableBodyStart = String.Format("{0}{1}", colStart, rowEnd);
+                    tableBodyEnd   = String.Format("{0}{1}", colEnd, rowEnd);
+                    spd.Range[tableBodyStart, tableBodyEnd].Borders[Excel.XlBordersIndex.xlEdgeBottom].Weight    = Excel.XlBorderWeight.xlThin;
+                    spd.Range[tableBodyStart, tableBodyEnd].Borders[Excel.XlBordersIndex.xlEdgeBottom].LineStyle = Excel.XlLineStyle.xlContinuous;
+
+                    spd.Rows[string.Format("{0}:{1}", rowStart + 3, rowEnd)].EntireRow.Font.Bold = 0;
+                    spd.Rows[string.Format("{0}:{1}", rowStart, rowEnd)].EntireRow.Font.Size = 10;
+                    spd.Rows[string.Format("{0}:{1}", rowStart, rowStart + 2)].EntireRow.RowHeight = 16;
+                    // rowStart+2 falls in both ranges, so the 22-point height set here overrides
+                    // the 16 points set just above for that row.
+                    spd.Rows[string.Format("{0}:{1}", rowStart + 2, rowEnd)].EntireRow.RowHeight = 22;
+                    // Rows hideStart to hideEnd are hidden before the copy, so they are left out
+                    // of the pasted table. They are never unhidden here.
+                    spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden = true;
+
+                    Excel.Range CopyRange = spd.Range[spd.Cells[rowStart, colStart], spd.Cells[rowEnd, colEnd]];
+
+                    CopyRange.Copy();
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+
+                break;
+            }
+
+            try
+            {
+                // Assumes the paste produced a table with exactly four rows, so the added row
+                // becomes row 5. The limit values are the band edges in MHz, written with a space
+                // as the thousands separator. If there is no table, the exception is ignored and
+                // no limit row is added.
+                Word.Table table = range.Tables[1];
+
+                table.Rows.Add();
+                table.Rows[5].Range.Bold = 0;
+                table.Rows[5].Cells[1].Range.Text = "Limits";
+                table.Rows[5].Cells[2].Range.Text = "N/A";
+                table.Rows[5].Cells[3].Range.Text = "2 400.000";
+                table.Rows[5].Cells[4].Range.Text = "2 483.500";
+
+                table.AutoFitBehavior(Word.WdAutoFitBehavior.wdAutoFitWindow );
+            }
+            catch (Exception) { }
+        }
+        /// <summary>
+        /// Reads nine fixed values: rows 45, 47 and 49, each in columns L, P and T, all formatted
+        /// to two decimals. Row 54 values are added only when the cell does not return -9999, so
+        /// the list holds 9 to 12 entries. Callers must not assume a fixed length past 9.
+        /// </summary>
+        bool GetPSD(ref List<string> psdData, string sheetName)
+        {
+            bool retVal = true;
+
+            Excel._Worksheet spd = ExcelWorkbook.Sheets[sheetName];
+
+            psdData.Clear();
+
+            // The entries go in row by row. Index 0 to 2 is row 45 (L, P, T), 3 to 5 is row 47,
+            // and 6 to 8 is row 49.
+            psdData.Add(GetCellData(spd, 45, "L").ToString("N2"));
+            psdData.Add(GetCellData(spd, 45, "P").ToString("N2"));
+            psdData.Add(GetCellData(spd, 45, "T").ToString("N2"));
+
+            psdData.Add(GetCellData(spd, 47, "L").ToString("N2"));
+            psdData.Add(GetCellData(spd, 47, "P").ToString("N2"));
+            psdData.Add(GetCellData(spd, 47, "T").ToString("N2"));
+
+            psdData.Add(GetCellData(spd, 49, "L").ToString("N2"));
+            psdData.Add(GetCellData(spd, 49, "P").ToString("N2"));
+            psdData.Add(GetCellData(spd, 49, "T").ToString("N2"));
+
+            foreach (string data in psdData) if (data == "" || data == string.Empty) retVal = false;
+
+            double value = 0;
+
+            if ((value = GetCellData(spd, 54, "L")) != -9999d) psdData.Add(value.ToString("N2"));
+            if ((value = GetCellData(spd, 54, "P")) != -9999d) psdData.Add(value.ToString("N2"));
+            if ((value = GetCellData(spd, 54, "T")) != -9999d) psdData.Add(value.ToString("N2"));
+
+            return retVal;
+        }
+        /// <summary>
+        /// Copies a rectangular block to the Word range after unprotecting the sheet, setting the
+        /// column width and drawing borders on every cell. Borders and widths are written into the
+        /// workbook.
+        /// </summary>
+        private void CopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth)
+        {
+            int tryCnt = 5;
+
+            // Five attempts. The waits after the failures are i*500 ms, which gives 0, 500, 1000
+            // and 1500 ms. The fifth failure logs the exception and throws
+            // InvalidOperationException, so the caller must handle it.
+            for (int i = 0; i < tryCnt; i++)
+            {
+                try
+                {
+                    Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+
+                    sheet.Unprotect("300328");
+                    System.Threading.Thread.Sleep(500);
+
+                    sheet.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+
+                    string s = String.Format("{0}{1}", colStart, rowStart);
+                    string e = String.Format("{0}{1}", colEnd, rowEnd);
+
+                    sheet.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    
+                    Excel.Range CopyRange = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                    CopyRange.Copy();
+
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception exe)
+                {
+                    if (i == tryCnt - 1)
+                    {
+                        LogError("-----" + exe.ToString());
+                        throw new System.InvalidOperationException("CopyExcelTable Operation Error." +
+                                "\nCopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth)");
+                    }
+
+                    LogWarnig(exe.ToString());
+
+                    System.Threading.Thread.Sleep(i*500);
+
+                    continue;
+                }
+
+                break;
+            }
+        }
+        /// <summary>
+        /// Same retry scheme as the overload above. Here borders are optional, and there is a
+        /// one-second pause before them when drawTable is set.
+        /// </summary>
+        private void CopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)
+        {
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+
+            int tryCnt = 5;
+
+            for (int i = 0; i < tryCnt; i++)
+            {
+                try
+                {
+                    sheet.Unprotect("300328");
+
+                    if (drawTable)
+                    {
+                        System.Threading.Thread.Sleep(1000);
+
+                        string s = String.Format("{0}{1}", colStart, rowStart);
+                        string e = String.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    }
+
+                    sheet.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+
+                    Excel.Range CopyRange = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                    CopyRange.Copy();
+
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception exe)
+                {
+                    if (i == tryCnt - 1)
+                    {
+                        LogError("-----" + exe.ToString());
+                        throw new System.InvalidOperationException("CopyExcelTable Operation Error." +
+                                "\nCopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)");
+                    }
+
+                    LogWarnig(exe.ToString());
+
+                    System.Threading.Thread.Sleep(i * 500);
+
+                    continue;
+                }
+
+                break;
+            }
+        }
+        /// <summary>
+        /// Like CopyExcelTable, but first rewrites every numeric zero in the last column (colEnd)
+        /// as the text "'0". The apostrophe makes Excel store it as text, so the pasted cell shows
+        /// a plain 0 whatever the number format would have shown. Blank and non-numeric cells are
+        /// left alone. The rewrite stays in the workbook and repeats harmlessly on retries.
+        /// </summary>
+        private void CopyExcelTableZeroInteger(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)
+        {
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+
+            int tryCnt = 5;
+
+            for (int i = 0; i < tryCnt; i++)
+            {
+                try
+                {
+                    sheet.Unprotect("300328");
+
+                    if (drawTable)
+                    {
+                        System.Threading.Thread.Sleep(1000);
+
+                        string s = String.Format("{0}{1}", colStart, rowStart);
+                        string e = String.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    }
+
+                    for (int r = rowStart; r <= rowEnd; ++r)
+                    {
+                        Excel.Range cell = sheet.Cells[r, colEnd];
+
+                        if (cell.Value2 != null)
+                        {
+                            if (cell.Value2 is double)
+                            {
+                                double num = cell.Value2;
+                                if (num == 0)
+                                {
+                                    cell.Value = "'0";
+                                }
+                            }
+                        }
+                    }
+
+                    sheet.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+
+                    Excel.Range CopyRange = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+
+                    CopyRange.Copy();
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception exe)
+                {
+                    if (i == tryCnt - 1)
+                    {
+                        LogError("-----" + exe.ToString());
+                        throw new System.InvalidOperationException("CopyExcelTable Operation Error." +
+                                "\nCopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)");
+                    }
+
+                    LogWarnig(exe.ToString());
+
+                    System.Threading.Thread.Sleep(i * 500);
+
+                    continue;
+                }
+
+                break;
+            }
+        }
+
+        /// <summary>
+        /// Exports every chart on the sheet as a PNG named Chart&lt;baseNum+n&gt;.png. n is the
+        /// shape's position among all shapes, so pictures skip numbers. For example, baseNum 10
+        /// with a picture at shape 1 and a chart at shape 2 gives Chart12.png. Existing files with
+        /// the same name are overwritten by Export. The method always returns true.
+        /// </summary>
+        bool ExtractPicFromExcel(int baseNum, string folderPath, Excel._Worksheet sheet)
+        {
+            string savePath = string.Empty;
+            object missing = Type.Missing;
+
+            for (int n = 1; n <= sheet.Shapes.Count; n++)
+            {
+                Excel.Shape shape = sheet.Shapes.Item(n);
+
+                if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoPicture)
+                {
+                    continue;
+                }
+                else if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoChart)
+                {
+                    // The chart object is fetched by the same index n as the shape. The code
+                    // relies on the two collections sharing that order.
+                    Excel.ChartObject epsilonChart = sheet.ChartObjects(n) as Excel.ChartObject;
+                    epsilonChart.Select();
+                    Excel.Chart chart = epsilonChart.Chart;
+                    savePath = folderPath + "\\" + "Chart" + (baseNum + n).ToString() + ".png";
+                    chart.Export(savePath, "PNG", missing);
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Reads AA74 and scales it by 1000 into usTime. For example, 0.0125 becomes "12.5". The
+        /// format keeps at most four decimals and drops trailing zeros. A -9999 cell leaves usTime
+        /// unchanged and returns false.
+        /// </summary>
+        bool GetObserveTime(ref string usTime, string sheetName)
+        {
+            Excel._Worksheet spd = ExcelWorkbook.Sheets[sheetName];
+
+            double value = GetCellData(spd, 74, "AA");
+
+            if (value == -9999d) return false;
+            usTime = String.Format("{0:#.####}", value * 1000);
+
+            return true;
+        }
+
+        /// <summary>
+        /// Reads four adaptivity results from P79 to P82, in that order, as text with up to three
+        /// decimals. Any empty string makes the result false, but the list is still filled.
+        /// </summary>
+        bool GetAdaptivityRes(ref List<string> valueList, string sheetName)
+        {
+            bool retVal = true;
+
+            Excel._Worksheet spd = ExcelWorkbook.Sheets[sheetName];
+
+            valueList.Clear();
+            valueList.Add(GetCellString_UnderPoint3(spd, 79, "P"));
+            valueList.Add(GetCellString_UnderPoint3(spd, 80, "P"));
+            valueList.Add(GetCellString_UnderPoint3(spd, 81, "P"));
+            valueList.Add(GetCellString_UnderPoint3(spd, 82, "P"));
+
+            foreach (string data in valueList) if (data == "" || data == string.Empty) retVal = false;
+
+            return retVal;
+        }
+        /// <summary>
+        /// Fills three two-item lists from rows 79 and 81. data1List comes from column AA,
+        /// data2List from AC, and data3List from AE. Each list is cleared first, so stale values
+        /// from an earlier call never remain.
+        /// </summary>
+        bool GetThreadHodeData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
+        {
+            bool retVal = true;
+
+            Excel._Worksheet spd = ExcelWorkbook.Sheets[sheetName];
+
+            data1List.Clear();
+            data2List.Clear();
+            data3List.Clear();
+
+            data1List.Add(GetCellString_UnderPoint2(spd, 79, "AA"));
+            data1List.Add(GetCellString_UnderPoint2(spd, 81, "AA"));
+
+            data2List.Add(GetCellString_UnderPoint2(spd, 79, "AC"));
+            data2List.Add(GetCellString_UnderPoint2(spd, 81, "AC"));
+
+            data3List.Add(GetCellString_UnderPoint2(spd, 79, "AE"));
+            data3List.Add(GetCellString_UnderPoint2(spd, 81, "AE"));
+
+            foreach (string data in data1List) if (data == "" || data == string.Empty) retVal = false;
+            foreach (string data in data2List) if (data == "" || data == string.Empty) retVal = false;
+            foreach (string data in data3List) if (data == "" || data == string.Empty) retVal = false;
+
+            return retVal;
+        }
+        /// <summary>
+        /// Reads V79 and V81 into a two-item list. Index 0 is row 79 and index 1 is row 81.
+        /// </summary>
+        bool GetData(ref List<string> transDataList, string sheetName)
+        {
+            bool retVal = true;
+
+            Excel._Worksheet spd = ExcelWorkbook.Sheets[sheetName];
+
+            transDataList.Clear();
+            transDataList.Add(GetCellString_UnderPoint3(spd, 79, "V"));
+            transDataList.Add(GetCellString_UnderPoint3(spd, 81, "V"));
+
+            foreach (string data in transDataList) if (data == "" || data == string.Empty) retVal = false;
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Three attempts as nested try blocks. The second and third each wait one second first.
+        /// Only the last failure is logged. Nothing is thrown, so the caller cannot tell that the
+        /// paste failed.
+        /// </summary>
+        void CopyOCBTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, int hideStart, int hideEnd, double cellWidth, bool drawTable)
+        {
+            Excel._Worksheet             spd            = ExcelWorkbook.Sheets[sheetName];
+
+            try
+            {
+                spd.Unprotect("300328");
+                if (drawTable)
+                {
+                    System.Threading.Thread.Sleep(1000);
+
+                    string s = String.Format("{0}{1}", colStart, rowStart);
+                    string e = String.Format("{0}{1}", colEnd, rowEnd);
+
+                    spd.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                }
+                spd.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+                // The hidden rows are left out of the paste and stay hidden in the workbook
+                // afterwards.
+                spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden = true;
+
+                Excel.Range CopyRange = spd.Range[spd.Cells[rowStart, colStart], spd.Cells[rowEnd, colEnd]];
+
+                CopyRange.Copy();
+
+                range.Select();
+                range.Paste();
+            }
+            catch (Exception)
+            {
+                try
+                {
+                    System.Threading.Thread.Sleep(1000);
+
+                    spd.Unprotect("300328");
+
+                    if (drawTable)
+                    {
+                        System.Threading.Thread.Sleep(1000);
+
+                        string s = String.Format("{0}{1}", colStart, rowStart);
+                        string e = String.Format("{0}{1}", colEnd, rowEnd);
+
+                        spd.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    }
+                    spd.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+                    spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden = true;
+
+                    Excel.Range CopyRange = spd.Range[spd.Cells[rowStart, colStart], spd.Cells[rowEnd, colEnd]];
+
+                    CopyRange.Copy();
+
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception)
+                {
+                    try
+                    {
+                        System.Threading.Thread.Sleep(1000);
+
+                        spd.Unprotect("300328");
+                        if (drawTable)
+                        {
+                            System.Threading.Thread.Sleep(1000);
+
+                            string s = String.Format("{0}{1}", colStart, rowStart);
+                            string e = String.Format("{0}{1}", colEnd, rowEnd);
+
+                            spd.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                        }
+                        spd.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+                        spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden = true;
+
+                        Excel.Range CopyRange = spd.Range[spd.Cells[rowStart, colStart], spd.Cells[rowEnd, colEnd]];
+
+                        CopyRange.Copy();
+
+                        range.Select();
+                        range.Paste();
+                    }
+                    catch (Exception on)
+                    {
+                        LogError("-----" + on.ToString());
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Builds a 5x7 out-of-band emission table at the bookmark. dataList must hold at least 8
+        /// values. They fill rows 4 and 5, columns 4 to 7, row by row. Fewer than 8 throws
+        /// ArgumentOutOfRangeException. It returns false only when the bookmark is missing.
+        /// </summary>
+        bool MakeOOBTable(string bookMark, string temp, string volt, List<string> dataList, TechType Type)
+        {
+            object missing = System.Reflection.Missing.Value;
+            Word.Range             range           = GetBookMarkRange(bookMark, true);
+
+            if (range == null) return false;
+
+            Word.Table table = WordDoc.Tables.Add(range, 5, 7, ref missing, ref missing);
+
+            table.Range.Font.Name = "Arial";
+            table.Rows[1].Height = 22;
+            table.Rows[2].Height = 22;
+            table.Rows[3].Height = 22;
+            table.Rows[4].Height = 22;
+            table.Rows[5].Height = 22;
+            table.Range.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
+            table.Borders.InsideLineStyle  = Word.WdLineStyle.wdLineStyleSingle;
+            table.Borders.OutsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
+            table.Range.Font.Size          = 9;
+            table.Rows.Alignment           = Word.WdRowAlignment.wdAlignRowCenter;
+            table.Columns[1].Width         = 61;
+            table.Columns[2].Width         = 61;
+            table.Columns[3].Width         = 50;
+            table.Columns[4].Width         = 78;
+            table.Columns[5].Width         = 78;
+            table.Columns[6].Width         = 78;
+            table.Columns[7].Width         = 78;
+
+            table.Columns[1].Cells[1].Range.Text = "Test temp. (°C)";
+            table.Columns[2].Cells[1].Range.Text = "Voltage (Vd.c.)";
+
+            SetSubscript(table, 1, 2, "d.c.", 4, true);
+
+            table.Columns[3].Cells[1].Range.Text = "Band";
+            table.Columns[4].Cells[1].Range.Text = "Transmitter spurious " +
+                                                   "emission in the OOB domain";
+
+            table.Columns[4].Cells[2].Range.Text = "Low ch. (2 412 ㎒)";
+
+            // 40 MHz channels sit further inside the band, so the low and high channels change
+            // from 2 412/2 472 to 2 422/2 462 MHz.
+            if (Type == TechType.N40) table.Columns[4].Cells[2].Range.Text = "Low ch. (2 422 ㎒)";
+
+            // The unit glyphs are single compatibility characters. They are switched to the Korean
+            // font, presumably so they render in that face, while the rest stays Arial.
+            SetFont(table, 2, 4, "㎒", 1, "바탕");
+
+            table.Columns[6].Cells[2].Range.Text = "High ch. (2 472 ㎒)";
+
+            if (Type == TechType.N40) table.Columns[6].Cells[2].Range.Text = "High ch. (2 462 ㎒)";
+
+            SetFont(table, 2, 6, "㎒", 1, "바탕");
+
+            table.Columns[4].Cells[3].Range.Text = "Frequency (㎒)";
+            table.Columns[5].Cells[3].Range.Text = "E.I.R.P. (㏈m/㎒)";
+            table.Columns[6].Cells[3].Range.Text = "Frequency (㎒)";
+            table.Columns[7].Cells[3].Range.Text = "E.I.R.P. (㏈m/㎒)";
+
+            SetFont(table, 3, 4, "㎒" , 1, "바탕");
+            SetFont(table, 3, 5, "㏈" , 1, "바탕");
+            SetFont(table, 3, 5, "㎒" , 1, "바탕");
+
+            SetFont(table, 3, 6, "㎒" , 1, "바탕");
+            SetFont(table, 3, 7, "㏈" , 1, "바탕");
+            SetFont(table, 3, 7, "㎒" , 1, "바탕");
+
+            System.Drawing.Color color    = System.Drawing.Color.FromArgb(192, 192, 192);
+            // Word colours are packed as R + 256*G + 65536*B. For grey 192,192,192 this is 192 +
+            // 49152 + 12582912 = 12632256.
+            Word.WdColor         wordClr  = (Word.WdColor)(color.R + 256 * color.G + 256 * 256 * color.B);
+
+            // Rows 1 to 3 form the header and are bold on a grey background.
+            for (int i = 1; i <= 3; i++)
+            {
+                table.Rows[i].Range.Bold = 1;
+
+                table.Rows[i].Range.Shading.BackgroundPatternColor = wordClr;
+            }
+
+            table.Rows[4].Cells[1].Range.Text = "Tnom = " + temp.TrimStart();
+            SetSubscript(table, 4, 1, "nom", 3, true);
+            table.Rows[4].Cells[2].Range.Text = "Vnom = " + volt;
+            SetSubscript(table, 4, 2, "nom", 3, true);
+            table.Rows[4].Cells[3].Range.Text = "A";
+            table.Rows[5].Cells[3].Range.Text = "B";
+
+            int k = 0;
+
+            for (int i = 4; i <= 5; i++)
+                for (int j = 4; j <= 7; j++)
+                    table.Rows[i].Cells[j].Range.Text = dataList[k++].Replace(",", " ");
+
+            // Merges run right to left and bottom to top. Merging row 2, columns 6 and 7, before
+            // columns 4 and 5 keeps Cell(2, 4) and Cell(2, 5) pointing at the right cells.
+            // Changing this order shifts the column indexes within a row.
+            table.Cell(2, 6).Merge(table.Cell(2, 7));
+            table.Cell(2, 4).Merge(table.Cell(2, 5));
+            table.Cell(1, 4).Merge(table.Cell(1, 7));
+            table.Cell(1, 3).Merge(table.Cell(3, 3));
+            table.Cell(4, 2).Merge(table.Cell(5, 2));
+            table.Cell(1, 2).Merge(table.Cell(3, 2));
+            table.Cell(4, 1).Merge(table.Cell(5, 1));
+            table.Cell(1, 1).Merge(table.Cell(3, 1));
+
+            return true;
+        }
+        /// <summary>
+        /// Picks the start row by mode: B 104, G 106, N20 108, N40 113. It reads that row for band
+        /// A and the next row for band B. Temperature comes from column H and voltage from column
+        /// K. The values from U, W, Y and AA go in row-major order, which is the order MakeOOBTable
+        /// expects.
+        /// </summary>
+        bool GetOOBData(string sheetName, ref string temp, ref string volt, ref List<string> dataList, TechType Type)
+        {
+            bool retVal = true;
+
+            Excel._Worksheet spd = ExcelWorkbook.Sheets[sheetName];
+
+            dataList.Clear();
+
+            // Holds a row number even though it is named freq and typed double. It is cast to int
+            // at every use.
+            double          freq = 104.0;
+
+            if (Type == TechType.G)   freq = 106.0;
+            if (Type == TechType.N20) freq = 108.0;
+            if (Type == TechType.N40) freq = 113.0;
+
+            temp   = GetCellString     (spd, (int)freq    , "H");
+            volt   = GetCellString_UnderPoint2(spd, (int)freq    , "K");
+
+            dataList.Add(GetCellData(spd, (int)freq    , "U").ToString("N2"));
+            dataList.Add(GetCellData(spd, (int)freq    , "W").ToString("N2"));
+            dataList.Add(GetCellData(spd, (int)freq    , "Y").ToString("N2"));
+            dataList.Add(GetCellData(spd, (int)freq    , "AA").ToString("N2"));
+
+            dataList.Add(GetCellData(spd, (int)freq + 1, "U").ToString("N2"));
+            dataList.Add(GetCellData(spd, (int)freq + 1, "W").ToString("N2"));
+            dataList.Add(GetCellData(spd, (int)freq + 1, "Y").ToString("N2"));
+            dataList.Add(GetCellData(spd, (int)freq + 1, "AA").ToString("N2"));
+
+            foreach (string data in dataList) if (data == "" || data == string.Empty) retVal = false;
+
+            return retVal;
+        }
+        /// <summary>
+        /// Copies the out-of-band table. Column and row visibility is reset first so that an
+        /// earlier hide does not cut the copy. Three attempts in nested try blocks, with only the
+        /// last failure logged.
+        /// </summary>
+        void CopyOOBwTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, int hideStart, int hideEnd, string hideColStart, string hideColEnd, double cellWidth, bool drawTable)
+        {
+            Excel._Worksheet             spd            = ExcelWorkbook.Sheets[sheetName];
+
+            spd.Columns[colStart + ":" + colEnd, Type.Missing].EntireColumn.Hidden = false;
+            spd.Rows[string.Format("{0}:{1}", rowStart, rowEnd)].EntireRow.Hidden  = false;
+
+            try
+            {
+                spd.Unprotect("300328");
+
+                if (drawTable)
+                {
+                    System.Threading.Thread.Sleep(1000);
+
+                    // The first attempt always draws borders from column L, whatever colStart is.
+                    // The fallback attempts start at colStart.
+                    string s = String.Format("{0}{1}", "L", rowStart);
+                    string e = String.Format("{0}{1}", colEnd, rowEnd);
+
+                    spd.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                }
+
+                spd.Rows[string.Format("{0}:{1}", rowStart, rowEnd)].EntireRow.Font.Size     = 9;
+                spd.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+                // Narrows the spacer columns G, H and J, and widens U to AB by half a unit, before
+                // the copy. These widths stay in the workbook.
+                spd.Columns["H:H", Type.Missing].ColumnWidth = 2;
+                spd.Columns["G:G", Type.Missing].ColumnWidth = 1;
+                spd.Columns["J:J", Type.Missing].ColumnWidth = 1;
+                spd.Columns["U:AB", Type.Missing].ColumnWidth = (float)cellWidth + 0.5;
+                spd.Rows[string.Format("{0}:{1}", rowStart + 3, rowEnd)].EntireRow.Font.Bold = 0;
+                spd.Rows[rowStart + ":" + rowEnd, Type.Missing].EntireRow.RowHeight   = 16;
+                spd.Columns[hideColStart + ":" + hideColEnd, Type.Missing].EntireColumn.Hidden = true;
+                spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden  = true;
+
+                Excel.Range CopyRange = spd.Range[spd.Cells[rowStart, colStart], spd.Cells[rowEnd, colEnd]];
+
+                CopyRange.Copy();
+
+                range.Select();
+                range.Paste();
+            }
+            catch (Exception)
+            {
+                try
+                {
+                    System.Threading.Thread.Sleep(1000);
+
+                    spd.Unprotect("300328");
+
+                    if (drawTable)
+                    {
+                        System.Threading.Thread.Sleep(1000);
+
+                        string s = String.Format("{0}{1}", colStart, rowStart);
+                        string ee = String.Format("{0}{1}", colEnd, rowEnd);
+
+                        spd.Range[s, ee].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    }
+
+                    // The fallback attempts use font size 10, where the first attempt used 9. They
+                    // also skip the extra column widths, bold and row-height settings, so a
+                    // retried table can look different.
+                    spd.Rows[string.Format("{0}:{1}", rowStart, rowEnd)].EntireRow.Font.Size              = 10;
+                    spd.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+                    spd.Columns[hideColStart + ":" + hideColEnd, Type.Missing].EntireColumn.Hidden = true;
+                    spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden        = true;
+
+                    Excel.Range CopyRange = spd.Range[spd.Cells[rowStart, colStart], spd.Cells[rowEnd, colEnd]];
+
+                    CopyRange.Copy();
+
+                    range.Select();
+                    range.Paste();
+                }
+                catch (Exception)
+                {
+                    try
+                    {
+                        System.Threading.Thread.Sleep(1000);
+
+                        spd.Unprotect("300328");
+
+                        if (drawTable)
+                        {
+                            System.Threading.Thread.Sleep(1000);
+
+                            string s = String.Format("{0}{1}", colStart, rowStart);
+                            string ee = String.Format("{0}{1}", colEnd, rowEnd);
+
+                            spd.Range[s, ee].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                        }
+
+                        spd.Rows[string.Format("{0}:{1}", rowStart, rowEnd)].EntireRow.Font.Size              = 10;
+                        spd.Columns[colStart + ":" + colEnd, Type.Missing].ColumnWidth = (float)cellWidth;
+                        spd.Columns[hideColStart + ":" + hideColEnd, Type.Missing].EntireColumn.Hidden = true;
+                        spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden        = true;
+
+                        Excel.Range CopyRange = spd.Range[spd.Cells[rowStart, colStart], spd.Cells[rowEnd, colEnd]];
+
+                        CopyRange.Copy();
+
+                        range.Select();
+                        range.Paste();
+                    }
+                    catch (Exception on)
+                    {
+                        LogError("-----" + on.ToString());
+                    }
+                }
+
+                // The hidden columns and rows are shown again only on this failure path. After a
+                // first-try success, they stay hidden in the workbook.
+                spd.Columns[hideColStart + ":" + hideColEnd, Type.Missing].EntireColumn.Hidden = false;
+                spd.Rows[string.Format("{0}:{1}", hideStart, hideEnd)].EntireRow.Hidden        = false;
+            }
+        }
+    }
+}

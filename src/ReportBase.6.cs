@@ -1,0 +1,69 @@
+using Microsoft.Office.Interop.Excel;
+using System;
+
+namespace RadioCEReportMaker
+{
+    partial class ReportBase
+    {
+        protected string GetCellString_UnderPoint2(_Worksheet sheet, int Row, string Col)
+        {
+
+            Range range = sheet.Cells[Row, Col];
+            if(range.Value2 == null)
+            {
+                return string.Empty;
+            }
+            if(range.Value2.GetType() == typeof(double))
+            {
+                // Formatted with the current culture's separators, e.g. 1234.5 → "1,234.50" in
+                // en-US; date cells arrive as serial numbers.
+                return range.Value2.ToString("N2");
+            }
+            else
+            {
+                return (string)range.Value2;
+            }
+        }
+
+        protected string GetCellString_UnderPoint3(_Worksheet sheet, int Row, string Col)
+        {
+
+            Range range = sheet.Cells[Row, Col];
+            if (range.Value2 == null)
+            {
+                return string.Empty;
+            }
+            if (range.Value2.GetType() == typeof(double))
+            {
+                return range.Value2.ToString("N3");
+            }
+            else
+            {
+                return (string)range.Value2;
+            }
+        }
+
+        protected string GetCellIntTypeString(_Worksheet sheet, int Col, string Row)
+        {
+            // The first argument is the row number, the second the column letter.
+            Range range = sheet.Cells[Col, Row];
+
+            if (range.Value2 == null)
+            {
+                return string.Empty;
+            }
+            if (range.Value2.GetType() == typeof(double))
+            {
+                // Truncation after adding 0.5 rounds positives half up (2.5 → 3) but moves
+                // negatives toward zero (-2.7 → -2).
+                return string.Format("{0}", (int)(range.Value2 + 0.5));  //四捨五入して整数で表示する。
+            }
+            else
+            {
+                return (string)range.Value2;
+            }
+        }
+
+       
+    }
+}
