@@ -6,6 +6,10 @@ namespace RadioCEReportMaker
 {
     class CEAbres_OphReportBase : ReportBase
     {
+        public CEAbres_OphReportBase(MainWindow wnd) : base(wnd)
+        {
+        }
+
         /// <summary>
         /// Fixed-size holder with 23 slots; the constructor fills both arrays, so callers can index
         /// 0 to 22 without null checks on the arrays.

@@ -10,6 +10,7 @@ using Microsoft.Office.Interop.Excel;
 using System.Threading;
 using System.Drawing;
 using Microsoft.Office.Core;
+using RTapRadioReport = BriroTroRadioReport;
 
 namespace RadioCEReportMaker
 {

@@ -67,7 +67,7 @@ namespace RadioCEReportMaker
                     // is Chart11.png, so callers need to pass a baseNum that keeps file names from
                     // colliding across sheets.
                     path = folderPath + "\\Chart" + (baseNum + picCount).ToString() + ".png";
-                    Log(path);
+                    LogDebug(path);
                     
                     try
                     {
@@ -78,7 +78,7 @@ namespace RadioCEReportMaker
                     }
                     catch (Exception ex)
                     {
-                        Log(ex.ToString());
+                        LogError(ex.ToString());
                     }
                     
                     // The pause after each chart spaces out successive Select and Export calls on

@@ -8,19 +8,10 @@ using System.Threading;
 using System.Windows;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Word;
-using Microsoft.Windows.Controls;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
-using RadioCEReportMaker.Interfaces;
 using Paragraph = System.Windows.Documents.Paragraph;
-using RadioCEReportMaker.ReportBody.Enum;
-using Row = Microsoft.Office.Interop.Excel.Row;
-using RadioCEReportMaker.ReportBody;
-using RadioCEReportMaker.Classes;
 using Path = System.IO.Path;
 using Task = System.Threading.Tasks.Task;
 using Range = Microsoft.Office.Interop.Excel.Range;
-using SpecialSymbols = RadioCEReportMaker.ReportBody.Enum.SpecialSymbols;
 
 namespace RadioCEReportMaker
 {

@@ -7,7 +7,6 @@ namespace RadioCEReportMaker
     using System.Drawing;
     using System.Drawing.Imaging;
     using System.Reflection;
-    using Win32;
 
     internal partial class EN300_328_MIMO : ReportBase
     {

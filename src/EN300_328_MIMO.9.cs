@@ -1,6 +1,4 @@
 using System.Windows;
-using MyLib;
-using MyLib.Excel;
 using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using RadioReport;

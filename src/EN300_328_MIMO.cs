@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using C_TelecomRadio;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows;

@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using System.Windows.Forms;
 using Word = Microsoft.Office.Interop.Word;
 using System.Security.Cryptography;
 using System.Runtime;

@@ -10,7 +10,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Core = Microsoft.Office.Core;
 
 using static RadioCEReportMaker.ReportBase;
-using static RadioCEReportMaker.EN301_893_Common;
 namespace RadioCEReportMaker
 {
     internal partial class EN301_893_MIMO : ReportBase

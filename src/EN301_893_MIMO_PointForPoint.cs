@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Xceed.Document.NET;
 using Microsoft.Office.Interop;
 using System.Net.Security;
 using System.Threading;

@@ -5,8 +5,6 @@ using Word = Microsoft.Office.Interop.Word;
 using System.Windows;
 using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
-using RadioReport.Define;
 using RadioReport;
 
 namespace RadioCEReportMaker

@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using RadioReportNS;
 using System;
 using System.IO;
 using System.Linq;

@@ -461,9 +461,9 @@ namespace RadioCEReportMaker
 
         public void LogToFile(string logText)
         {
-            // The "hh" format is a 12-hour clock with no AM/PM, so morning and evening entries in
-            // the same daily file look alike.
-            File.AppendAllText(DebugLogPath, DateTime.Now.ToString("[yyyy/MM/dd hh:mm:ss:fff] ") + logText + Environment.NewLine);
+            // "HH" is the 24-hour clock, so morning and evening entries in the same daily file
+            // read apart.
+            File.AppendAllText(DebugLogPath, DateTime.Now.ToString("[yyyy/MM/dd HH:mm:ss:fff] ") + logText + Environment.NewLine);
         }
 
     }

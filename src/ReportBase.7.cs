@@ -1,5 +1,4 @@
 using System;
-using RradioReport;
 using System.Reflection;
 using System.Xml.Serialization;
 using Excel = Microsoft.Office.Interop.Excel;

@@ -21,6 +21,7 @@ namespace RadioCEReportMaker
         protected _Document WordDoc;
 
         private MainWindow mainWnd;
+        private string templateFolder;     // HeaderFooter.docx 를 연 폴더: 표지와 챕터 템플릿도 여기서 읽는다
 
         public ReportBase(MainWindow wnd)
         {
@@ -59,6 +60,7 @@ namespace RadioCEReportMaker
                 LogDebug(filePath);
 
                 WordApp.Visible = false;
+                templateFolder = Path.GetDirectoryName(filePath);
                 WordDoc = WordApp.Documents.Open(filePath);
             }
             catch (Exception ex)
@@ -291,7 +293,7 @@ namespace RadioCEReportMaker
             return imgIdx;
         }
 
-        public void CopyExcelTable(Word.Range range, _Worksheet sheet, int rowStart, int rowEnd, string colStart, string colEnd, bool drawTable = false, string lockPassword = "SHEET_PASSWORD_PLACEHOLDER")
+        public void CopyExcelTable(Word.Range range, _Worksheet sheet, int rowStart, int rowEnd, string colStart, string colEnd, bool drawTable = false, string lockPassword = "300328")
         {
             try
             {
@@ -400,6 +402,115 @@ namespace RadioCEReportMaker
                     }
                 }
             }
+        }
+
+        public void LogTitle(string msg)   { mainWnd.LogTitle(msg); }
+        public void LogDebug(string msg)   { mainWnd.LogDebug(msg); }
+        public void LogWarnig(string msg)  { mainWnd.LogWarnig(msg); }
+        public void LogError(string msg)   { mainWnd.LogError(msg); }
+        public void LogToFile(string msg)  { mainWnd.LogToFile(msg); }
+
+        /// <summary>
+        /// Inserts a template file of the template folder at the end of WordDoc; false (and a log
+        /// line) when the file cannot be inserted.
+        /// </summary>
+        protected bool InsertTemplateFile(string fileName)
+        {
+            string filePath = templateFolder + "\\" + fileName;
+            LogDebug("Insert : " + filePath);
+            try
+            {
+                Word.Range range = WordDoc.Content;
+                object collapseEnd = WdCollapseDirection.wdCollapseEnd;
+                range.Collapse(ref collapseEnd);
+                range.InsertFile(filePath);
+            }
+            catch (Exception ex)
+            {
+                LogError("Cannot insert " + filePath + " : " + ex.Message);
+                LogToFile("ErrorCatch[[[[" + ex.ToString() + "]]]]] in " + System.Reflection.MethodBase.GetCurrentMethod().Name);
+                return false;
+            }
+            return true;
+        }
+
+        public bool AddChapterCover(string fileName)
+        {
+            LogTitle("Cover");
+            return InsertTemplateFile(fileName);
+        }
+
+        /// <summary>
+        /// Adds a table of contents after the cover, titled in the given font and size; UpdateIndex
+        /// fills it once every chapter is in.
+        /// </summary>
+        public Word.TableOfContents InsertIndex(string font, int size)
+        {
+            LogTitle("Insert Index");
+            object collapseEnd = WdCollapseDirection.wdCollapseEnd;
+            Word.Range range = WordDoc.Content;
+            range.Collapse(ref collapseEnd);
+            range.InsertAfter("Contents");
+            range.Font.Name = font;
+            range.Font.Size = size;
+            range.Font.Bold = 1;
+            range.InsertParagraphAfter();
+
+            range = WordDoc.Content;
+            range.Collapse(ref collapseEnd);
+            range.Font.Bold = 0;
+            Word.TableOfContents toc = WordDoc.TablesOfContents.Add(range);
+
+            range = WordDoc.Content;
+            range.Collapse(ref collapseEnd);
+            range.InsertBreak(WdBreakType.wdPageBreak);
+            return toc;
+        }
+
+        public Word.Range GetBookMarkRange(string bookMark, bool bLog)
+        {
+            if (WordDoc.Bookmarks.Exists(bookMark))
+                return WordDoc.Bookmarks[bookMark].Range;
+            if (bLog)
+                LogError("Bookmark not found : " + bookMark);
+            return null;
+        }
+
+        /// <summary>
+        /// Sets the font of count characters of text, where text first stands in the cell.
+        /// </summary>
+        public void SetFont(Word.Table table, int row, int col, string text, int count, string font = "바탕")
+        {
+            Word.Range chars = FindInCell(table, row, col, text, count);
+            if (chars != null)
+                chars.Font.Name = font;
+        }
+
+        /// <summary>
+        /// Lowers (or with bSubscript false raises) count characters of text, where text first
+        /// stands in the cell.
+        /// </summary>
+        public void SetSubscript(Word.Table table, int row, int col, string text, int count, bool bSubscript = true)
+        {
+            Word.Range chars = FindInCell(table, row, col, text, count);
+            if (chars == null)
+                return;
+            if (bSubscript)
+                chars.Font.Subscript = 1;
+            else
+                chars.Font.Superscript = 1;
+        }
+
+        private Word.Range FindInCell(Word.Table table, int row, int col, string text, int count)
+        {
+            Word.Range cell = table.Cell(row, col).Range;
+            int pos = cell.Text.IndexOf(text);
+            if (pos < 0)
+            {
+                LogDebug("\"" + text + "\" not in cell (" + row + ", " + col + ")");
+                return null;
+            }
+            return WordDoc.Range(cell.Start + pos, cell.Start + pos + count);
         }
 
         protected string NumberToString(int number)

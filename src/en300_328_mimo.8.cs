@@ -6,7 +6,6 @@ using static RadioCEReportMaker.MainWindow;
 using System.Reflection;
 using System;
 using System.Linq;
-using static RadioCEReportMaker.TestReports;
 using RadioReport;
 using System.Threading;
 
