@@ -38,6 +38,8 @@ namespace RadioCEReportMaker
         {
             this.mainWnd = wnd;
             checkData = new CheckData();
+            PHY_LE_1M_Title = "LE 1M PHY";
+            PHY_LE_2M_Title = "LE 2M PHY";
         }
 
         public bool MakeReport(RTapRadioReport.PathInfo pathInfo,
@@ -67,6 +69,243 @@ namespace RadioCEReportMaker
             log &= this.CloseWord(pathInfo.WordOutputFile);
 
             return log;
+        }
+
+        public bool MakeReportBody()
+        {
+            bool log = true;
+
+            log = AddChapterCover("Cover.docx");
+            if (!log) return log;
+
+            Wd.TableOfContents idx = InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
+
+            // 1M PHY 는 항상 넣고, 2M PHY 는 CheckPowerData 가 "328LE(2M)" T13 에서 값을 찾았을 때만 넣는다.
+            if (!CheckPowerData()) { LogError("No power value at T13 of 328LE(1M) or 328LE(2M)"); log = false; }
+            bPHY_LE_2M = checkData.Power2M;
+
+            // chapterIndex 는 CopyExcelAppendixRange 가 시트의 "9.x" 를 현재 챕터 번호로 바꿀 때 쓴다.
+            chapterIndex++;
+            log &= AddCH1("CH1.docx");
+            chapterIndex++;
+            log &= AddCH2("CH2.docx");
+            chapterIndex++;
+            log &= AddCH3("CH3.docx");
+            chapterIndex++;
+            log &= AddCH4("CH4.docx");
+            chapterIndex++;
+            log &= AddCH5("CH5.docx");
+
+            LogTitle("Updating Index paragraph Style.");
+            UpdateIndex(idx);
+
+            // Caret back to the top, so the saved report opens at its first page.
+            Wd.Range rCursor = WordDoc.Paragraphs[1].Range;
+            object begin = Wd.WdCollapseDirection.wdCollapseStart;
+            rCursor.Collapse(ref begin);
+            rCursor.Select();
+
+            return log;
+        }
+
+        // RF output power: a table per PHY from GetPower.
+        private bool AddCH1(string fileName)
+        {
+            bool log = true;
+            LogTitle("RF output power");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            log &= AddPowerPart("CH1_1M_", "328LE(1M)", PHY_LE_1M_Title);
+            if (bPHY_LE_2M) log &= AddPowerPart("CH1_2M_", "328LE(2M)", PHY_LE_2M_Title);
+
+            return log;
+        }
+
+        private bool AddPowerPart(string mark, string sheetName, string title)
+        {
+            bool log = true;
+            List<string> tempList = new List<string>(), lowList = new List<string>();
+            List<string> midList = new List<string>(), highList = new List<string>();
+            string volt = "";
+
+            log &= SetBookMarkText(mark + "Title", title);
+            if (!GetPower(ref tempList, ref lowList, ref midList, ref highList, ref volt, sheetName))
+            {
+                LogError("Power data missing in " + sheetName);
+                log = false;
+            }
+
+            Wd.Range range = GetBookMarkRange(mark + "Table", true);
+            if (range == null) return false;
+
+            object oMissing = System.Reflection.Missing.Value;
+            Wd.Table table = WordDoc.Tables.Add(range, 4, 5, ref oMissing, ref oMissing);
+            table.Range.ParagraphFormat.Alignment = Wd.WdParagraphAlignment.wdAlignParagraphCenter;
+            table.Range.Font.Size = 10;
+            table.Borders.InsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
+            table.Borders.OutsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
+
+            table.Cell(1, 1).Range.Text = "Test temp. (°C)";
+            table.Cell(1, 2).Range.Text = "Voltage (Vd.c.)";
+            table.Cell(1, 3).Range.Text = "Low ch. (2 402 ㎒)";
+            table.Cell(1, 4).Range.Text = "Mid ch. (2 440 ㎒)";
+            table.Cell(1, 5).Range.Text = "High ch. (2 480 ㎒)";
+            this.SetSubscript(table, 1, 2, "d.c.", 4, true);
+            for (int j = 3; j <= 5; j++) this.SetFont(table, 1, j, "㎒", 1, "바탕");
+
+            Color gray = Color.FromArgb(192, 192, 192);
+            table.Rows[1].Range.Bold = 1;
+            table.Rows[1].Range.Shading.BackgroundPatternColor = (Wd.WdColor)(gray.R + (256 * gray.G) + (65536 * gray.B));
+
+            // GetPower gives one entry per temperature (rows 12/13, 14/15, 16/17) and the voltage of row 12 only.
+            for (int i = 0; i < 3; i++)
+            {
+                table.Cell(i + 2, 1).Range.Text = tempList[i];
+                table.Cell(i + 2, 3).Range.Text = lowList[i];
+                table.Cell(i + 2, 4).Range.Text = midList[i];
+                table.Cell(i + 2, 5).Range.Text = highList[i];
+            }
+            table.Cell(2, 2).Range.Text = volt;
+            table.Cell(2, 2).Merge(table.Cell(4, 2));
+
+            return log;
+        }
+
+        // Power spectral density: the PSD row of the Density sheet and its charts, per PHY.
+        private bool AddCH2(string fileName)
+        {
+            bool log = true;
+            LogTitle("Power spectral density");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            List<double> psdData = new List<double>();
+            // The 2M values stay -9999 when the device has no 2M PHY, so a miss is only a warning.
+            if (!CheckPSDData(ref psdData)) LogWarnig("PSD value missing (1M low/mid/high, 2M low/mid/high) : " + string.Join(" / ", psdData));
+
+            log &= AddPSDPart("CH2_1M_", "328LE(1M) Density", PHY_LE_1M_Title);
+            if (bPHY_LE_2M) log &= AddPSDPart("CH2_2M_", "328LE(2M) Density", PHY_LE_2M_Title);
+
+            return log;
+        }
+
+        private bool AddPSDPart(string mark, string sheetName, string title)
+        {
+            bool log = true;
+
+            log &= SetBookMarkText(mark + "Title", title);
+
+            // Row 5, V/X/Z: the values CheckPSDData reads, each two columns wide.
+            Wd.Range range = GetBookMarkRange(mark + "Table", true);
+            if (range == null) return false;
+            CopyExcelTable(range, sheetName, 5, 5, "V", "AA", 10, true);
+
+            // The charts go to a folder of their own, so PastePictureInDirectory pastes only them.
+            // baseNum 10 keeps the file names two-digit (Chart11.png, ...), so they sort in shape order.
+            string picFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PSD_" + Guid.NewGuid().ToString("N"));
+            MakeDirectory(picFolder);
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
+            // ChartObject.Select in ExtractPicFromExcel works only on the active sheet.
+            sheet.Activate();
+            log &= ExtractPicFromExcel(10, picFolder, sheet);
+            if (PastePictureInDirectory(picFolder, 1, mark + "Img") < 0) log = false;
+            System.IO.Directory.Delete(picFolder, true);
+
+            return log;
+        }
+
+        // Occupied channel bandwidth: rows 32 (low ch.) and 33 (high ch.) of each PHY sheet.
+        private bool AddCH3(string fileName)
+        {
+            bool log = true;
+            LogTitle("Occupied Channel Bandwidth");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            List<string> ocbData = new List<string>();
+            // The 2M cells stay empty when the device has no 2M PHY, so a miss is only a warning.
+            if (!CheckOCBData(ref ocbData)) LogWarnig("OCB value missing (1M, 2M) : " + string.Join(" / ", ocbData));
+
+            log &= SetBookMarkText("CH3_1M_Title", PHY_LE_1M_Title);
+            Wd.Range range = GetBookMarkRange("CH3_1M_Table", true);
+            if (range == null) return false;
+            CopyExcelTable(range, "328LE(1M)", 32, 33, "L", "U", 8);
+
+            if (bPHY_LE_2M)
+            {
+                log &= SetBookMarkText("CH3_2M_Title", PHY_LE_2M_Title);
+                range = GetBookMarkRange("CH3_2M_Table", true);
+                if (range == null) return false;
+                CopyExcelTable(range, "328LE(2M)", 32, 33, "L", "U", 8);
+            }
+
+            return log;
+        }
+
+        // Transmitter unwanted emissions in the out-of-band domain: a 5 x 7 table per PHY.
+        private bool AddCH4(string fileName)
+        {
+            bool log = true;
+            LogTitle("Transmitter unwanted emissions in the out-of-band domain");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            // Each PHY has its own sheet with the block at rows 42/43, so rowOffset is 0.
+            log &= AddOOBPart("CH4_1M_", "328LE(1M)", PHY_LE_1M_Title);
+            if (bPHY_LE_2M) log &= AddOOBPart("CH4_2M_", "328LE(2M)", PHY_LE_2M_Title);
+
+            return log;
+        }
+
+        private bool AddOOBPart(string mark, string sheetName, string title)
+        {
+            bool log = true;
+            List<string> oobData = new List<string>();
+
+            log &= SetBookMarkText(mark + "Title", title);
+            if (!CheckOOBData(ref oobData, sheetName, 0))
+            {
+                LogError("OOB data missing in " + sheetName);
+                log = false;
+            }
+
+            Wd.Range range = GetBookMarkRange(mark + "Table", true);
+            if (range == null) return false;
+
+            object oMissing = System.Reflection.Missing.Value;
+            Wd.Table table = WordDoc.Tables.Add(range, 5, 7, ref oMissing, ref oMissing);
+            MakeOOBTableHeader(oobData, table);
+
+            return log;
+        }
+
+        // Test data: each PHY sheet from row 1 to its "End of the information" row, "9.x" renumbered to this chapter.
+        private bool AddCH5(string fileName)
+        {
+            bool log = true;
+            LogTitle("Test data");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            // Columns A (section titles) to AA (the last column the getters read), narrow enough for the page.
+            log &= SetBookMarkText("CH5_1M_Title", PHY_LE_1M_Title);
+            Wd.Range range = GetBookMarkRange("CH5_1M_Data", true);
+            if (range == null) return false;
+            CopyExcelAppendixRange(range, "328LE(1M)", 1, 200, "A", "AA", 2.7);
+
+            if (bPHY_LE_2M)
+            {
+                log &= SetBookMarkText("CH5_2M_Title", PHY_LE_2M_Title);
+                range = GetBookMarkRange("CH5_2M_Data", true);
+                if (range == null) return false;
+                CopyExcelAppendixRange(range, "328LE(2M)", 1, 200, "A", "AA", 2.7);
+            }
+
+            return log;
+        }
+
+        private bool SetBookMarkText(string bookMark, string text)
+        {
+            Wd.Range range = GetBookMarkRange(bookMark, true);
+            if (range == null) return false;
+            range.Text = text;
+            return true;
         }
 
 #region Check Data
@@ -174,7 +413,7 @@ namespace RadioCEReportMaker
         /// <summary>
         /// The caller has to pass in an empty list, because values are appended to it. Only then do
         /// index 0 to 2 hold the 1M low, mid and high values, and index 3 to 5 the 2M ones. A value
-        /// of exactly 0 counts as missing.
+        /// of -9999 (GetCellData's mark for an empty or text cell) counts as missing.
         /// </summary>
         public bool CheckPSDData(ref List<double> psdData)
         {
@@ -195,7 +434,7 @@ namespace RadioCEReportMaker
             foreach (double item in psdData)
             {
                 double value = item;
-                if (value == 0) { boolResult = false; }
+                if (value == -9999) { boolResult = false; }
             }
 
             return boolResult;
@@ -333,13 +572,13 @@ namespace RadioCEReportMaker
             // the merges further down.
             this.SetSubscript(pelsaraTable, 1, 2, "d.c.", 4, true);
 
-            this.SetFont(pelsaraTable, 4, 2, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 6, 2, "㎒", 1, "바탕");
+            this.SetFont(pelsaraTable, 2, 4, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 2, 6, "㎒", 1, "바탕");
 
-            this.SetFont(pelsaraTable, 4, 3, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 5, 3, "㎒", 1, "바탕");
-            this.SetFont(pelsaraTable, 5, 3, "㏈", 1, "바탕");
+            this.SetFont(pelsaraTable, 3, 4, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 3, 5, "㎒", 1, "바탕");
+            this.SetFont(pelsaraTable, 3, 5, "㏈", 1, "바탕");
 
-            this.SetFont(pelsaraTable, 6, 3, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 7, 3, "㎒", 1, "바탕");
-            this.SetFont(pelsaraTable, 7, 3, "㏈", 1, "바탕");
+            this.SetFont(pelsaraTable, 3, 6, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 3, 7, "㎒", 1, "바탕");
+            this.SetFont(pelsaraTable, 3, 7, "㏈", 1, "바탕");
 
             pelsaraTable.AutoFitBehavior(Wd.WdAutoFitBehavior.wdAutoFitWindow);
             Color gray = Color.FromArgb(192, 192, 192);

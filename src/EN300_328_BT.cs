@@ -35,6 +35,13 @@ namespace RadioCEReportMaker
 
         private string TMax;
 
+        // 모드 순서는 GetOOBData 의 시작 행 순서 (126, 130, 138, 142) 를 따른다.
+        private readonly bool[] ModeAfh = { false, false, true, true };
+
+        private readonly bool[] ModeEdr = { false, true, false, true };
+
+        private readonly string[] ModeTitle = { "Non-AFH, Non-EDR", "Non-AFH, EDR", "AFH, Non-EDR", "AFH, EDR" };
+
         public EN300_328_BT(MainWindow wnd) : base(wnd)
         {
             this.mainWnd = wnd;
@@ -83,6 +90,351 @@ namespace RadioCEReportMaker
             result &= this.CloseWord(this.pathInfo.WordOutputFile);
 
             return result;
+        }
+
+        /// <summary>
+        /// Cover, table of contents, then one chapter per test item. A failed chapter makes the
+        /// result false, but the later chapters still run.
+        /// </summary>
+        public bool MakeReportBody()
+        {
+            bool result = true;
+
+            result = this.AddChapterCover("Cover.docx");
+            if (result == false)
+                return result;
+
+            // 목차: UpdateIndex fills it at the end, once every chapter is in.
+            Word.TableOfContents index = this.InsertIndex(this.config.IndexTitleFont, this.config.IndexTitleFontSize);
+
+            // 본문
+            this.chapterIndex++;
+            result = this.AddCH1("CH1.docx");
+            this.chapterIndex++;
+            result &= this.AddCH2("CH2.docx");
+            this.chapterIndex++;
+            result &= this.AddCH3("CH3.docx");
+            this.chapterIndex++;
+            result &= this.AddCH4("CH4.docx");
+            this.chapterIndex++;
+            result &= this.AddCH5("CH5.docx");
+            this.chapterIndex++;
+            result &= this.AddCH6("CH6.docx");
+            this.chapterIndex++;
+            result &= this.AddCH7("CH7.docx");
+            this.chapterIndex++;
+            result &= this.AddCH8("CH8.docx");
+
+            this.LogTitle("Updating Index paragraph Style.");
+            this.UpdateIndex(index);
+
+            // The caret goes back to the start of the first paragraph, so the saved report opens
+            // at the top.
+            Word.Range firstRange = this.WordDoc.Paragraphs[1].Range;
+            object collapseStart = Word.WdCollapseDirection.wdCollapseStart;
+            firstRange.Collapse(ref collapseStart);
+            firstRange.Select();
+
+            return result;
+        }
+
+        /// <summary>
+        /// RF output power: the worst-case table (power of the nine rows and DwellTimeList), then
+        /// one power table per mode. The first mode's block gives NormalVoltage, TMin and TMax
+        /// (rows 38 and 40 after the normal row 36) and Gain (e.i.r.p. less conducted power);
+        /// MaxPowerDH1 and MaxPower3DH1 are the largest e.i.r.p. of the non-EDR and EDR blocks.
+        /// </summary>
+        private bool AddCH1(string fileName)
+        {
+            bool result = true;
+            this.LogTitle("RF Output Power");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            List<string> powerList = new List<string>();
+            result &= this.GetWorstPower(ref powerList, ref this.DwellTimeList, "Worst case configuration");
+            result &= this.MakeListTable("CH1_WorstCase", "Worst case configuration",
+                new string[] { "Power, Non-AFH (㏈m)", "Power, AFH (㏈m)", "Dwell time (ms)" },
+                powerList.GetRange(9, 9), powerList.GetRange(0, 9), this.DwellTimeList);
+
+            List<string> tempList = new List<string>();
+            List<string> conPowerList = new List<string>();
+            List<string> eirpPowerList = new List<string>();
+            string voltage = "";
+            for (int i = 0; i < 4; i++)
+            {
+                this.LogDebug("RF Output Power : " + this.ModeTitle[i]);
+                result &= this.GetPower(ref tempList, ref voltage, ref conPowerList, ref eirpPowerList,
+                    "RF Output Power", this.ModeEdr[i], this.ModeAfh[i]);
+                result &= this.MakeListTable("CH1_Table" + (i + 1), this.ModeTitle[i],
+                    new string[] { "Test temp. (°C)", "Conducted power (㏈m)", "E.I.R.P. (㏈m)" },
+                    tempList, conPowerList, eirpPowerList);
+
+                if (i == 0)
+                {
+                    this.NormalVoltage = voltage;
+                    this.TMin = tempList[1];
+                    this.TMax = tempList[2];
+
+                    double eirp, conducted;
+                    if (double.TryParse(eirpPowerList[0], out eirp) && double.TryParse(conPowerList[0], out conducted))
+                        this.Gain = (eirp - conducted).ToString("N2");
+                }
+
+                if (this.ModeEdr[i])
+                    this.MaxPower3DH1 = this.GetMaxValue(eirpPowerList, this.MaxPower3DH1);
+                else
+                    this.MaxPowerDH1 = this.GetMaxValue(eirpPowerList, this.MaxPowerDH1);
+            }
+
+            result &= this.SetBookMarkText("CH1_Condition", string.Format("Vnom = {0}, Tmin = {1}, Tmax = {2}",
+                this.NormalVoltage, this.TMin.TrimStart(), this.TMax.TrimStart()));
+            result &= this.SetBookMarkText("CH1_Gain", string.Format("Antenna gain = {0} ㏈i", this.Gain));
+            result &= this.SetBookMarkText("CH1_MaxPower", string.Format("Maximum E.I.R.P. : DH1 = {0} ㏈m, 3-DH1 = {1} ㏈m",
+                this.MaxPowerDH1, this.MaxPower3DH1));
+
+            return result;
+        }
+
+        /// <summary>
+        /// Accumulated transmit time: the default block (rows 54..59) and the 2442 MHz block
+        /// (rows 60..65).
+        /// </summary>
+        private bool AddCH2(string fileName)
+        {
+            bool result = true;
+            this.LogTitle("Accumulated Transmit Time");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            List<string> packetTypeList = new List<string>();
+            List<string> hopFreqList = new List<string>();
+            List<string> periodList = new List<string>();
+            List<string> accTimeList = new List<string>();
+            List<string> limitList = new List<string>();
+            int[] freqMhz = { 2402, 2442 };
+            for (int i = 0; i < freqMhz.Length; i++)
+            {
+                result &= this.GetATT(ref packetTypeList, ref hopFreqList, ref periodList, ref accTimeList, ref limitList,
+                    "Accumulated Transmit Time", freqMhz[i]);
+                result &= this.MakeListTable("CH2_Table" + (i + 1), string.Format("{0:# ###} ㎒", freqMhz[i]),
+                    new string[] { "Packet type", "Hopping frequency", "Period", "Accumulated transmit time (ms)", "Limit" },
+                    packetTypeList, hopFreqList, periodList, accTimeList, limitList);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Frequency occupation: the default block (rows 72..77) and the 2442 MHz block
+        /// (rows 78..83).
+        /// </summary>
+        private bool AddCH3(string fileName)
+        {
+            bool result = true;
+            this.LogTitle("Frequency Occupation");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            List<string> packetTypeList = new List<string>();
+            List<string> hopFreqList = new List<string>();
+            List<string> periodList = new List<string>();
+            List<string> dwellTimeList = new List<string>();
+            List<string> dwellTime1List = new List<string>();
+            List<string> limitList = new List<string>();
+            int[] freqMhz = { 2402, 2442 };
+            for (int i = 0; i < freqMhz.Length; i++)
+            {
+                result &= this.GetFreqOcc(ref packetTypeList, ref hopFreqList, ref periodList, ref dwellTimeList,
+                    ref dwellTime1List, ref limitList, "Frequency Occupation", freqMhz[i]);
+                result &= this.MakeListTable("CH3_Table" + (i + 1), string.Format("{0:# ###} ㎒", freqMhz[i]),
+                    new string[] { "Packet type", "Hopping frequency", "Period", "Dwell time", "Dwell time (rounded)", "Limit" },
+                    packetTypeList, hopFreqList, periodList, dwellTimeList, dwellTime1List, limitList);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Hopping sequence (rows 90..95).
+        /// </summary>
+        private bool AddCH4(string fileName)
+        {
+            bool result = true;
+            this.LogTitle("Hopping Sequence");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            List<string> packetTypeList = new List<string>();
+            List<string> maxHoppChanList = new List<string>();
+            List<string> minHoppChanList = new List<string>();
+            List<string> hoppRangeList = new List<string>();
+            List<string> minHoppRangeLimList = new List<string>();
+            result &= this.GetHoppSeq(ref packetTypeList, ref maxHoppChanList, ref minHoppChanList, ref hoppRangeList,
+                ref minHoppRangeLimList, "Hopping Sequence");
+            result &= this.MakeListTable("CH4_Table1", "Hopping Sequence",
+                new string[] { "Packet type", "Maximum channel", "Minimum channel", "Hopping range", "Limit" },
+                packetTypeList, maxHoppChanList, minHoppChanList, hoppRangeList, minHoppRangeLimList);
+
+            return result;
+        }
+
+        /// <summary>
+        /// Hopping frequency separation (rows 102..107).
+        /// </summary>
+        private bool AddCH5(string fileName)
+        {
+            bool result = true;
+            this.LogTitle("Hopping Frequency Separation");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            List<string> freqList = new List<string>();
+            List<string> sepList = new List<string>();
+            List<string> limList = new List<string>();
+            result &= this.GetHFS(ref freqList, ref sepList, ref limList, "Hopping Frequency Separation");
+            result &= this.MakeListTable("CH5_Table1", "Hopping Frequency Separation",
+                new string[] { "Frequency (㎒)", "Hopping frequency separation (㎒)", "Limit (㎒)" },
+                freqList, sepList, limList);
+
+            return result;
+        }
+
+        /// <summary>
+        /// Occupied channel bandwidth (rows 114..119), without and with AFH.
+        /// </summary>
+        private bool AddCH6(string fileName)
+        {
+            bool result = true;
+            this.LogTitle("Occupied Channel Bandwidth");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            List<string> freqList = new List<string>();
+            List<string> ocbData1 = new List<string>();
+            List<string> ocbData2 = new List<string>();
+            List<string> ocbData3 = new List<string>();
+            for (int i = 0; i < 2; i++)
+            {
+                bool bAfh = (i == 1);
+                result &= this.GetOBWData(ref freqList, ref ocbData1, ref ocbData2, ref ocbData3, "Occupied Channel Bandwidth", bAfh);
+                result &= this.MakeListTable("CH6_Table" + (i + 1), bAfh ? "AFH" : "Non-AFH",
+                    new string[] { "Frequency (㎒)", "Occupied channel bandwidth (㎒)", "Lower frequency (㎒)", "Upper frequency (㎒)" },
+                    freqList, ocbData1, ocbData2, ocbData3);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Transmitter unwanted emissions in the out-of-band domain: one table per mode, titled
+        /// with the temperature and voltage of its start row.
+        /// </summary>
+        private bool AddCH7(string fileName)
+        {
+            bool result = true;
+            this.LogTitle("Transmitter unwanted emissions in the out-of-band domain");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            List<string> freqList = new List<string>();
+            List<string> eirpData = new List<string>();
+            string temperature = "";
+            string voltage = "";
+            for (int i = 0; i < 4; i++)
+            {
+                this.LogDebug("Out-of-band Emissions : " + this.ModeTitle[i]);
+                result &= this.GetOOBData(ref freqList, ref eirpData, ref temperature, ref voltage,
+                    "Out-of-band Emissions", this.ModeAfh[i], this.ModeEdr[i]);
+                result &= this.MakeListTable("CH7_Table" + (i + 1),
+                    string.Format("{0} (Tnom = {1}, Vnom = {2})", this.ModeTitle[i], temperature.TrimStart(), voltage),
+                    new string[] { "Frequency (㎒)", "E.I.R.P. (㏈m/㎒)" }, freqList, eirpData);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Receiver spurious emissions: rows 1..21, columns A..D of the sheet, leaving out the rows
+        /// with nothing in column A.
+        /// </summary>
+        private bool AddCH8(string fileName)
+        {
+            this.LogTitle("Receiver Spurious Emissions");
+            if (this.InsertTemplateFile(fileName) == false)
+                return false;
+
+            Word.Range range = this.GetBookMarkRange("CH8_Table1", true);
+            if (range == null)
+                return false;
+
+            this.CopyExcelTableExceptEmptyCell(range, "Receiver Spurious Emissions", 1, 21, "A", "D", 15, true, "A");
+
+            return true;
+        }
+
+        /// <summary>
+        /// Builds a table at the bookmark: a title row across all columns, a row of column titles,
+        /// then each list down its own column. Returns false when the bookmark is missing.
+        /// </summary>
+        private bool MakeListTable(string bookMark, string title, string[] columnTitles, params List<string>[] columns)
+        {
+            object missing = System.Reflection.Missing.Value;
+            Word.Range range = this.GetBookMarkRange(bookMark, true);
+            if (range == null)
+                return false;
+
+            Word.Table table = this.WordDoc.Tables.Add(range, columns[0].Count + 2, columns.Length, ref missing, ref missing);
+            table.Borders.InsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
+            table.Borders.OutsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
+            table.Range.Font.Size = 9;
+            table.Range.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
+
+            for (int col = 0; col < columns.Length; col++)
+            {
+                table.Cell(2, col + 1).Range.Text = columnTitles[col];
+                for (int row = 0; row < columns[col].Count; row++)
+                {
+                    table.Cell(row + 3, col + 1).Range.Text = columns[col][row];
+                }
+            }
+            table.Rows[1].Range.Bold = 1;
+            table.Rows[2].Range.Bold = 1;
+            table.Cell(1, 1).Range.Text = title;
+            table.Rows[1].Cells.Merge();
+            table.AutoFitBehavior(Word.WdAutoFitBehavior.wdAutoFitWindow);
+
+            return true;
+        }
+
+        /// <summary>
+        /// Writes the text at the bookmark. Returns false when the bookmark is missing.
+        /// </summary>
+        private bool SetBookMarkText(string bookMark, string text)
+        {
+            Word.Range range = this.GetBookMarkRange(bookMark, true);
+            if (range == null)
+                return false;
+
+            range.Text = text;
+            return true;
+        }
+
+        /// <summary>
+        /// The largest number in the list, or maxValue when none is larger. Entries that are not
+        /// numbers (empty cells) are passed over.
+        /// </summary>
+        private string GetMaxValue(List<string> valueList, string maxValue)
+        {
+            double value, max;
+            foreach (string data in valueList)
+            {
+                if (double.TryParse(data, out value) && (double.TryParse(maxValue, out max) == false || value > max))
+                {
+                    maxValue = data;
+                }
+            }
+            return maxValue;
         }
 
         /// <summary>

@@ -116,7 +116,7 @@ namespace RadioCEReportMaker
             //MIMO
             if (Type == TechType.AG) rowNum = 106;
             //MIMO
-            if (Type == TechType.AG) rowNum = 108;
+            if (Type == TechType.N) rowNum = 108;
 
             dataList.Add(GetCellString(objSheet, rowNum, "U"));
             dataList.Add(GetCellString(objSheet, rowNum, "W"));

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Collections.Generic;
 using System.Reflection;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -21,6 +22,8 @@ namespace RadioCEReportMaker
 
         private bool[] SupportMode = new bool[6] {false, false, false, false, false, false };
         private bool[] AxMode = new bool[3] { false, false, false };
+        // Names of the two ax modes in bookmarks: AxMode[0] is the 20 MHz one, AxMode[1] the 40 MHz one.
+        private string[] AxModeName = new string[2] { "AX20", "AX40" };
 
         private int chapterIndex = 0;
 
@@ -130,6 +133,9 @@ namespace RadioCEReportMaker
             /* Insert Index */
             index = InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
 
+            // The mode flags decide which modes' tables the chapters put in.
+            ReadSupportMode();
+
             // chapterIndex is raised before each chapter, so chapter 1 sees 1 and chapter 10 sees
             // 10.
             chapterIndex++;
@@ -165,6 +171,335 @@ namespace RadioCEReportMaker
             FirstParagraph.Select();
 
             return bRes;
+        }
+
+        /// <summary>
+        /// TechType N stands for n in either bandwidth (SupportMode[2] 20 MHz, SupportMode[3] 40 MHz).
+        /// </summary>
+        private bool IsSupported(TechType type)
+        {
+            if (type == TechType.N)
+            {
+                return SupportMode[2] || SupportMode[3];
+            }
+            return SupportMode[(int)type];
+        }
+
+        /// <summary>
+        /// Writes text at the bookmark; false (and a log line) when the template has no such bookmark.
+        /// </summary>
+        private bool SetBookMarkText(string bookMark, string text)
+        {
+            Word.Range range = GetBookMarkRange(bookMark, true);
+            if (range == null)
+            {
+                return false;
+            }
+            range.Text = text;
+            return true;
+        }
+
+        private bool AddCH1(string fileName)
+        {
+            bool bRes = true;
+
+            LogTitle(chapterIndex + ". RF output power");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            Excel._Worksheet sheet1 = ExcelWorkbook.Sheets["Worst case configuration"];
+            Excel._Worksheet sheet2 = null;
+            if (AxWorkbook != null)
+            {
+                sheet2 = AxWorkbook.Sheets["Worst case configuration"];
+            }
+
+            Word.Range range = GetBookMarkRange("CH1_TestItem", true);
+            if (range != null)
+            {
+                MakeTestItemTable(range, sheet1, sheet2, AxWorkbook != null);
+            }
+            bRes &= (range != null);
+
+            // Header rows 5-7, Max.Power(conducted) rows 12-15 left out.
+            range = GetBookMarkRange("CH1_Table", true);
+            if (range != null)
+            {
+                CopyPowerTable(range, "RF Output Power", 5, 16, "A", "Y", 12, 15, 8, true);
+            }
+            bRes &= (range != null);
+
+            return bRes;
+        }
+
+        private bool AddCH2(string fileName)
+        {
+            bool bRes = true;
+            List<string> psdData = new List<string>();
+
+            LogTitle(chapterIndex + ". Power Spectral Density");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            // One row per mode, on the rows GetOOBData reads for each TechType (104, 106, 108); the ax
+            // workbook holds its two modes on the first two of them.
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets["Power Spectral Density"];
+            foreach (TechType type in Enum.GetValues(typeof(TechType)))
+            {
+                if (!IsSupported(type))
+                {
+                    LogDebug(type + " not supported");
+                    continue;
+                }
+                bRes &= GetPSD(sheet, ref psdData, 104 + 2 * (int)type);
+                for (int k = 0; k < psdData.Count; k++)
+                {
+                    bRes &= SetBookMarkText("CH2_PSD_" + type + "_" + (k + 1), psdData[k]);
+                }
+            }
+
+            for (int j = 0; j < 2; j++)
+            {
+                if (!AxMode[j])
+                {
+                    LogDebug(AxModeName[j] + " not supported");
+                    continue;
+                }
+                Excel._Worksheet axSheet = AxWorkbook.Sheets["Power Spectral Density"];
+                bRes &= GetPSD(axSheet, ref psdData, 104 + 2 * j);
+                for (int k = 0; k < psdData.Count; k++)
+                {
+                    bRes &= SetBookMarkText("CH2_PSD_" + AxModeName[j] + "_" + (k + 1), psdData[k]);
+                }
+            }
+
+            return bRes;
+        }
+
+        private bool AddCH3(string fileName)
+        {
+            LogTitle(chapterIndex + ". Duty Cycle, Tx-sequence, Tx-gap");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            Word.Range range = GetBookMarkRange("CH3_Table", true);
+            if (range == null)
+            {
+                return false;
+            }
+            // Width 0 keeps the sheet's own column widths.
+            CopyExcelTable(range, "Duty Cycle, Tx-sequence, Tx-gap", 5, 16, "A", "Y", 0, true);
+
+            return true;
+        }
+
+        private bool AddCH4(string fileName)
+        {
+            LogTitle(chapterIndex + ". Medium Utilisation (MU) factor");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            Word.Range range = GetBookMarkRange("CH4_Table", true);
+            if (range == null)
+            {
+                return false;
+            }
+            CopyExcelTable(range, "Medium Utilisation", 5, 16, "A", "Y", 0, true);
+
+            return true;
+        }
+
+        private bool AddCH5(string fileName)
+        {
+            bool bRes = true;
+            string usTime = string.Empty;
+            List<string> valueList = new List<string>();
+            List<string> data1List = new List<string>();
+            List<string> data2List = new List<string>();
+            List<string> data3List = new List<string>();
+            List<string> transDataList = new List<string>();
+
+            LogTitle(chapterIndex + ". Adaptivity");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            bRes &= GetObserveTime(ref usTime, "Adaptivity");
+            bRes &= SetBookMarkText("CH5_ObserveTime", usTime);
+
+            bRes &= GetAdaptivityRes(ref valueList, "Adaptivity");
+            for (int k = 0; k < valueList.Count; k++)
+            {
+                bRes &= SetBookMarkText("CH5_Result_" + (k + 1), valueList[k]);
+            }
+
+            bRes &= GetThreadHodeData(ref data1List, ref data2List, ref data3List, "Adaptivity");
+            List<string>[] thresholdLists = { data1List, data2List, data3List };
+            for (int i = 0; i < thresholdLists.Length; i++)
+            {
+                for (int k = 0; k < thresholdLists[i].Count; k++)
+                {
+                    bRes &= SetBookMarkText("CH5_Threshold" + (i + 1) + "_" + (k + 1), thresholdLists[i][k]);
+                }
+            }
+
+            bRes &= GetData(ref transDataList, "Adaptivity");
+            for (int k = 0; k < transDataList.Count; k++)
+            {
+                bRes &= SetBookMarkText("CH5_Data_" + (k + 1), transDataList[k]);
+            }
+
+            // The charts go through a folder of their own beside the worksheet copy, removed once
+            // they are pasted.
+            string chartFolder = ExcelSource + "_Chart";
+            MakeDirectory(chartFolder);
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets["Adaptivity"];
+            bRes &= ExtractPicFromExcel(0, chartFolder, sheet);
+            bRes &= (PastePictureInDirectory(chartFolder, 1, "CH5_Img") != -1);
+            Directory.Delete(chartFolder, true);
+
+            return bRes;
+        }
+
+        private bool AddCH6(string fileName)
+        {
+            bool bRes = true;
+
+            LogTitle(chapterIndex + ". Occupied Channel Bandwidth");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            // Two rows (low, high channel) per mode from row 104, as GetOOBData reads them.
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets["Occupied Channel Bandwidth"];
+            foreach (TechType type in Enum.GetValues(typeof(TechType)))
+            {
+                if (!IsSupported(type))
+                {
+                    LogDebug(type + " not supported");
+                    continue;
+                }
+                bRes &= MakeOCBTable(GetBookMarkRange("CH6_OCB_" + type, true), sheet, 104 + 2 * (int)type);
+            }
+
+            for (int j = 0; j < 2; j++)
+            {
+                if (!AxMode[j])
+                {
+                    LogDebug(AxModeName[j] + " not supported");
+                    continue;
+                }
+                Excel._Worksheet axSheet = AxWorkbook.Sheets["Occupied Channel Bandwidth"];
+                bRes &= MakeOCBTable(GetBookMarkRange("CH6_OCB_" + AxModeName[j], true), axSheet, 104 + 2 * j);
+            }
+
+            Word.Range range = GetBookMarkRange("CH6_Table", true);
+            if (range != null)
+            {
+                CopyOCBTable(range, "Occupied Channel Bandwidth", 5, 16, "L", "W", 12, 15, 9.8, true);
+            }
+            bRes &= (range != null);
+
+            return bRes;
+        }
+
+        private bool AddCH7(string fileName)
+        {
+            bool bRes = true;
+            List<string> oobData = new List<string>();
+
+            LogTitle(chapterIndex + ". Transmitter unwanted emissions in the out-of-band domain");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            foreach (TechType type in Enum.GetValues(typeof(TechType)))
+            {
+                if (!IsSupported(type))
+                {
+                    LogDebug(type + " not supported");
+                    continue;
+                }
+                bRes &= GetOOBData("Tx unwanted emissions OOB", ref oobData, type);
+                bRes &= MakeOOBTable("CH7_OOB_" + type, oobData);
+            }
+
+            Word.Range range = GetBookMarkRange("CH7_Table", true);
+            if (range != null)
+            {
+                CopyOOBwTable(range, "Tx unwanted emissions OOB", 5, 16, "G", "AB", 12, 15, "M", "T", 9, true);
+            }
+            bRes &= (range != null);
+
+            return bRes;
+        }
+
+        private bool AddCH8(string fileName)
+        {
+            LogTitle(chapterIndex + ". Transmitter unwanted emissions in the spurious domain");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            Word.Range range = GetBookMarkRange("CH8_Table", true);
+            if (range == null)
+            {
+                return false;
+            }
+            CopyExcelTable(range, "Tx unwanted emissions spurious", 5, 16, "A", "Y", 8);
+
+            return true;
+        }
+
+        private bool AddCH9(string fileName)
+        {
+            LogTitle(chapterIndex + ". Receiver spurious emissions");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            Word.Range range = GetBookMarkRange("CH9_Table", true);
+            if (range == null)
+            {
+                return false;
+            }
+            CopyExcelTable(range, "Receiver spurious emissions", 5, 16, "A", "Y", 8);
+
+            return true;
+        }
+
+        private bool AddCH10()
+        {
+            string fileName = "CH10.docx";
+
+            LogTitle(chapterIndex + ". Receiver Blocking");
+            if (!InsertTemplateFile(fileName))
+            {
+                return false;
+            }
+
+            Word.Range range = GetBookMarkRange("CH10_Table", true);
+            if (range == null)
+            {
+                return false;
+            }
+            // A measured 0 in the last column goes in as a plain 0.
+            CopyExcelTableZeroInteger(range, "Receiver Blocking", 5, 16, "A", "Y", 8, true);
+
+            return true;
         }
     }
 }

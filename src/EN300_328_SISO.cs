@@ -87,6 +87,9 @@ namespace RadioCEReportMaker
             // final layout.
             Word.TableOfContents idx      = InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
 
+            // 변조 모드, 챕터 삽입 여부, 안테나 이득
+            ReadTestMode();
+
             // chapterIndex moves forward even when a chapter is skipped. Each template slot
             // therefore keeps a fixed index, whichever chapters are selected.
             chapterIndex++;
@@ -120,6 +123,372 @@ namespace RadioCEReportMaker
             object     collapseStart      = Word.WdCollapseDirection.wdCollapseStart;
             firstRange.Collapse(ref collapseStart);
             firstRange.Select();
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Reads the flags of the "Worst case configuration" sheet, column AA, as the other report
+        /// classes do: ModeList [ B, G, N20, N40 ] from rows 6, 9, 12 and 15, ChapterList (CH2 to
+        /// CH9) from rows 20 to 27, and the antenna gain from row 18. A blank cell counts as false.
+        /// </summary>
+        private void ReadTestMode()
+        {
+            int[]            modeRow    = new int[] { 6, 9, 12, 15 };
+            int[]            chapterRow = new int[] { 20, 21, 22, 23, 24, 25, 26, 27 };
+            Excel._Worksheet ws         = ExcelWorkbook.Sheets["Worst case configuration"];
+
+            for (int i = 0; i < 4; i++)
+            {
+                if (ws.Cells[modeRow[i], "AA"] == null || ws.Cells[modeRow[i], "AA"].Value == null) ModeList[i] = false;
+                else                                                                                   ModeList[i] = ws.Cells[modeRow[i], "AA"].Value;
+            }
+
+            for (int i = 0; i < 8; i++)
+            {
+                if (ws.Cells[chapterRow[i], "AA"] == null || ws.Cells[chapterRow[i], "AA"].Value == null) ChapterList[i] = false;
+                else                                                                                         ChapterList[i] = ws.Cells[chapterRow[i], "AA"].Value;
+            }
+
+            AntennaGain = GetCellString(ws, 18, "AA");
+
+            LogDebug("Antenna gain : " + AntennaGain);
+        }
+
+        /// <summary>
+        /// Writes text at a bookmark of the chapter; false when the bookmark is missing.
+        /// </summary>
+        bool SetBookMarkText(string bookMark, string text)
+        {
+            Word.Range range = GetBookMarkRange(bookMark, true);
+
+            if (range == null) return false;
+
+            range.Text = text;
+
+            return true;
+        }
+
+        /// <summary>
+        /// RF output power: the antenna gain and the power table of the "RF Output Power" sheet.
+        /// The table has the per-mode layout of the other result sheets: header rows 5 to 7, two
+        /// rows each for B, G and N20 (8 to 13), then N40 with its own header (14 to 18), which is
+        /// left out when the device has no N40 mode.
+        /// </summary>
+        public bool AddCH1(string fileName)
+        {
+            bool retVal = true;
+
+            LogTitle(chapterIndex + ". RF output power");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            retVal &= SetBookMarkText("CH1_AntennaGain", "Antenna gain : " + AntennaGain + " dBi");
+
+            Word.Range range = GetBookMarkRange("CH1_Table", true);
+
+            if (range == null) return false;
+
+            try
+            {
+                CopyExcelTable(range, "RF Output Power", 5, ModeList[(int)TechType.N40] ? 18 : 13, "G", "W", 6, true);
+            }
+            catch (InvalidOperationException ex)
+            {
+                LogError(ex.Message);
+                retVal = false;
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Power spectral density: one line per supported mode with the low, middle and high
+        /// channel values GetPSD reads (N40 only when row 54 holds them), then the sheet's charts.
+        /// </summary>
+        public bool AddCH2(string fileName)
+        {
+            bool             retVal     = true;
+            string           sheetName  = "Power Spectral Density";
+            List<string>     psdData    = new List<string>();
+            string[]         modeName   = { "IEEE 802.11b", "IEEE 802.11g", "IEEE 802.11n (HT20)", "IEEE 802.11n (HT40)" };
+
+            LogTitle(chapterIndex + ". Power spectral density");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            retVal &= GetPSD(ref psdData, sheetName);
+
+            for (int i = 0; i < 4; i++)
+            {
+                if (!ModeList[i]) continue;
+
+                if (psdData.Count < i * 3 + 3)
+                {
+                    LogError("PSD data missing : " + modeName[i]);
+                    retVal = false;
+                    continue;
+                }
+
+                retVal &= SetBookMarkText("CH2_PSD_" + ((TechType)i).ToString(),
+                                          String.Format("{0} : {1} / {2} / {3} dBm/MHz", modeName[i], psdData[i * 3], psdData[i * 3 + 1], psdData[i * 3 + 2]));
+            }
+
+            // 차트를 임시 폴더에 PNG로 내보낸 뒤 CH2_Img1, CH2_Img2, ... 에 붙인다
+            string           picFolder  = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            Excel._Worksheet spd        = ExcelWorkbook.Sheets[sheetName];
+
+            MakeDirectory(picFolder);
+
+            retVal &= ExtractPicFromExcel(0, picFolder, spd);
+            retVal &= PastePictureInDirectory(picFolder, 1, "CH2_Img") != -1;
+
+            System.IO.Directory.Delete(picFolder, true);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Duty cycle, Tx-sequence, Tx-gap: the table of its sheet, rows 5 to 10.
+        /// </summary>
+        public bool AddCH3(string fileName)
+        {
+            bool retVal = true;
+
+            LogTitle(chapterIndex + ". Duty cycle, Tx-sequence, Tx-gap");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Word.Range range = GetBookMarkRange("CH3_Table", true);
+
+            if (range == null) return false;
+
+            try
+            {
+                CopyExcelTable(range, "Duty Cycle, Tx-sequence, Tx-gap", 5, 10, "G", "W", 6);
+            }
+            catch (InvalidOperationException ex)
+            {
+                LogError(ex.Message);
+                retVal = false;
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Medium utilisation: the table of its sheet, rows 5 to 10; a zero in the last
+        /// column shows as 0.
+        /// </summary>
+        public bool AddCH4(string fileName)
+        {
+            bool retVal = true;
+
+            LogTitle(chapterIndex + ". Medium utilisation");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Word.Range range = GetBookMarkRange("CH4_Table", true);
+
+            if (range == null) return false;
+
+            try
+            {
+                CopyExcelTableZeroInteger(range, "Medium Utilisation", 5, 10, "G", "W", 6, true);
+            }
+            catch (InvalidOperationException ex)
+            {
+                LogError(ex.Message);
+                retVal = false;
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Adaptivity: observation time (AA74), the four results (P79 to P82), the threshold data
+        /// of rows 79 and 81 (AA, AC, AE) and the values of V79 and V81, each at its bookmark.
+        /// </summary>
+        public bool AddCH5(string fileName)
+        {
+            bool         retVal        = true;
+            string       sheetName     = "Adaptivity";
+            string       usTime        = "";
+            List<string> resList       = new List<string>();
+            List<string> data1List     = new List<string>();
+            List<string> data2List     = new List<string>();
+            List<string> data3List     = new List<string>();
+            List<string> transDataList = new List<string>();
+
+            LogTitle(chapterIndex + ". Adaptivity");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            retVal &= GetObserveTime(ref usTime, sheetName);
+            retVal &= SetBookMarkText("CH5_ObserveTime", usTime);
+
+            retVal &= GetAdaptivityRes(ref resList, sheetName);
+
+            for (int i = 0; i < 4; i++) retVal &= SetBookMarkText("CH5_Result_" + (i + 1), resList[i]);
+
+            retVal &= GetThreadHodeData(ref data1List, ref data2List, ref data3List, sheetName);
+
+            List<string>[] thresholdList = { data1List, data2List, data3List };
+
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 2; j++)
+                    retVal &= SetBookMarkText(String.Format("CH5_Threshold{0}_{1}", i + 1, j + 1), thresholdList[i][j]);
+
+            retVal &= GetData(ref transDataList, sheetName);
+
+            for (int i = 0; i < 2; i++) retVal &= SetBookMarkText("CH5_Data_" + (i + 1), transDataList[i]);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Occupied channel bandwidth: the bandwidth table (rows 5 to 18, laid out as in CH1, the
+        /// repeated N40 header rows 14 to 16 hidden, N40 left out when unsupported), then the
+        /// frequency range with its limits: header rows 20 to 22, per-mode rows 23 to 26 hidden,
+        /// overall row 27. The bandwidth table goes first, as CopyOBWTable resets the widths.
+        /// </summary>
+        public bool AddCH6(string fileName)
+        {
+            bool   retVal    = true;
+            string sheetName = "Occupied Channel Bandwidth";
+
+            LogTitle(chapterIndex + ". Occupied channel bandwidth");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Word.Range range = GetBookMarkRange("CH6_Table", true);
+
+            if (range == null) retVal = false;
+            else               CopyOCBTable(range, sheetName, 5, ModeList[(int)TechType.N40] ? 18 : 13, "L", "W", 14, 16, 9.8, true);
+
+            range = GetBookMarkRange("CH6_FreqRange", true);
+
+            if (range == null) retVal = false;
+            else               CopyOBWTable(range, sheetName, 20, 27, "L", "W", 23, 26, 9.8, true);
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Transmitter unwanted emissions in the out-of-band domain: the sheet's table (header rows
+        /// 101 to 103, B/G/N20 rows 104 to 109, N40 header 110 to 112 hidden, N40 rows 113 and 114
+        /// only when supported; columns M to T hidden), then one table per supported mode.
+        /// </summary>
+        public bool AddCH7(string fileName)
+        {
+            bool         retVal    = true;
+            string       sheetName = "Tx unwanted emissions OOB";
+            string       temp      = "";
+            string       volt      = "";
+            List<string> dataList  = new List<string>();
+
+            LogTitle(chapterIndex + ". Transmitter unwanted emissions in the out-of-band domain");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Word.Range range = GetBookMarkRange("CH7_Table", true);
+
+            if (range == null) retVal = false;
+            else               CopyOOBwTable(range, sheetName, 101, ModeList[(int)TechType.N40] ? 114 : 109, "G", "AB", 110, 112, "M", "T", 4.5, true);
+
+            for (int i = 0; i < 4; i++)
+            {
+                if (!ModeList[i]) continue;
+
+                retVal &= GetOOBData(sheetName, ref temp, ref volt, ref dataList, (TechType)i);
+                retVal &= MakeOOBTable("CH7_OOB_" + ((TechType)i).ToString(), temp, volt, dataList, (TechType)i);
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Transmitter unwanted emissions in the spurious domain: the table of its sheet, rows 5
+        /// to 20.
+        /// </summary>
+        public bool AddCH8(string fileName)
+        {
+            bool retVal = true;
+
+            LogTitle(chapterIndex + ". Transmitter unwanted emissions in the spurious domain");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Word.Range range = GetBookMarkRange("CH8_Table", true);
+
+            if (range == null) return false;
+
+            try
+            {
+                CopyExcelTable(range, "Tx unwanted emissions spurious", 5, 20, "G", "W", 6, true);
+            }
+            catch (InvalidOperationException ex)
+            {
+                LogError(ex.Message);
+                retVal = false;
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Receiver spurious emissions: the table of its sheet, rows 5 to 20.
+        /// </summary>
+        public bool AddCH9(string fileName)
+        {
+            bool retVal = true;
+
+            LogTitle(chapterIndex + ". Receiver spurious emissions");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Word.Range range = GetBookMarkRange("CH9_Table", true);
+
+            if (range == null) return false;
+
+            try
+            {
+                CopyExcelTable(range, "Receiver spurious emissions", 5, 20, "G", "W", 6, true);
+            }
+            catch (InvalidOperationException ex)
+            {
+                LogError(ex.Message);
+                retVal = false;
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// Receiver blocking: the table of its sheet, rows 5 to 14; a zero in the last column
+        /// shows as 0.
+        /// </summary>
+        public bool AddCH10(string fileName)
+        {
+            bool retVal = true;
+
+            LogTitle(chapterIndex + ". Receiver blocking");
+
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Word.Range range = GetBookMarkRange("CH10_Table", true);
+
+            if (range == null) return false;
+
+            try
+            {
+                CopyExcelTableZeroInteger(range, "Receiver Blocking", 5, 14, "G", "W", 6, true);
+            }
+            catch (InvalidOperationException ex)
+            {
+                LogError(ex.Message);
+                retVal = false;
+            }
 
             return retVal;
         }

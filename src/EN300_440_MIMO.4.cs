@@ -24,7 +24,7 @@ namespace RadioCEReportMaker
             {
 
                 // The sheet must be unprotected before borders and column widths can be changed.
-                TheSheet.Unprotect("<sheet-password>");
+                TheSheet.Unprotect("300328");
                 string cellStitle;
                 string cellEtitle;
                 if (drawTable)
@@ -56,7 +56,7 @@ namespace RadioCEReportMaker
                     // A retry repeats every step from the start, so borders and widths may be
                     // applied twice; this is harmless because both are idempotent.
                     Thread.Sleep(1000);
-                    TheSheet.Unprotect("<sheet-password>");
+                    TheSheet.Unprotect("300328");
                     string cellStitle;
                     string cellEtitle;
                     if (drawTable)
@@ -79,7 +79,7 @@ namespace RadioCEReportMaker
                     try
                     {
                         Thread.Sleep(1000);
-                        TheSheet.Unprotect("<sheet-password>");
+                        TheSheet.Unprotect("300328");
                         string cellStitle;
                         string cellEtitle;
                         if (drawTable)

@@ -1,5 +1,6 @@
 using Microsoft.Office.Interop.Word;
 using System;
+using System.Collections.Generic;
 using BriroTroRadioReport;
 using System.IO;
 using System.Windows;
@@ -36,6 +37,7 @@ namespace RadioCEReportMaker
                 LogTitle("Open Excel Worksheet");
                 LogDebug(filePath);
                 AxWorkbook = ExcelApp.Workbooks.Open(filePath);
+                m_bAxSelected = true;
 
                 return true;
             }
@@ -99,5 +101,268 @@ namespace RadioCEReportMaker
 
             return bResult;
         }	// End of MakeReport
+
+        public bool MakeReportBody()
+        {
+            Boolean bResult = true;
+
+            bResult = AddChapterCover("Cover.docx");
+            if (bResult == false)
+                return bResult;
+
+            TableOfContents index = InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
+
+            // The mode flags decide which tables the chapters put in, so they are read first.
+            ReadSupportMode();
+
+            chapterIndex++;
+            bResult = AddCH1("CH1.docx");
+            chapterIndex++;
+            bResult &= AddCH2("CH2.docx");
+            chapterIndex++;
+            bResult &= AddCH3("CH3.docx");
+            chapterIndex++;
+            bResult &= AddCH4("CH4.docx");
+            chapterIndex++;
+            bResult &= AddCH5("CH5.docx");
+            chapterIndex++;
+            bResult &= AddCH6("CH6.docx");
+            chapterIndex++;
+            bResult &= AddCH7("CH7.docx");
+
+            LogTitle("Updating Index paragraph Style.");
+            UpdateIndex(index);
+
+            // Caret back to the top of the report.
+            Range firstParagraph = WordDoc.Paragraphs[1].Range;
+            object collapseStart = WdCollapseDirection.wdCollapseStart;
+            firstParagraph.Collapse(ref collapseStart);
+            firstParagraph.Select();
+
+            return bResult;
+        }	// End of MakeReportBody
+
+        /// <summary>
+        /// Worst case configuration: the test item table of G4:N19, with the extra workbook's rows
+        /// merged in when it is open.
+        /// </summary>
+        private bool AddCH1(string fileName)
+        {
+            LogTitle(chapterIndex + ". Worst case configuration");
+            if (InsertTemplateFile(fileName) == false)
+                return false;
+
+            Range range = GetBookMarkRange("CH1_Table1", true);
+            if (range == null)
+                return false;
+
+            Microsoft.Office.Interop.Excel._Worksheet sheet1 = ExcelWorkbook.Sheets["Worst case configuration"];
+            Microsoft.Office.Interop.Excel._Worksheet sheet2 = null;
+            if (m_bAxSelected)
+                sheet2 = AxWorkbook.Sheets["Worst case configuration"];
+            MakeTestItemTable(range, sheet1, sheet2, m_bAxSelected);
+
+            return true;
+        }	// End of AddCH1
+
+        /// <summary>
+        /// e.i.r.p.: the result table, the extra workbook's table, and the channel and power
+        /// of each supported mode's rows from GetWorstPower.
+        /// </summary>
+        private bool AddCH2(string fileName)
+        {
+            Boolean bResult = true;
+            string sheetName = "e.i.r.p.";
+
+            LogTitle(chapterIndex + ". Equivalent isotropically radiated power (e.i.r.p.)");
+            if (InsertTemplateFile(fileName) == false)
+                return false;
+
+            // The result sheets are laid out like the test item table: headers in rows 4-5, the
+            // modes in rows 6-19, columns G-N; the extra workbook's modes end at row 11.
+            Range range = GetBookMarkRange("CH2_Table1", true);
+            if (range == null)
+                return false;
+            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10);
+
+            if (SupportMode[7] && m_bAxSelected)
+            {
+                range = GetBookMarkRange("CH2_AxTable", true);
+                if (range == null)
+                    return false;
+                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
+                CopyExcelTable(range, axSheet, 4, 11, "G", "N");
+                ResizeTable(range);
+            }
+
+            List<string> channelList = new List<string>();
+            List<string> powerList = new List<string>();
+            bResult &= GetWorstPower(ref channelList, ref powerList, sheetName);
+            if (bResult == false)
+                LogError("Empty channel or power in " + sheetName + " rows 6-18");
+
+            // Rows 6-18 hold modes 0-4 (from rows 6, 9, 12, 15 and 17, as ReadSupportMode reads
+            // them); only the rows of supported modes go in.
+            int[] modeOfRow = { 0, 0, 0, 1, 1, 1, 2, 2, 2, 3, 3, 4, 4 };
+            List<int> rowList = new List<int>();
+            for (int i = 0; i < channelList.Count; i++)
+            {
+                if (SupportMode[modeOfRow[i]])
+                    rowList.Add(i);
+            }
+
+            range = GetBookMarkRange("CH2_WorstPower", true);
+            if (range == null)
+                return false;
+            object oMissing = Missing.Value;
+            Table table = WordDoc.Tables.Add(range, rowList.Count + 1, 2, ref oMissing, ref oMissing);
+            table.Borders.OutsideLineStyle = WdLineStyle.wdLineStyleSingle;
+            table.Borders.InsideLineStyle = WdLineStyle.wdLineStyleSingle;
+            table.Cell(1, 1).Range.Text = "Channel";
+            table.Cell(1, 2).Range.Text = "e.i.r.p. (dBm)";
+            for (int i = 0; i < rowList.Count; i++)
+            {
+                LogDebug(channelList[rowList[i]] + " : " + powerList[rowList[i]]);
+                table.Cell(i + 2, 1).Range.Text = channelList[rowList[i]];
+                table.Cell(i + 2, 2).Range.Text = powerList[rowList[i]];
+            }
+            ResizeTable(table.Range);
+
+            return bResult;
+        }	// End of AddCH2
+
+        private bool AddCH3(string fileName)
+        {
+            string sheetName = "Operating frequencies";
+
+            LogTitle(chapterIndex + ". Permitted range of operating frequencies");
+            if (InsertTemplateFile(fileName) == false)
+                return false;
+
+            Range range = GetBookMarkRange("CH3_Table1", true);
+            if (range == null)
+                return false;
+            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10);
+
+            if (SupportMode[7] && m_bAxSelected)
+            {
+                range = GetBookMarkRange("CH3_AxTable", true);
+                if (range == null)
+                    return false;
+                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
+                CopyExcelTable(range, axSheet, 4, 11, "G", "N");
+                ResizeTable(range);
+            }
+
+            return true;
+        }	// End of AddCH3
+
+        private bool AddCH4(string fileName)
+        {
+            string sheetName = "Unwanted emissions";
+
+            LogTitle(chapterIndex + ". Unwanted emissions in the spurious domain");
+            if (InsertTemplateFile(fileName) == false)
+                return false;
+
+            // This overload draws the borders but does not resize, so ResizeTable follows it.
+            Range range = GetBookMarkRange("CH4_Table1", true);
+            if (range == null)
+                return false;
+            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
+            ResizeTable(range);
+
+            if (SupportMode[7] && m_bAxSelected)
+            {
+                range = GetBookMarkRange("CH4_AxTable", true);
+                if (range == null)
+                    return false;
+                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
+                CopyExcelTable(range, axSheet, 4, 11, "G", "N", true);
+                ResizeTable(range);
+            }
+
+            return true;
+        }	// End of AddCH4
+
+        private bool AddCH5(string fileName)
+        {
+            string sheetName = "Duty cycle";
+
+            LogTitle(chapterIndex + ". Duty cycle");
+            if (InsertTemplateFile(fileName) == false)
+                return false;
+
+            Range range = GetBookMarkRange("CH5_Table1", true);
+            if (range == null)
+                return false;
+            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10);
+
+            if (SupportMode[7] && m_bAxSelected)
+            {
+                range = GetBookMarkRange("CH5_AxTable", true);
+                if (range == null)
+                    return false;
+                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
+                CopyExcelTable(range, axSheet, 4, 11, "G", "N");
+                ResizeTable(range);
+            }
+
+            return true;
+        }	// End of AddCH5
+
+        private bool AddCH6(string fileName)
+        {
+            string sheetName = "Receiver blocking";
+
+            LogTitle(chapterIndex + ". Receiver blocking");
+            if (InsertTemplateFile(fileName) == false)
+                return false;
+
+            Range range = GetBookMarkRange("CH6_Table1", true);
+            if (range == null)
+                return false;
+            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
+            ResizeTable(range);
+
+            if (SupportMode[7] && m_bAxSelected)
+            {
+                range = GetBookMarkRange("CH6_AxTable", true);
+                if (range == null)
+                    return false;
+                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
+                CopyExcelTable(range, axSheet, 4, 11, "G", "N", true);
+                ResizeTable(range);
+            }
+
+            return true;
+        }	// End of AddCH6
+
+        private bool AddCH7(string fileName)
+        {
+            string sheetName = "Receiver spurious emissions";
+
+            LogTitle(chapterIndex + ". Receiver spurious emissions");
+            if (InsertTemplateFile(fileName) == false)
+                return false;
+
+            Range range = GetBookMarkRange("CH7_Table1", true);
+            if (range == null)
+                return false;
+            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
+            ResizeTable(range);
+
+            if (SupportMode[7] && m_bAxSelected)
+            {
+                range = GetBookMarkRange("CH7_AxTable", true);
+                if (range == null)
+                    return false;
+                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
+                CopyExcelTable(range, axSheet, 4, 11, "G", "N", true);
+                ResizeTable(range);
+            }
+
+            return true;
+        }	// End of AddCH7
     }
 }

@@ -24,6 +24,10 @@ namespace RadioCEReportMaker
 
         bool []SupportMode = new bool[8];
 
+        // Worksheet rows read from column AA, one per SupportMode slot in the same order; mode i
+        // takes the rows from readingLogic[i] up to the next mode's row.
+        int[] readingLogic = new int[8] { 6, 9, 12, 15, 17, 19, 20, 21 };
+
         public EN300_440_SISO(MainWindow wnd) : base(wnd)
         {
             mainWnd = wnd;
@@ -74,6 +78,10 @@ namespace RadioCEReportMaker
             Microsoft.Office.Interop.Word.TableOfContents idx = InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
             
 
+            // Mode flags come first: the chapters leave out the rows of modes the device does not
+            // support.
+            ReadSupportMode();
+
             // from Here Insert Chapter Contents
 
             chapterIndex++;
@@ -111,10 +119,142 @@ namespace RadioCEReportMaker
             return ret;
         }
 
+        public bool AddCH1(string fileName)
+        {
+            bool ret = true;
+
+            LogTitle(chapterIndex + ". Worst case configuration");
+            if (InsertTemplateFile(fileName) == false) return false;
+
+            // Columns I to K belong to mode 6 and are left out when it is not supported.
+            if (SupportMode[6] == false)
+            {
+                Excel._Worksheet xlSheet = ExcelWorkbook.Sheets["Worst case configuration"];
+                xlSheet.Unprotect("300328");
+                xlSheet.Range[xlSheet.Cells[5, "I"], xlSheet.Cells[5, "K"]].EntireColumn.Hidden = true;
+            }
+            ret &= CopyModeTable("CH1_Table1", "Worst case configuration");
+
+            return ret;
+        }
+
+        public bool AddCH2(string fileName)
+        {
+            bool ret = true;
+            object oMissing = System.Reflection.Missing.Value;
+
+            LogTitle(chapterIndex + ". RF output power");
+            if (InsertTemplateFile(fileName) == false) return false;
+
+            ret &= CopyModeTable("CH2_Table1", "RF Output Power");
+
+            // Rows of unsupported modes are empty, so a false here is only a warning.
+            List<string> channelList = new List<string>();
+            List<string> powerList = new List<string>();
+            if (GetWorstPower(ref channelList, ref powerList, "RF Output Power") == false)
+                LogWarnig("RF Output Power : channel or power missing in rows 6 ~ 18");
+
+            Word.Range range = GetBookMarkRange("CH2_WorstPower", true);
+            if (range == null) return false;
+
+            LogDebug("Worst case channel and power table");
+            Word.Table table = WordDoc.Tables.Add(range, 1, 2, ref oMissing, ref oMissing);
+            table.Borders.InsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
+            table.Borders.OutsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
+            table.Cell(1, 1).Range.Text = "Channel";
+            table.Cell(1, 2).Range.Text = "Power (dBm)";
+
+            for (int k = 0; k < channelList.Count; k++)
+            {
+                // Entry k comes from row 6 + k; it goes in only when that row's mode is supported.
+                if (SupportMode[Array.FindLastIndex(readingLogic, row => row <= 6 + k)] == false)
+                    continue;
+
+                Word.Row newRow = table.Rows.Add();
+                newRow.Cells[1].Range.Text = channelList[k];
+                newRow.Cells[2].Range.Text = powerList[k];
+            }
+            ResizeTable(table.Range);
+
+            return ret;
+        }
+
+        public bool AddCH3(string fileName)
+        {
+            bool ret = true;
+
+            LogTitle(chapterIndex + ". Permitted range of operating frequencies");
+            if (InsertTemplateFile(fileName) == false) return false;
+
+            ret &= CopyModeTable("CH3_Table1", "Permitted Frequency Range");
+
+            return ret;
+        }
+
+        public bool AddCH4(string fileName)
+        {
+            bool ret = true;
+
+            LogTitle(chapterIndex + ". Unwanted emissions in the spurious domain");
+            if (InsertTemplateFile(fileName) == false) return false;
+
+            ret &= CopyModeTable("CH4_Table1", "Spurious Emissions");
+
+            return ret;
+        }
+
+        public bool AddCH5(string fileName)
+        {
+            bool ret = true;
+
+            LogTitle(chapterIndex + ". Duty cycle");
+            if (InsertTemplateFile(fileName) == false) return false;
+
+            ret &= CopyModeTable("CH5_Table1", "Duty Cycle");
+
+            return ret;
+        }
+
+        public bool AddCH6(string fileName)
+        {
+            bool ret = true;
+
+            LogTitle(chapterIndex + ". Blocking or desensitization");
+            if (InsertTemplateFile(fileName) == false) return false;
+
+            ret &= CopyModeTable("CH6_Table1", "Blocking");
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Pastes G4:N19 of the sheet (header rows 4 and 5, then the modes' rows from 6 to 19 as
+        /// readingLogic lays them out) at the bookmark; rows of unsupported modes 0 to 5 are
+        /// hidden first, so the copy leaves them out.
+        /// </summary>
+        private bool CopyModeTable(string bookMark, string sheetName)
+        {
+            Word.Range range = GetBookMarkRange(bookMark, true);
+            if (range == null) return false;
+
+            LogDebug("Table : " + sheetName);
+            Excel._Worksheet xlSheet = ExcelWorkbook.Sheets[sheetName];
+            xlSheet.Unprotect("300328");
+
+            for (int i = 0; i < 6; i++)
+            {
+                if (SupportMode[i] == false)
+                    xlSheet.Rows[String.Format("{0}:{1}", readingLogic[i], readingLogic[i + 1] - 1)].EntireRow.Hidden = true;
+            }
+
+            CopyExcelTable(range, xlSheet, 4, 19, "G", "N");
+            ResizeTable(range);
+
+            return true;
+        }
+
         private void ReadSupportMode()
         {
-            // Worksheet rows read from column AA, one per SupportMode slot in the same order.
-            int[] readingLogic = new int[8] { 6, 9, 12, 15, 17, 19, 20, 21 };
             Excel._Worksheet xlSheet = ExcelWorkbook.Sheets["Worst case configuration"];
 
 

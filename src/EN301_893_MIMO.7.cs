@@ -109,7 +109,7 @@ namespace RadioCEReportMaker
                 dynamic tblSheet = ExcelWorkbook.Sheets[sheetName];
                 // The sheet is unprotected before its column widths and borders are changed, and
                 // the pause lets Excel settle before the next call.
-                tblSheet.Unprotect("<EXCEL_SHEET_PASSWORD>");
+                tblSheet.Unprotect("300328");
                 System.Threading.Thread.Sleep(500);
                 tblSheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                 string sRange = string.Format("{0}{1}", colStart, rowStart);
@@ -131,7 +131,7 @@ namespace RadioCEReportMaker
                 try
                 {
                     dynamic tblSheet = ExcelWorkbook.Sheets[sheetName];
-                    tblSheet.Unprotect("<EXCEL_SHEET_PASSWORD>");
+                    tblSheet.Unprotect("300328");
                     System.Threading.Thread.Sleep(500);
                     tblSheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                     
@@ -151,7 +151,7 @@ namespace RadioCEReportMaker
                     try
                     {
                         dynamic tblSheet = ExcelWorkbook.Sheets[sheetName];
-                        tblSheet.Unprotect("<EXCEL_SHEET_PASSWORD>");
+                        tblSheet.Unprotect("300328");
                         System.Threading.Thread.Sleep(500);
                         tblSheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                         

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 using Microsoft.Office.Interop.Word;
+using Excel = Microsoft.Office.Interop.Excel;
 
 using BriroTroRadioReport;
 
@@ -38,6 +41,7 @@ namespace RadioCEReportMaker
                 LogTitle("Open Excel Worksheet");
                 LogDebug(filePath);
                 AxWorkbook = ExcelApp.Workbooks.Open(filePath);
+                m_bAxSelected = true;
                 return true;
             }
             catch (Exception e)
@@ -107,6 +111,10 @@ namespace RadioCEReportMaker
             TableOfContents oIndex = base.InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
 
 
+            // The mode flags are read before the chapters, which skip the tables of unsupported
+            // modes.
+            ReadSupportMode();
+
             // Chapters are appended in this order after the table of contents, so reordering these
             // calls reorders the report.
             bRet = AddCH1("CH1.docx");
@@ -134,6 +142,215 @@ namespace RadioCEReportMaker
             wdFirstPara.Select();
 
             return bRet;
+        }
+
+        /// <summary>
+        /// Worst case configuration of the main workbook, joined with the rows of the ax workbook
+        /// when one was opened.
+        /// </summary>
+        private bool AddCH1(string fileName)
+        {
+            LogTitle("CH1 Worst Case Configuration");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH1_Table", true);
+            if (range == null) return false;
+
+            Excel._Worksheet sheet1 = ExcelWorkbook.Sheets["Worst case configuration"];
+            Excel._Worksheet sheet2 = m_bAxSelected ? AxWorkbook.Sheets["Worst case configuration"] : null;
+            MakeTestItemTable(range, sheet1, sheet2, m_bAxSelected);
+            return true;
+        }
+
+        private bool AddCH2(string fileName)
+        {
+            LogTitle("CH2 Nominal Centre Frequencies");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH2_Table", true);
+            if (range == null) return false;
+
+            // One row per mode under the two header rows; rows of modes without a result in column C
+            // are hidden.
+            CopyExcelTableEmptyDel(range, "Nominal Centre Frequencies", 4, 11, "B", "H", 10, true, "C");
+            return true;
+        }
+
+        private bool AddCH3(string fileName)
+        {
+            bool bRet = true;
+            string data1 = "";
+            string data2 = "";
+
+            LogTitle("CH3 Nominal Channel Bandwidth and Occupied Channel Bandwidth");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            // SupportMode follows the order of TechType5GHz; unsupported modes get no table.
+            foreach (TechType5GHz type in new TechType5GHz[] { TechType5GHz.A, TechType5GHz.N20, TechType5GHz.N40, TechType5GHz.AC80 })
+            {
+                if (!SupportMode[(int)type]) continue;
+                LogDebug("Occupied Channel Bandwidth : " + type);
+                bRet &= GetOBData("Occupied Channel Bandwidth", type, ref data1, ref data2);
+                bRet &= MakeTable("CH3_Table" + type, type, data1, data2);
+            }
+            return bRet;
+        }
+
+        private bool AddCH4(string fileName)
+        {
+            bool bRet = true;
+            string sheetName = "RF Output Power";
+
+            LogTitle("CH4 RF Output Power, Transmit Power Control (TPC) and Power Density");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            // Header rows 68 to 70 and the three temperature pairs 71 to 76, columns F to S.
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH4_Table", true);
+            if (range == null) return false;
+            CopyPowerTable(range, sheetName, 68, 76, "F", "S", 4.5, true);
+            CH4TableStyl(range);
+
+            List<string> data1 = new List<string>();
+            List<string> data2 = new List<string>();
+            foreach (TechType5GHz type in new TechType5GHz[] { TechType5GHz.A, TechType5GHz.N20, TechType5GHz.N40, TechType5GHz.AC80 })
+            {
+                if (!SupportMode[(int)type]) continue;
+                LogDebug("RF Output Power : " + type);
+                // The power tables name the 5 470 ~ 5 725 ㎒ frequencies, so the high channel columns
+                // V/Z are read; with no second frequency measured the single-frequency table is used.
+                bRet &= GetDataCh4(sheetName, type, ref data1, ref data2, true);
+                if (data2.All(s => s == string.Empty))
+                    bRet &= MakeCh4Table1("CH4_Power" + type, type, data1, data2, true);
+                else
+                    bRet &= MakeCh4Table("CH4_Power" + type, type, data1, data2, true);
+            }
+
+            string density1 = "";
+            string density2 = "";
+            foreach (TechType5GHz type in new TechType5GHz[] { TechType5GHz.A, TechType5GHz.N20 })
+            {
+                if (!SupportMode[(int)type]) continue;
+                foreach (bool bHighChannel in new bool[] { false, true })
+                {
+                    LogDebug("Power Density : " + type + (bHighChannel ? " High" : " Low"));
+                    bRet &= GetDataCh4(sheetName, type, ref density1, ref density2, bHighChannel);
+                    bRet &= MakeCh4PowerDensityTable("CH4_Density" + type + (bHighChannel ? "_High" : "_Low"), type, density1, density2, bHighChannel);
+                }
+            }
+
+            List<string> channelList = new List<string>();
+            List<string> powerList = new List<string>();
+            bRet &= GetWorstPower(ref channelList, ref powerList, "Worst case configuration");
+            range = GetBookMarkRange("CH4_Density", true);
+            if (range == null) return false;
+            MakeDensityTable(range, powerList, channelList);
+            return bRet;
+        }
+
+        private bool AddCH5(string fileName)
+        {
+            LogTitle("CH5 Transmitter Unwanted Emissions outside the 5 GHz RLAN bands");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH5_Table", true);
+            if (range == null) return false;
+
+            // Room for 30 emissions; rows with no frequency in column C are hidden.
+            CopyExcelTableEmptyDel(range, "Unwanted Emissions Outside", 4, 33, "B", "H", 10, true, "C");
+            return true;
+        }
+
+        private bool AddCH6(string fileName)
+        {
+            LogTitle("CH6 Transmitter Unwanted Emissions within the 5 GHz RLAN bands");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH6_Table", true);
+            if (range == null) return false;
+
+            // Column B holds the labels and gets the wider width.
+            CopyExcelTable(range, "Unwanted Emissions Within", 4, 20, "B", "J", 8, true, "B", "B", 14);
+            return true;
+        }
+
+        private bool AddCH7(string fileName)
+        {
+            LogTitle("CH7 Receiver Spurious Emissions");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH7_Table", true);
+            if (range == null) return false;
+
+            CopyExcelTableEmptyDel(range, "Receiver Spurious Emissions", 4, 33, "B", "H", 10, true, "C");
+            return true;
+        }
+
+        private bool AddCH8(string fileName)
+        {
+            bool bRet = true;
+            string sheetName = "Dynamic Frequency Selection";
+
+            LogTitle("CH8 Dynamic Frequency Selection (DFS)");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Excel._Worksheet sheet1 = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheetAx = m_bAxSelected ? AxWorkbook.Sheets[sheetName] : null;
+            List<string> freqList = new List<string>();
+            List<string> closingList = new List<string>();
+            List<string> moveList = new List<string>();
+            bRet &= GetDataCh8(sheet1, sheetAx, ref freqList, ref closingList, ref moveList);
+
+            // Rows 132/134 are the first mode and 136/138 the second; column F names the mode.
+            List<string> modeList = new List<string>() { GetCellString(sheet1, 132, "F"), GetCellString(sheet1, 136, "F") };
+
+            bRet &= MakeCh8PowerDFSTable("CH8_ClosingTime", modeList, freqList, closingList, true);
+            bRet &= MakeCh8PowerDFSTable("CH8_MoveTime", modeList, freqList, moveList, false);
+
+            // The charts of the sheet go to a folder of this report and then to CH8_Img1, CH8_Img2, ...
+            string picFolder = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(pathInfo.WordOutputFile) + "_CH8");
+            MakeDirectory(picFolder);
+            sheet1.Activate();
+            bRet &= ExtractPicFromExcel(100, picFolder, sheet1);
+            bRet &= PastePictureInDirectory(picFolder, 1, "CH8_Img") != -1;
+
+            bRet &= MakeCh8SubTable("CH8_SubTable", modeList, freqList, closingList);
+            return bRet;
+        }
+
+        private bool AddCH9(string fileName)
+        {
+            LogTitle("CH9 Adaptivity");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH9_Table", true);
+            if (range == null) return false;
+
+            CopyExcelTable(range, "Adaptivity", 4, 12, "B", "H", 10);
+            return true;
+        }
+
+        private bool AddCH10(string fileName)
+        {
+            LogTitle("CH10 Receiver Blocking");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH10_Table", true);
+            if (range == null) return false;
+
+            CopyExcelTable(range, "Receiver Blocking", 4, 12, "B", "H", 10, true);
+            return true;
+        }
+
+        private bool AddCH11(string fileName)
+        {
+            LogTitle("CH11 User Access Restrictions");
+            if (!base.InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH11_Table", true);
+            if (range == null) return false;
+
+            CopyExcelTable(range, "User Access Restrictions", 4, 8, "B", "H", 10, true);
+            return true;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace RadioCEReportMaker
                     wksheet.Range[begin, end].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                 }
                 wksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
-                wksheet.Columns[colStart2 + ":" + colEnd].ColumnWidth2 = (float)cellWidth2;
+                wksheet.Columns[colStart2 + ":" + colEnd2].ColumnWidth = (float)cellWidth2;
                 Excel.Range xlSelection = wksheet.Range[wksheet.Cells[rowStart, colStart], wksheet.Cells[rowEnd, colEnd]];
                 // The copy goes through the clipboard, so it must directly precede the paste into
                 // Word.

@@ -73,6 +73,10 @@ namespace RadioCEReportMaker
             Microsoft.Office.Interop.Word.TableOfContents INDEX
                 = InsertIndex(config.IndexTitleFont, config.IndexTitleFontSize);
 
+            // The mode flags are read first, so the chapters can leave out the tables of modes
+            // the device does not support.
+            ReadTestMode();
+
             // The cover and index use chapterIndex 0; it is incremented before each chapter, so
             // CH1 runs with 1 and CH11 with 11.
             chapterIndex++;
@@ -122,6 +126,286 @@ namespace RadioCEReportMaker
             r1.Select();
 
             return ret;
+        }
+
+        public bool AddCH1(string fileName)
+        {
+            bool ret = true;
+            object oMissing = System.Reflection.Missing.Value;
+
+            LogTitle(chapterIndex + ". Worst case configuration");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            // Header rows 4-5 and the mode rows 6 to 29 in columns G to N; column G holds the
+            // mode names, so it gets the wider second width.
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH1_Table", true);
+            if (range == null) return false;
+            CopyExcelTable(range, "Worst case configuration", 4, 29, "G", "N", 9, false, "G", "G", 24);
+
+            // Rows of unsupported modes are empty, so a false here is only a warning.
+            List<String> channelList = new List<String>();
+            List<String> powerList = new List<String>();
+            if (!GetWorstPower(ref channelList, ref powerList, "Worst case configuration"))
+                LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
+
+            range = GetBookMarkRange("CH1_WorstPower", true);
+            if (range == null) return false;
+
+            LogDebug("Worst case channel and power table");
+            Microsoft.Office.Interop.Word.Table tbl = WordDoc.Tables.Add(range, 1, 3, ref oMissing, ref oMissing);
+            tbl.Borders.InsideLineStyle = Microsoft.Office.Interop.Word.WdLineStyle.wdLineStyleSingle;
+            tbl.Borders.OutsideLineStyle = Microsoft.Office.Interop.Word.WdLineStyle.wdLineStyleSingle;
+            tbl.Range.Font.Size = 10;
+            tbl.Cell(1, 1).Range.Text = "Mode";
+            tbl.Cell(1, 2).Range.Text = "Channel";
+            tbl.Cell(1, 3).Range.Text = "RF output power (㏈m)";
+            SetFont(tbl, 1, 3, "㏈", 1);
+
+            for (int i = 0; i < channelList.Count; i++)
+            {
+                // Each mode has four rows (6-9, 10-13, ...), so entry i belongs to mode i / 4.
+                if (!TestMode[i / 4]) continue;
+
+                Microsoft.Office.Interop.Word.Row row = tbl.Rows.Add();
+                row.Cells[1].Range.Text = TestModeName[i / 4];
+                row.Cells[2].Range.Text = channelList[i];
+                row.Cells[3].Range.Text = powerList[i];
+            }
+
+            return ret;
+        }
+
+        public bool AddCH2(string fileName)
+        {
+            bool ret = true;
+            object oMissing = System.Reflection.Missing.Value;
+            String sheetName = "Nominal Centre Frequencies";
+
+            LogTitle(chapterIndex + ". Nominal Centre Frequencies");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            // Header rows 69-70, then three conditions at rows 71, 73 and 75, each with its value
+            // row below, in columns F to S (the block CopyPowerTable borders).
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH2_Table", true);
+            if (range == null) return false;
+            CopyPowerTable(range, sheetName, 69, 76, "F", "S", 6, false);
+
+            List<String> tempList = new List<String>();
+            List<String> lowList = new List<String>();
+            List<String> highList = new List<String>();
+            String voltage = "";
+            ret &= GetCenterFreq(ref tempList, ref voltage, ref lowList, ref highList, sheetName, 71);
+
+            range = GetBookMarkRange("CH2_CenterFreq", true);
+            if (range == null) return false;
+
+            // One row per condition: the label and value entries of lowList and highList go in
+            // one cell each.
+            Microsoft.Office.Interop.Word.Table tbl = WordDoc.Tables.Add(range, 3, 4, ref oMissing, ref oMissing);
+            tbl.Borders.InsideLineStyle = Microsoft.Office.Interop.Word.WdLineStyle.wdLineStyleSingle;
+            tbl.Borders.OutsideLineStyle = Microsoft.Office.Interop.Word.WdLineStyle.wdLineStyleSingle;
+            tbl.Range.Font.Size = 10;
+            for (int i = 0; i < 3; i++)
+            {
+                tbl.Cell(i + 1, 1).Range.Text = tempList[i];
+                tbl.Cell(i + 1, 2).Range.Text = voltage;
+                tbl.Cell(i + 1, 3).Range.Text = lowList[i * 2] + "\n" + lowList[i * 2 + 1];
+                tbl.Cell(i + 1, 4).Range.Text = highList[i * 2] + "\n" + highList[i * 2 + 1];
+            }
+
+            return ret;
+        }
+
+        public bool AddCH3(string fileName)
+        {
+            bool ret = true;
+            String sheetName = "Occupied Channel Bandwidth";
+
+            LogTitle(chapterIndex + ". Nominal Channel Bandwidth and Occupied Channel Bandwidth");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            // GetOBData and MakeTable know these four modes. TestMode[i] and TestModeName[i]
+            // belong to the i-th TechType5GHz value.
+            TechType5GHz[] types = { TechType5GHz.A, TechType5GHz.N20, TechType5GHz.N40, TechType5GHz.AC80 };
+            foreach (TechType5GHz type in types)
+            {
+                if (!TestMode[(int)type])
+                {
+                    LogDebug(type + " : " + TestModeName[(int)type] + " not supported");
+                    continue;
+                }
+
+                LogDebug(type + " : " + TestModeName[(int)type]);
+                String data1 = "", data2 = "";
+                ret &= GetOBData(sheetName, type, ref data1, ref data2);
+                ret &= MakeTable("CH3_Table_" + type, type, data1, data2);
+            }
+
+            return ret;
+        }
+
+        public bool AddCH4(string fileName)
+        {
+            bool ret = true;
+            String sheetName = "RF Output Power";
+
+            LogTitle(chapterIndex + ". RF Output Power, Transmit Power Control (TPC) and Power Density");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            // Each mode has six rows (P and AV at -20, 23 and 70 ℃) starting at its row here.
+            TechType5GHz[] types = { TechType5GHz.A, TechType5GHz.N20, TechType5GHz.N40, TechType5GHz.AC80 };
+            int[] dataRows = { 23, 29, 44, 59 };
+            List<String> data1 = new List<String>();
+            List<String> data2 = new List<String>();
+            for (int i = 0; i < types.Length; i++)
+            {
+                if (!TestMode[(int)types[i]])
+                {
+                    LogDebug(types[i] + " : " + TestModeName[(int)types[i]] + " not supported");
+                    continue;
+                }
+
+                LogDebug(types[i] + " : " + TestModeName[(int)types[i]] + " RF output power");
+                ret &= GetPowerCh4(sheetName, dataRows[i], ref data1, ref data2, false);
+                ret &= MakeCh4Table("CH4_Power_Low_" + types[i], types[i], data1, data2, false);
+
+                ret &= GetPowerCh4(sheetName, dataRows[i], ref data1, ref data2, true);
+                // A result sheet with no second high channel (column Z empty) gets the one
+                // frequency table.
+                if (data2.All(s => s == String.Empty))
+                    ret &= MakeCh4Table1("CH4_Power_High_" + types[i], types[i], data1, data2, true);
+                else
+                    ret &= MakeCh4Table("CH4_Power_High_" + types[i], types[i], data1, data2, true);
+            }
+
+            // GetCh4Density has rows for these three modes only.
+            TechType5GHz[] densityTypes = { TechType5GHz.A, TechType5GHz.N20, TechType5GHz.AC20 };
+            foreach (TechType5GHz type in densityTypes)
+            {
+                if (!TestMode[(int)type]) continue;
+
+                LogDebug(type + " : " + TestModeName[(int)type] + " power density");
+                foreach (bool bHighChannel in new bool[] { false, true })
+                {
+                    String density1 = "", density2 = "";
+                    ret &= GetCh4Density(sheetName, type, ref density1, ref density2, bHighChannel);
+                    ret &= MakeCh4PowerDensityTable(GetBookMarkRange("CH4_Density_" + (bHighChannel ? "High_" : "Low_") + type, true),
+                                                    type, density1, density2, bHighChannel);
+                }
+            }
+
+            return ret;
+        }
+
+        public bool AddCH5(string fileName)
+        {
+            LogTitle(chapterIndex + ". Transmitter unwanted emissions outside the 5 GHz RLAN bands");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            // Rows 4 to 43 in columns B to I; rows with nothing in column C are hidden.
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH5_Table", true);
+            if (range == null) return false;
+            CopyExcelTableEmptyDel(range, "Unwanted Emissions Outside", 4, 43, "B", "I", 10, true, "C");
+
+            return true;
+        }
+
+        public bool AddCH6(string fileName)
+        {
+            LogTitle(chapterIndex + ". Transmitter unwanted emissions within the 5 GHz RLAN bands");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH6_Table", true);
+            if (range == null) return false;
+            CopyExcelTableEmptyDel(range, "Unwanted Emissions Within", 4, 43, "B", "I", 10, true, "C");
+
+            return true;
+        }
+
+        public bool AddCH7(string fileName)
+        {
+            LogTitle(chapterIndex + ". Receiver spurious emissions");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH7_Table", true);
+            if (range == null) return false;
+            CopyExcelTableEmptyDel(range, "Receiver Spurious Emissions", 4, 43, "B", "I", 10, true, "C");
+
+            return true;
+        }
+
+        public bool AddCH8(string fileName)
+        {
+            bool ret = true;
+            String sheetName = "Dynamic Frequency Selection";
+
+            LogTitle(chapterIndex + ". Dynamic Frequency Selection (DFS)");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            List<String> modeList = new List<String>();
+            List<String> freqList = new List<String>();
+            List<String> closingTimeList = new List<String>();
+            List<String> chMoveTimeList = new List<String>();
+            ret &= GetDataCh8(sheetName, ref modeList, ref freqList, ref closingTimeList, ref chMoveTimeList);
+
+            // The table shows a mode name without what comes up to its third "_"; a name with no
+            // "_" gives -1 and stays whole.
+            for (int i = 0; i < modeList.Count; i++)
+            {
+                modeList[i] = modeList[i].Substring(IndexOfThird(modeList[i]) + 1);
+            }
+
+            ret &= MakeCh8PowerDFSTable("CH8_MoveTime", modeList, freqList, chMoveTimeList, false);
+            ret &= MakeCh8PowerDFSTable("CH8_ClosingTime", modeList, freqList, closingTimeList, true);
+
+            // The sheet's charts go to an emptied temporary folder as PNG files, which are then
+            // pasted at CH8_Img1, CH8_Img2, ... above the table under the graphs.
+            String picFolder = System.IO.Path.GetTempPath() + "EN301_893_SISO_CH8";
+            if (System.IO.Directory.Exists(picFolder)) System.IO.Directory.Delete(picFolder, true);
+            MakeDirectory(picFolder);
+            Microsoft.Office.Interop.Excel._Worksheet ws = ExcelWorkbook.Sheets[sheetName];
+            ret &= ExtractPicFromExcel(0, picFolder, ws);
+            ret &= PastePictureInDirectory(picFolder, 1, "CH8_Img") != -1;
+
+            ret &= MakeCh8SubTable("CH8_SubTable", freqList, closingTimeList);
+
+            return ret;
+        }
+
+        public bool AddCH9(string fileName)
+        {
+            LogTitle(chapterIndex + ". Adaptivity (channel access mechanism)");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH9_Table", true);
+            if (range == null) return false;
+            CopyExcelTable(range, "Adaptivity", 4, 20, "B", "I", 10, true);
+
+            return true;
+        }
+
+        public bool AddCH10(string fileName)
+        {
+            LogTitle(chapterIndex + ". Receiver Blocking");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH10_Table", true);
+            if (range == null) return false;
+            CopyExcelTable(range, "Receiver Blocking", 4, 20, "B", "I", 10, true);
+
+            return true;
+        }
+
+        public bool AddCH11(string fileName)
+        {
+            LogTitle(chapterIndex + ". User Access Restrictions");
+            if (!InsertTemplateFile(fileName)) return false;
+
+            Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH11_Table", true);
+            if (range == null) return false;
+            CopyExcelTable(range, "User Access Restrictions", 4, 10, "B", "E", 20);
+
+            return true;
         }
 
         private void ReadTestMode()

@@ -64,6 +64,7 @@ namespace Microsoft.Office.Interop.Excel
         RangeSelector Range { get; }
         Shapes Shapes { get; }
         dynamic ChartObjects(object Index = null);
+        void Activate();
         void Unprotect(object Password = null);
         void Protect(object Password = null);
     }
