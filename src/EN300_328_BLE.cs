@@ -300,14 +300,6 @@ namespace RadioCEReportMaker
             return log;
         }
 
-        private bool SetBookMarkText(string bookMark, string text)
-        {
-            Wd.Range range = GetBookMarkRange(bookMark, true);
-            if (range == null) return false;
-            range.Text = text;
-            return true;
-        }
-
 #region Check Data
         public bool CheckPowerData()
         {

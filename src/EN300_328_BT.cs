@@ -408,19 +408,6 @@ namespace RadioCEReportMaker
         }
 
         /// <summary>
-        /// Writes the text at the bookmark. Returns false when the bookmark is missing.
-        /// </summary>
-        private bool SetBookMarkText(string bookMark, string text)
-        {
-            Word.Range range = this.GetBookMarkRange(bookMark, true);
-            if (range == null)
-                return false;
-
-            range.Text = text;
-            return true;
-        }
-
-        /// <summary>
         /// The largest number in the list, or maxValue when none is larger. Entries that are not
         /// numbers (empty cells) are passed over.
         /// </summary>

@@ -185,20 +185,6 @@ namespace RadioCEReportMaker
             return SupportMode[(int)type];
         }
 
-        /// <summary>
-        /// Writes text at the bookmark; false (and a log line) when the template has no such bookmark.
-        /// </summary>
-        private bool SetBookMarkText(string bookMark, string text)
-        {
-            Word.Range range = GetBookMarkRange(bookMark, true);
-            if (range == null)
-            {
-                return false;
-            }
-            range.Text = text;
-            return true;
-        }
-
         private bool AddCH1(string fileName)
         {
             bool bRes = true;

@@ -156,20 +156,6 @@ namespace RadioCEReportMaker
         }
 
         /// <summary>
-        /// Writes text at a bookmark of the chapter; false when the bookmark is missing.
-        /// </summary>
-        bool SetBookMarkText(string bookMark, string text)
-        {
-            Word.Range range = GetBookMarkRange(bookMark, true);
-
-            if (range == null) return false;
-
-            range.Text = text;
-
-            return true;
-        }
-
-        /// <summary>
         /// RF output power: the antenna gain and the power table of the "RF Output Power" sheet.
         /// The table has the per-mode layout of the other result sheets: header rows 5 to 7, two
         /// rows each for B, G and N20 (8 to 13), then N40 with its own header (14 to 18), which is

@@ -171,7 +171,6 @@ namespace RadioCEReportMaker
         /// </summary>
         private bool AddCH2(string fileName)
         {
-            Boolean bResult = true;
             string sheetName = "e.i.r.p.";
 
             LogTitle(chapterIndex + ". Equivalent isotropically radiated power (e.i.r.p.)");
@@ -180,26 +179,14 @@ namespace RadioCEReportMaker
 
             // The result sheets are laid out like the test item table: headers in rows 4-5, the
             // modes in rows 6-19, columns G-N; the extra workbook's modes end at row 11.
-            Range range = GetBookMarkRange("CH2_Table1", true);
-            if (range == null)
+            if (CopyResultTables(sheetName, "CH2_Table1", "CH2_AxTable", false) == false)
                 return false;
-            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10);
-
-            if (SupportMode[7] && m_bAxSelected)
-            {
-                range = GetBookMarkRange("CH2_AxTable", true);
-                if (range == null)
-                    return false;
-                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
-                CopyExcelTable(range, axSheet, 4, 11, "G", "N");
-                ResizeTable(range);
-            }
 
             List<string> channelList = new List<string>();
             List<string> powerList = new List<string>();
-            bResult &= GetWorstPower(ref channelList, ref powerList, sheetName);
-            if (bResult == false)
-                LogError("Empty channel or power in " + sheetName + " rows 6-18");
+            // Rows of unsupported modes are empty, so a false here is only a warning.
+            if (GetWorstPower(ref channelList, ref powerList, sheetName) == false)
+                LogWarnig("Empty channel or power in " + sheetName + " rows 6-18");
 
             // Rows 6-18 hold modes 0-4 (from rows 6, 9, 12, 15 and 17, as ReadSupportMode reads
             // them); only the rows of supported modes go in.
@@ -211,7 +198,7 @@ namespace RadioCEReportMaker
                     rowList.Add(i);
             }
 
-            range = GetBookMarkRange("CH2_WorstPower", true);
+            Range range = GetBookMarkRange("CH2_WorstPower", true);
             if (range == null)
                 return false;
             object oMissing = Missing.Value;
@@ -228,141 +215,83 @@ namespace RadioCEReportMaker
             }
             ResizeTable(table.Range);
 
-            return bResult;
+            return true;
         }	// End of AddCH2
 
         private bool AddCH3(string fileName)
         {
-            string sheetName = "Operating frequencies";
-
             LogTitle(chapterIndex + ". Permitted range of operating frequencies");
             if (InsertTemplateFile(fileName) == false)
                 return false;
 
-            Range range = GetBookMarkRange("CH3_Table1", true);
-            if (range == null)
-                return false;
-            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10);
-
-            if (SupportMode[7] && m_bAxSelected)
-            {
-                range = GetBookMarkRange("CH3_AxTable", true);
-                if (range == null)
-                    return false;
-                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
-                CopyExcelTable(range, axSheet, 4, 11, "G", "N");
-                ResizeTable(range);
-            }
-
-            return true;
+            return CopyResultTables("Operating frequencies", "CH3_Table1", "CH3_AxTable", false);
         }	// End of AddCH3
 
         private bool AddCH4(string fileName)
         {
-            string sheetName = "Unwanted emissions";
-
             LogTitle(chapterIndex + ". Unwanted emissions in the spurious domain");
             if (InsertTemplateFile(fileName) == false)
                 return false;
 
-            // This overload draws the borders but does not resize, so ResizeTable follows it.
-            Range range = GetBookMarkRange("CH4_Table1", true);
-            if (range == null)
-                return false;
-            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
-            ResizeTable(range);
-
-            if (SupportMode[7] && m_bAxSelected)
-            {
-                range = GetBookMarkRange("CH4_AxTable", true);
-                if (range == null)
-                    return false;
-                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
-                CopyExcelTable(range, axSheet, 4, 11, "G", "N", true);
-                ResizeTable(range);
-            }
-
-            return true;
+            return CopyResultTables("Unwanted emissions", "CH4_Table1", "CH4_AxTable", true);
         }	// End of AddCH4
 
         private bool AddCH5(string fileName)
         {
-            string sheetName = "Duty cycle";
-
             LogTitle(chapterIndex + ". Duty cycle");
             if (InsertTemplateFile(fileName) == false)
                 return false;
 
-            Range range = GetBookMarkRange("CH5_Table1", true);
-            if (range == null)
-                return false;
-            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10);
-
-            if (SupportMode[7] && m_bAxSelected)
-            {
-                range = GetBookMarkRange("CH5_AxTable", true);
-                if (range == null)
-                    return false;
-                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
-                CopyExcelTable(range, axSheet, 4, 11, "G", "N");
-                ResizeTable(range);
-            }
-
-            return true;
+            return CopyResultTables("Duty cycle", "CH5_Table1", "CH5_AxTable", false);
         }	// End of AddCH5
 
         private bool AddCH6(string fileName)
         {
-            string sheetName = "Receiver blocking";
-
             LogTitle(chapterIndex + ". Receiver blocking");
             if (InsertTemplateFile(fileName) == false)
                 return false;
 
-            Range range = GetBookMarkRange("CH6_Table1", true);
-            if (range == null)
-                return false;
-            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
-            ResizeTable(range);
-
-            if (SupportMode[7] && m_bAxSelected)
-            {
-                range = GetBookMarkRange("CH6_AxTable", true);
-                if (range == null)
-                    return false;
-                Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
-                CopyExcelTable(range, axSheet, 4, 11, "G", "N", true);
-                ResizeTable(range);
-            }
-
-            return true;
+            return CopyResultTables("Receiver blocking", "CH6_Table1", "CH6_AxTable", true);
         }	// End of AddCH6
 
         private bool AddCH7(string fileName)
         {
-            string sheetName = "Receiver spurious emissions";
-
             LogTitle(chapterIndex + ". Receiver spurious emissions");
             if (InsertTemplateFile(fileName) == false)
                 return false;
 
-            Range range = GetBookMarkRange("CH7_Table1", true);
+            return CopyResultTables("Receiver spurious emissions", "CH7_Table1", "CH7_AxTable", true);
+        }	// End of AddCH7
+
+        /// <summary>
+        /// Pastes the result sheet's G4:N19 at bookMark and, when mode 7 is supported and the extra
+        /// workbook is open, G4:N11 of its sheet of the same name at axBookMark. The overload that
+        /// draws the borders does not resize, so ResizeTable follows it.
+        /// </summary>
+        private bool CopyResultTables(string sheetName, string bookMark, string axBookMark, bool drawTable)
+        {
+            Range range = GetBookMarkRange(bookMark, true);
             if (range == null)
                 return false;
-            CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
-            ResizeTable(range);
+            if (drawTable)
+            {
+                CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
+                ResizeTable(range);
+            }
+            else
+                CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10);
 
             if (SupportMode[7] && m_bAxSelected)
             {
-                range = GetBookMarkRange("CH7_AxTable", true);
+                range = GetBookMarkRange(axBookMark, true);
                 if (range == null)
                     return false;
                 Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
-                CopyExcelTable(range, axSheet, 4, 11, "G", "N", true);
+                CopyExcelTable(range, axSheet, 4, 11, "G", "N", drawTable);
                 ResizeTable(range);
             }
 
             return true;
-        }	// End of AddCH7
+        }	// End of CopyResultTables
     }
 }

@@ -240,7 +240,9 @@ namespace RadioCEReportMaker
 
             List<string> channelList = new List<string>();
             List<string> powerList = new List<string>();
-            bRet &= GetWorstPower(ref channelList, ref powerList, "Worst case configuration");
+            // Rows of unsupported modes are empty, so a false here is only a warning.
+            if (!GetWorstPower(ref channelList, ref powerList, "Worst case configuration"))
+                LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
             range = GetBookMarkRange("CH4_Density", true);
             if (range == null) return false;
             MakeDensityTable(range, powerList, channelList);

@@ -477,6 +477,18 @@ namespace RadioCEReportMaker
         }
 
         /// <summary>
+        /// Writes text at a bookmark; false (and a log line) when the document has none.
+        /// </summary>
+        public bool SetBookMarkText(string bookMark, string text)
+        {
+            Word.Range range = GetBookMarkRange(bookMark, true);
+            if (range == null)
+                return false;
+            range.Text = text;
+            return true;
+        }
+
+        /// <summary>
         /// Sets the font of count characters of text, where text first stands in the cell.
         /// </summary>
         public void SetFont(Word.Table table, int row, int col, string text, int count, string font = "바탕")
