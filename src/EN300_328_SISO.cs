@@ -239,27 +239,8 @@ namespace RadioCEReportMaker
         /// </summary>
         public bool AddCH3(string fileName)
         {
-            bool retVal = true;
-
-            LogTitle(chapterIndex + ". Duty cycle, Tx-sequence, Tx-gap");
-
-            if (!InsertTemplateFile(fileName)) return false;
-
-            Word.Range range = GetBookMarkRange("CH3_Table", true);
-
-            if (range == null) return false;
-
-            try
-            {
-                CopyExcelTable(range, "Duty Cycle, Tx-sequence, Tx-gap", 5, 10, "G", "W", 6);
-            }
-            catch (InvalidOperationException ex)
-            {
-                LogError(ex.Message);
-                retVal = false;
-            }
-
-            return retVal;
+            return AddTableChapter(fileName, "Duty cycle, Tx-sequence, Tx-gap", "CH3_Table",
+                                   range => CopyExcelTable(range, "Duty Cycle, Tx-sequence, Tx-gap", 5, 10, "G", "W", 6));
         }
 
         /// <summary>
@@ -268,27 +249,8 @@ namespace RadioCEReportMaker
         /// </summary>
         public bool AddCH4(string fileName)
         {
-            bool retVal = true;
-
-            LogTitle(chapterIndex + ". Medium utilisation");
-
-            if (!InsertTemplateFile(fileName)) return false;
-
-            Word.Range range = GetBookMarkRange("CH4_Table", true);
-
-            if (range == null) return false;
-
-            try
-            {
-                CopyExcelTableZeroInteger(range, "Medium Utilisation", 5, 10, "G", "W", 6, true);
-            }
-            catch (InvalidOperationException ex)
-            {
-                LogError(ex.Message);
-                retVal = false;
-            }
-
-            return retVal;
+            return AddTableChapter(fileName, "Medium utilisation", "CH4_Table",
+                                   range => CopyExcelTableZeroInteger(range, "Medium Utilisation", 5, 10, "G", "W", 6, true));
         }
 
         /// <summary>
@@ -399,27 +361,8 @@ namespace RadioCEReportMaker
         /// </summary>
         public bool AddCH8(string fileName)
         {
-            bool retVal = true;
-
-            LogTitle(chapterIndex + ". Transmitter unwanted emissions in the spurious domain");
-
-            if (!InsertTemplateFile(fileName)) return false;
-
-            Word.Range range = GetBookMarkRange("CH8_Table", true);
-
-            if (range == null) return false;
-
-            try
-            {
-                CopyExcelTable(range, "Tx unwanted emissions spurious", 5, 20, "G", "W", 6, true);
-            }
-            catch (InvalidOperationException ex)
-            {
-                LogError(ex.Message);
-                retVal = false;
-            }
-
-            return retVal;
+            return AddTableChapter(fileName, "Transmitter unwanted emissions in the spurious domain", "CH8_Table",
+                                   range => CopyExcelTable(range, "Tx unwanted emissions spurious", 5, 20, "G", "W", 6, true));
         }
 
         /// <summary>
@@ -427,27 +370,8 @@ namespace RadioCEReportMaker
         /// </summary>
         public bool AddCH9(string fileName)
         {
-            bool retVal = true;
-
-            LogTitle(chapterIndex + ". Receiver spurious emissions");
-
-            if (!InsertTemplateFile(fileName)) return false;
-
-            Word.Range range = GetBookMarkRange("CH9_Table", true);
-
-            if (range == null) return false;
-
-            try
-            {
-                CopyExcelTable(range, "Receiver spurious emissions", 5, 20, "G", "W", 6, true);
-            }
-            catch (InvalidOperationException ex)
-            {
-                LogError(ex.Message);
-                retVal = false;
-            }
-
-            return retVal;
+            return AddTableChapter(fileName, "Receiver spurious emissions", "CH9_Table",
+                                   range => CopyExcelTable(range, "Receiver spurious emissions", 5, 20, "G", "W", 6, true));
         }
 
         /// <summary>
@@ -456,27 +380,36 @@ namespace RadioCEReportMaker
         /// </summary>
         public bool AddCH10(string fileName)
         {
-            bool retVal = true;
+            return AddTableChapter(fileName, "Receiver blocking", "CH10_Table",
+                                   range => CopyExcelTableZeroInteger(range, "Receiver Blocking", 5, 14, "G", "W", 6, true));
+        }
 
-            LogTitle(chapterIndex + ". Receiver blocking");
+        /// <summary>
+        /// Inserts the chapter and pastes one table of its sheet at the bookmark. The copy helpers
+        /// throw InvalidOperationException once their retries are used up: that is logged and
+        /// makes the chapter false.
+        /// </summary>
+        bool AddTableChapter(string fileName, string title, string bookMark, Action<Word.Range> copyTable)
+        {
+            LogTitle(chapterIndex + ". " + title);
 
             if (!InsertTemplateFile(fileName)) return false;
 
-            Word.Range range = GetBookMarkRange("CH10_Table", true);
+            Word.Range range = GetBookMarkRange(bookMark, true);
 
             if (range == null) return false;
 
             try
             {
-                CopyExcelTableZeroInteger(range, "Receiver Blocking", 5, 14, "G", "W", 6, true);
+                copyTable(range);
             }
             catch (InvalidOperationException ex)
             {
                 LogError(ex.Message);
-                retVal = false;
+                return false;
             }
 
-            return retVal;
+            return true;
         }
 
         /// <summary>
