@@ -181,50 +181,34 @@ namespace RadioCEReportMaker
 
         public bool AddCH3(string fileName)
         {
-            bool ret = true;
-
             LogTitle(chapterIndex + ". Permitted range of operating frequencies");
             if (InsertTemplateFile(fileName) == false) return false;
 
-            ret &= CopyModeTable("CH3_Table1", "Permitted Frequency Range");
-
-            return ret;
+            return CopyModeTable("CH3_Table1", "Permitted Frequency Range");
         }
 
         public bool AddCH4(string fileName)
         {
-            bool ret = true;
-
             LogTitle(chapterIndex + ". Unwanted emissions in the spurious domain");
             if (InsertTemplateFile(fileName) == false) return false;
 
-            ret &= CopyModeTable("CH4_Table1", "Spurious Emissions");
-
-            return ret;
+            return CopyModeTable("CH4_Table1", "Spurious Emissions");
         }
 
         public bool AddCH5(string fileName)
         {
-            bool ret = true;
-
             LogTitle(chapterIndex + ". Duty cycle");
             if (InsertTemplateFile(fileName) == false) return false;
 
-            ret &= CopyModeTable("CH5_Table1", "Duty Cycle");
-
-            return ret;
+            return CopyModeTable("CH5_Table1", "Duty Cycle");
         }
 
         public bool AddCH6(string fileName)
         {
-            bool ret = true;
-
             LogTitle(chapterIndex + ". Blocking or desensitization");
             if (InsertTemplateFile(fileName) == false) return false;
 
-            ret &= CopyModeTable("CH6_Table1", "Blocking");
-
-            return ret;
+            return CopyModeTable("CH6_Table1", "Blocking");
         }
 
         /// <summary>
