@@ -344,12 +344,14 @@ namespace RadioCEReportMaker
                 bRes &= SetBookMarkText("CH5_Data_" + (k + 1), transDataList[k]);
             }
 
-            // The charts go through a folder of their own beside the worksheet copy, removed once
+            // The charts go through a new folder of their own under the temp path, removed once
             // they are pasted.
-            string chartFolder = ExcelSource + "_Chart";
+            string chartFolder = Path.Combine(Path.GetTempPath(), "Chart_" + Guid.NewGuid().ToString("N"));
             MakeDirectory(chartFolder);
             Excel._Worksheet sheet = ExcelWorkbook.Sheets["Adaptivity"];
-            bRes &= ExtractPicFromExcel(0, chartFolder, sheet);
+            // ChartObject.Select in ExtractPicFromExcel works only on the active sheet.
+            sheet.Activate();
+            bRes &= ExtractPicFromExcel(10, chartFolder, sheet);
             bRes &= (PastePictureInDirectory(chartFolder, 1, "CH5_Img") != -1);
             Directory.Delete(chartFolder, true);
 
@@ -421,10 +423,12 @@ namespace RadioCEReportMaker
                 bRes &= MakeOOBTable("CH7_OOB_" + type, oobData);
             }
 
+            // The block GetOOBData reads: header rows 101 to 103, mode rows 104 to 109; rows 110 to
+            // 112 below it and columns M to T hidden, as in EN300_328_SISO.
             Word.Range range = GetBookMarkRange("CH7_Table", true);
             if (range != null)
             {
-                CopyOOBwTable(range, "Tx unwanted emissions OOB", 5, 16, "G", "AB", 12, 15, "M", "T", 9, true);
+                CopyOOBwTable(range, "Tx unwanted emissions OOB", 101, 109, "G", "AB", 110, 112, "M", "T", 9, true);
             }
             bRes &= (range != null);
 

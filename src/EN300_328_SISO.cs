@@ -226,7 +226,9 @@ namespace RadioCEReportMaker
 
             MakeDirectory(picFolder);
 
-            retVal &= ExtractPicFromExcel(0, picFolder, spd);
+            // ChartObject.Select in ExtractPicFromExcel works only on the active sheet.
+            spd.Activate();
+            retVal &= ExtractPicFromExcel(10, picFolder, spd);
             retVal &= PastePictureInDirectory(picFolder, 1, "CH2_Img") != -1;
 
             System.IO.Directory.Delete(picFolder, true);

@@ -178,7 +178,7 @@ namespace RadioCEReportMaker
                 return false;
 
             // The result sheets are laid out like the test item table: headers in rows 4-5, the
-            // modes in rows 6-19, columns G-N; the extra workbook's modes end at row 11.
+            // modes in rows 6-19, columns G-N; the extra workbook's modes end at row 12.
             if (CopyResultTables(sheetName, "CH2_Table1", "CH2_AxTable", false) == false)
                 return false;
 
@@ -265,14 +265,17 @@ namespace RadioCEReportMaker
 
         /// <summary>
         /// Pastes the result sheet's G4:N19 at bookMark and, when mode 7 is supported and the extra
-        /// workbook is open, G4:N11 of its sheet of the same name at axBookMark. The overload that
-        /// draws the borders does not resize, so ResizeTable follows it.
+        /// workbook is open, G4:N12 of its sheet of the same name at axBookMark, each without the
+        /// rows of unsupported modes. The overload that draws the borders does not resize, so
+        /// ResizeTable follows it.
         /// </summary>
         private bool CopyResultTables(string sheetName, string bookMark, string axBookMark, bool drawTable)
         {
             Range range = GetBookMarkRange(bookMark, true);
             if (range == null)
                 return false;
+            // Modes 0-5 start at the rows ReadSupportMode reads their flags from; row 20 ends mode 5.
+            HideModeRows(ExcelWorkbook.Sheets[sheetName], SupportMode, new int[] { 6, 9, 12, 15, 17, 19, 20 });
             if (drawTable)
             {
                 CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
@@ -287,11 +290,27 @@ namespace RadioCEReportMaker
                 if (range == null)
                     return false;
                 Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
-                CopyExcelTable(range, axSheet, 4, 11, "G", "N", drawTable);
+                // AxMode 0-3 start at rows 6, 9, 11 and 12 of the extra workbook.
+                HideModeRows(axSheet, AxMode, new int[] { 6, 9, 11, 12, 13 });
+                CopyExcelTable(range, axSheet, 4, 12, "G", "N", drawTable);
                 ResizeTable(range);
             }
 
             return true;
         }	// End of CopyResultTables
+
+        /// <summary>
+        /// Hides rows firstRows[i] to firstRows[i + 1] - 1 of every mode i whose flag is false, as
+        /// EN300_440_SISO.CopyModeTable does, so a copy of the sheet leaves them out.
+        /// </summary>
+        private void HideModeRows(Microsoft.Office.Interop.Excel._Worksheet sheet, bool[] modes, int[] firstRows)
+        {
+            sheet.Unprotect("300328");
+            for (int i = 0; i < firstRows.Length - 1; i++)
+            {
+                if (modes[i] == false)
+                    sheet.Rows[String.Format("{0}:{1}", firstRows[i], firstRows[i + 1] - 1)].EntireRow.Hidden = true;
+            }
+        }	// End of HideModeRows
     }
 }

@@ -238,14 +238,16 @@ namespace RadioCEReportMaker
                 }
             }
 
-            List<string> channelList = new List<string>();
-            List<string> powerList = new List<string>();
-            // Rows of unsupported modes are empty, so a false here is only a warning.
-            if (!GetWorstPower(ref channelList, ref powerList, "Worst case configuration"))
-                LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
-            range = GetBookMarkRange("CH4_Density", true);
-            if (range == null) return false;
-            MakeDensityTable(range, powerList, channelList);
+            // The string GetDataCh4 also reads AC20's density cells (row 85), which the tables above
+            // do not label; its 20 ㎒ channels are those of N20, both under the 10 ㏈m/㎒ limit.
+            if (SupportMode[(int)TechType5GHz.AC20])
+            {
+                LogDebug("Power Density : " + TechType5GHz.AC20);
+                bRet &= GetDataCh4(sheetName, TechType5GHz.AC20, ref density1, ref density2, false);
+                range = GetBookMarkRange("CH4_Density", true);
+                if (range == null) return false;
+                MakeDensityTable(range, new List<string>() { density1, density2 }, new List<string>() { "(5 180 ㎒)", "(5 300 ㎒)" });
+            }
             return bRet;
         }
 
@@ -296,11 +298,11 @@ namespace RadioCEReportMaker
             if (!base.InsertTemplateFile(fileName)) return false;
 
             Excel._Worksheet sheet1 = ExcelWorkbook.Sheets[sheetName];
-            Excel._Worksheet sheetAx = m_bAxSelected ? AxWorkbook.Sheets[sheetName] : null;
             List<string> freqList = new List<string>();
             List<string> closingList = new List<string>();
             List<string> moveList = new List<string>();
-            bRet &= GetDataCh8(sheet1, sheetAx, ref freqList, ref closingList, ref moveList);
+            // GetDataCh8 reads the main workbook only.
+            bRet &= GetDataCh8(sheet1, null, ref freqList, ref closingList, ref moveList);
 
             // Rows 132/134 are the first mode and 136/138 the second; column F names the mode.
             List<string> modeList = new List<string>() { GetCellString(sheet1, 132, "F"), GetCellString(sheet1, 136, "F") };
@@ -308,12 +310,13 @@ namespace RadioCEReportMaker
             bRet &= MakeCh8PowerDFSTable("CH8_ClosingTime", modeList, freqList, closingList, true);
             bRet &= MakeCh8PowerDFSTable("CH8_MoveTime", modeList, freqList, moveList, false);
 
-            // The charts of the sheet go to a folder of this report and then to CH8_Img1, CH8_Img2, ...
-            string picFolder = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(pathInfo.WordOutputFile) + "_CH8");
+            // The charts of the sheet go to a new folder under the temp path and then to CH8_Img1, CH8_Img2, ...
+            string picFolder = Path.Combine(Path.GetTempPath(), "CH8_" + Guid.NewGuid().ToString("N"));
             MakeDirectory(picFolder);
             sheet1.Activate();
-            bRet &= ExtractPicFromExcel(100, picFolder, sheet1);
+            bRet &= ExtractPicFromExcel(10, picFolder, sheet1);
             bRet &= PastePictureInDirectory(picFolder, 1, "CH8_Img") != -1;
+            Directory.Delete(picFolder, true);
 
             bRet &= MakeCh8SubTable("CH8_SubTable", modeList, freqList, closingList);
             return bRet;

@@ -358,14 +358,16 @@ namespace RadioCEReportMaker
             ret &= MakeCh8PowerDFSTable("CH8_MoveTime", modeList, freqList, chMoveTimeList, false);
             ret &= MakeCh8PowerDFSTable("CH8_ClosingTime", modeList, freqList, closingTimeList, true);
 
-            // The sheet's charts go to an emptied temporary folder as PNG files, which are then
+            // The sheet's charts go to a new temporary folder as PNG files, which are then
             // pasted at CH8_Img1, CH8_Img2, ... above the table under the graphs.
-            String picFolder = System.IO.Path.GetTempPath() + "EN301_893_SISO_CH8";
-            if (System.IO.Directory.Exists(picFolder)) System.IO.Directory.Delete(picFolder, true);
+            String picFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "CH8_" + Guid.NewGuid().ToString("N"));
             MakeDirectory(picFolder);
             Microsoft.Office.Interop.Excel._Worksheet ws = ExcelWorkbook.Sheets[sheetName];
-            ret &= ExtractPicFromExcel(0, picFolder, ws);
+            // ChartObject.Select in ExtractPicFromExcel works only on the active sheet.
+            ws.Activate();
+            ret &= ExtractPicFromExcel(10, picFolder, ws);
             ret &= PastePictureInDirectory(picFolder, 1, "CH8_Img") != -1;
+            System.IO.Directory.Delete(picFolder, true);
 
             ret &= MakeCh8SubTable("CH8_SubTable", freqList, closingTimeList);
 
