@@ -20,6 +20,8 @@ namespace RadioCEReportMaker
         private bool m_bAxSelected;
         private bool[] SupportMode = new bool[8];
         private bool[] AxMode = new bool[4];
+        // First rows of modes 0-7, where ReadSupportMode reads their flags; the result sheets share them.
+        private readonly int[] ModeFirstRows = { 6, 9, 12, 15, 17, 19, 20, 21 };
 
         public EN300_440_MIMO(MainWindow wnd) : base(wnd)
         {
@@ -188,13 +190,12 @@ namespace RadioCEReportMaker
             if (GetWorstPower(ref channelList, ref powerList, sheetName) == false)
                 LogWarnig("Empty channel or power in " + sheetName + " rows 6-18");
 
-            // Rows 6-18 hold modes 0-4 (from rows 6, 9, 12, 15 and 17, as ReadSupportMode reads
-            // them); only the rows of supported modes go in.
-            int[] modeOfRow = { 0, 0, 0, 1, 1, 1, 2, 2, 2, 3, 3, 4, 4 };
+            // Entry i comes from row 6 + i (modes 0-4 in rows 6-18); only the rows of supported
+            // modes go in.
             List<int> rowList = new List<int>();
             for (int i = 0; i < channelList.Count; i++)
             {
-                if (SupportMode[modeOfRow[i]])
+                if (SupportMode[Array.FindLastIndex(ModeFirstRows, row => row <= 6 + i)])
                     rowList.Add(i);
             }
 
@@ -274,8 +275,7 @@ namespace RadioCEReportMaker
             Range range = GetBookMarkRange(bookMark, true);
             if (range == null)
                 return false;
-            // Modes 0-5 start at the rows ReadSupportMode reads their flags from; row 20 ends mode 5.
-            HideModeRows(ExcelWorkbook.Sheets[sheetName], SupportMode, new int[] { 6, 9, 12, 15, 17, 19, 20 });
+            HideModeRows(ExcelWorkbook.Sheets[sheetName], SupportMode, ModeFirstRows, 19);
             if (drawTable)
             {
                 CopyExcelTable(range, sheetName, 4, 19, "G", "N", 10, true);
@@ -291,7 +291,7 @@ namespace RadioCEReportMaker
                     return false;
                 Microsoft.Office.Interop.Excel._Worksheet axSheet = AxWorkbook.Sheets[sheetName];
                 // AxMode 0-3 start at rows 6, 9, 11 and 12 of the extra workbook.
-                HideModeRows(axSheet, AxMode, new int[] { 6, 9, 11, 12, 13 });
+                HideModeRows(axSheet, AxMode, new int[] { 6, 9, 11, 12, 13 }, 12);
                 CopyExcelTable(range, axSheet, 4, 12, "G", "N", drawTable);
                 ResizeTable(range);
             }
@@ -300,13 +300,13 @@ namespace RadioCEReportMaker
         }	// End of CopyResultTables
 
         /// <summary>
-        /// Hides rows firstRows[i] to firstRows[i + 1] - 1 of every mode i whose flag is false, as
-        /// EN300_440_SISO.CopyModeTable does, so a copy of the sheet leaves them out.
+        /// Hides rows firstRows[i] to firstRows[i + 1] - 1 of every mode i up to lastRow whose flag is
+        /// false, as EN300_440_SISO.CopyModeTable does, so a copy of the sheet leaves them out.
         /// </summary>
-        private void HideModeRows(Microsoft.Office.Interop.Excel._Worksheet sheet, bool[] modes, int[] firstRows)
+        private void HideModeRows(Microsoft.Office.Interop.Excel._Worksheet sheet, bool[] modes, int[] firstRows, int lastRow)
         {
             sheet.Unprotect("300328");
-            for (int i = 0; i < firstRows.Length - 1; i++)
+            for (int i = 0; i < firstRows.Length - 1 && firstRows[i] <= lastRow; i++)
             {
                 if (modes[i] == false)
                     sheet.Rows[String.Format("{0}:{1}", firstRows[i], firstRows[i + 1] - 1)].EntireRow.Hidden = true;

@@ -16,7 +16,7 @@ namespace RadioCEReportMaker
         {
             // Rows holding the eight mode flags; entry i maps to SupportMode[i], and the extra
             // workbook reuses the first two.
-            int[] n1 = { 6, 9, 12, 15, 17, 19, 20, 21 };
+            int[] n1 = ModeFirstRows;
             _Worksheet sh = ExcelWorkbook.Sheets["Worst case configuration"];
 
             for (int i = 0; i < 8; i++)
