@@ -159,7 +159,15 @@ namespace RadioCEReportMaker
             Excel._Worksheet sheet1 = ExcelWorkbook.Sheets["Worst case configuration"];
             Excel._Worksheet sheet2 = m_bAxSelected ? AxWorkbook.Sheets["Worst case configuration"] : null;
             MakeTestItemTable(range, sheet1, sheet2, m_bAxSelected);
-            return true;
+
+            // Rows of unsupported modes are empty, so a false here is only a warning.
+            List<string> channelList = new List<string>();
+            List<string> powerList = new List<string>();
+            if (!GetWorstPower(ref channelList, ref powerList, "Worst case configuration"))
+                LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
+
+            // The modes start at rows 6, 10, 14, 18 and 22, four rows each.
+            return AddWorstPowerTable("CH1_WorstPower", channelList, powerList, SupportMode, Enum.GetNames(typeof(TechType5GHz)));
         }
 
         private bool AddCH2(string fileName)

@@ -130,9 +130,6 @@ namespace RadioCEReportMaker
 
         public bool AddCH1(string fileName)
         {
-            bool ret = true;
-            object oMissing = System.Reflection.Missing.Value;
-
             LogTitle(chapterIndex + ". Worst case configuration");
             if (!InsertTemplateFile(fileName)) return false;
 
@@ -148,31 +145,8 @@ namespace RadioCEReportMaker
             if (!GetWorstPower(ref channelList, ref powerList, "Worst case configuration"))
                 LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
 
-            range = GetBookMarkRange("CH1_WorstPower", true);
-            if (range == null) return false;
-
-            LogDebug("Worst case channel and power table");
-            Microsoft.Office.Interop.Word.Table tbl = WordDoc.Tables.Add(range, 1, 3, ref oMissing, ref oMissing);
-            tbl.Borders.InsideLineStyle = Microsoft.Office.Interop.Word.WdLineStyle.wdLineStyleSingle;
-            tbl.Borders.OutsideLineStyle = Microsoft.Office.Interop.Word.WdLineStyle.wdLineStyleSingle;
-            tbl.Range.Font.Size = 10;
-            tbl.Cell(1, 1).Range.Text = "Mode";
-            tbl.Cell(1, 2).Range.Text = "Channel";
-            tbl.Cell(1, 3).Range.Text = "RF output power (㏈m)";
-            SetFont(tbl, 1, 3, "㏈", 1);
-
-            for (int i = 0; i < channelList.Count; i++)
-            {
-                // Each mode has four rows (6-9, 10-13, ...), so entry i belongs to mode i / 4.
-                if (!TestMode[i / 4]) continue;
-
-                Microsoft.Office.Interop.Word.Row row = tbl.Rows.Add();
-                row.Cells[1].Range.Text = TestModeName[i / 4];
-                row.Cells[2].Range.Text = channelList[i];
-                row.Cells[3].Range.Text = powerList[i];
-            }
-
-            return ret;
+            // Each mode has four rows (6-9, 10-13, ...).
+            return AddWorstPowerTable("CH1_WorstPower", channelList, powerList, TestMode, TestModeName);
         }
 
         public bool AddCH2(string fileName)

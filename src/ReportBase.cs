@@ -1,6 +1,7 @@
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Word;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -485,6 +486,40 @@ namespace RadioCEReportMaker
             if (range == null)
                 return false;
             range.Text = text;
+            return true;
+        }
+
+        /// <summary>
+        /// Table at a bookmark: a header row (mode, channel, RF output power in ㏈m) and one row
+        /// per worst-case entry of a supported mode; each mode has four rows, so entry i belongs
+        /// to mode i / 4.
+        /// </summary>
+        public bool AddWorstPowerTable(string bookMark, List<string> channelList, List<string> powerList, bool[] supported, string[] modeNames)
+        {
+            Word.Range range = GetBookMarkRange(bookMark, true);
+            if (range == null)
+                return false;
+
+            LogDebug("Worst case channel and power table");
+            object oMissing = Missing.Value;
+            Word.Table tbl = WordDoc.Tables.Add(range, 1, 3, ref oMissing, ref oMissing);
+            tbl.Borders.InsideLineStyle = WdLineStyle.wdLineStyleSingle;
+            tbl.Borders.OutsideLineStyle = WdLineStyle.wdLineStyleSingle;
+            tbl.Range.Font.Size = 10;
+            tbl.Cell(1, 1).Range.Text = "Mode";
+            tbl.Cell(1, 2).Range.Text = "Channel";
+            tbl.Cell(1, 3).Range.Text = "RF output power (㏈m)";
+            SetFont(tbl, 1, 3, "㏈", 1);
+
+            for (int i = 0; i < channelList.Count; i++)
+            {
+                if (!supported[i / 4]) continue;
+
+                Word.Row row = tbl.Rows.Add();
+                row.Cells[1].Range.Text = modeNames[i / 4];
+                row.Cells[2].Range.Text = channelList[i];
+                row.Cells[3].Range.Text = powerList[i];
+            }
             return true;
         }
 
