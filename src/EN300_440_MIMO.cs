@@ -190,30 +190,10 @@ namespace RadioCEReportMaker
             if (GetWorstPower(ref channelList, ref powerList, sheetName) == false)
                 LogWarnig("Empty channel or power in " + sheetName + " rows 6-18");
 
-            // Entry i comes from row 6 + i (modes 0-4 in rows 6-18); only the rows of supported
-            // modes go in.
-            List<int> rowList = new List<int>();
-            for (int i = 0; i < channelList.Count; i++)
-            {
-                if (SupportMode[Array.FindLastIndex(ModeFirstRows, row => row <= 6 + i)])
-                    rowList.Add(i);
-            }
-
-            Range range = GetBookMarkRange("CH2_WorstPower", true);
-            if (range == null)
+            // Entry i comes from row 6 + i (modes 0-4 in rows 6-18).
+            Table table = AddChannelPowerTable("CH2_WorstPower", "e.i.r.p. (dBm)", channelList, powerList, SupportMode, ModeFirstRows);
+            if (table == null)
                 return false;
-            object oMissing = Missing.Value;
-            Table table = WordDoc.Tables.Add(range, rowList.Count + 1, 2, ref oMissing, ref oMissing);
-            table.Borders.OutsideLineStyle = WdLineStyle.wdLineStyleSingle;
-            table.Borders.InsideLineStyle = WdLineStyle.wdLineStyleSingle;
-            table.Cell(1, 1).Range.Text = "Channel";
-            table.Cell(1, 2).Range.Text = "e.i.r.p. (dBm)";
-            for (int i = 0; i < rowList.Count; i++)
-            {
-                LogDebug(channelList[rowList[i]] + " : " + powerList[rowList[i]]);
-                table.Cell(i + 2, 1).Range.Text = channelList[rowList[i]];
-                table.Cell(i + 2, 2).Range.Text = powerList[rowList[i]];
-            }
             ResizeTable(table.Range);
 
             return true;
@@ -298,19 +278,5 @@ namespace RadioCEReportMaker
 
             return true;
         }	// End of CopyResultTables
-
-        /// <summary>
-        /// Hides rows firstRows[i] to firstRows[i + 1] - 1 of every mode i up to lastRow whose flag is
-        /// false, as EN300_440_SISO.CopyModeTable does, so a copy of the sheet leaves them out.
-        /// </summary>
-        private void HideModeRows(Microsoft.Office.Interop.Excel._Worksheet sheet, bool[] modes, int[] firstRows, int lastRow)
-        {
-            sheet.Unprotect("300328");
-            for (int i = 0; i < firstRows.Length - 1 && firstRows[i] <= lastRow; i++)
-            {
-                if (modes[i] == false)
-                    sheet.Rows[String.Format("{0}:{1}", firstRows[i], firstRows[i + 1] - 1)].EntireRow.Hidden = true;
-            }
-        }	// End of HideModeRows
     }
 }

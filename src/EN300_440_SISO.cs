@@ -141,7 +141,6 @@ namespace RadioCEReportMaker
         public bool AddCH2(string fileName)
         {
             bool ret = true;
-            object oMissing = System.Reflection.Missing.Value;
 
             LogTitle(chapterIndex + ". RF output power");
             if (InsertTemplateFile(fileName) == false) return false;
@@ -154,26 +153,8 @@ namespace RadioCEReportMaker
             if (GetWorstPower(ref channelList, ref powerList, "RF Output Power") == false)
                 LogWarnig("RF Output Power : channel or power missing in rows 6 ~ 18");
 
-            Word.Range range = GetBookMarkRange("CH2_WorstPower", true);
-            if (range == null) return false;
-
-            LogDebug("Worst case channel and power table");
-            Word.Table table = WordDoc.Tables.Add(range, 1, 2, ref oMissing, ref oMissing);
-            table.Borders.InsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
-            table.Borders.OutsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
-            table.Cell(1, 1).Range.Text = "Channel";
-            table.Cell(1, 2).Range.Text = "Power (dBm)";
-
-            for (int k = 0; k < channelList.Count; k++)
-            {
-                // Entry k comes from row 6 + k; it goes in only when that row's mode is supported.
-                if (SupportMode[Array.FindLastIndex(readingLogic, row => row <= 6 + k)] == false)
-                    continue;
-
-                Word.Row newRow = table.Rows.Add();
-                newRow.Cells[1].Range.Text = channelList[k];
-                newRow.Cells[2].Range.Text = powerList[k];
-            }
+            Word.Table table = AddChannelPowerTable("CH2_WorstPower", "Power (dBm)", channelList, powerList, SupportMode, readingLogic);
+            if (table == null) return false;
             ResizeTable(table.Range);
 
             return ret;
@@ -223,14 +204,7 @@ namespace RadioCEReportMaker
 
             LogDebug("Table : " + sheetName);
             Excel._Worksheet xlSheet = ExcelWorkbook.Sheets[sheetName];
-            xlSheet.Unprotect("300328");
-
-            for (int i = 0; i < 6; i++)
-            {
-                if (SupportMode[i] == false)
-                    xlSheet.Rows[String.Format("{0}:{1}", readingLogic[i], readingLogic[i + 1] - 1)].EntireRow.Hidden = true;
-            }
-
+            HideModeRows(xlSheet, SupportMode, readingLogic, 19);
             CopyExcelTable(range, xlSheet, 4, 19, "G", "N");
             ResizeTable(range);
 

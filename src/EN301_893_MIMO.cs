@@ -167,7 +167,11 @@ namespace RadioCEReportMaker
                 LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
 
             // The modes start at rows 6, 10, 14, 18 and 22, four rows each.
-            return AddWorstPowerTable("CH1_WorstPower", channelList, powerList, SupportMode, Enum.GetNames(typeof(TechType5GHz)));
+            Table tbl = AddChannelPowerTable("CH1_WorstPower", "RF output power (㏈m)", channelList, powerList,
+                SupportMode, new int[] { 6, 10, 14, 18, 22 }, Enum.GetNames(typeof(TechType5GHz)));
+            if (tbl == null) return false;
+            SetFont(tbl, 1, 3, "㏈", 1);
+            return true;
         }
 
         private bool AddCH2(string fileName)

@@ -146,7 +146,11 @@ namespace RadioCEReportMaker
                 LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
 
             // Each mode has four rows (6-9, 10-13, ...).
-            return AddWorstPowerTable("CH1_WorstPower", channelList, powerList, TestMode, TestModeName);
+            Microsoft.Office.Interop.Word.Table tbl = AddChannelPowerTable("CH1_WorstPower", "RF output power (㏈m)", channelList, powerList,
+                TestMode, new int[] { 6, 10, 14, 18, 22 }, TestModeName);
+            if (tbl == null) return false;
+            SetFont(tbl, 1, 3, "㏈", 1);
+            return true;
         }
 
         public bool AddCH2(string fileName)

@@ -490,37 +490,56 @@ namespace RadioCEReportMaker
         }
 
         /// <summary>
-        /// Table at a bookmark: a header row (mode, channel, RF output power in ㏈m) and one row
-        /// per worst-case entry of a supported mode; each mode has four rows, so entry i belongs
-        /// to mode i / 4.
+        /// Table at a bookmark: a header row ("Mode" when modeNames is given, channel, powerHeader)
+        /// and one row per worst-case entry of a supported mode; entry k comes from row 6 + k, and
+        /// mode i's rows start at modeFirstRows[i]. Null (and a log line) when the document has no
+        /// such bookmark.
         /// </summary>
-        public bool AddWorstPowerTable(string bookMark, List<string> channelList, List<string> powerList, bool[] supported, string[] modeNames)
+        public Word.Table AddChannelPowerTable(string bookMark, string powerHeader, List<string> channelList, List<string> powerList, bool[] modes, int[] modeFirstRows, string[] modeNames = null)
         {
             Word.Range range = GetBookMarkRange(bookMark, true);
             if (range == null)
-                return false;
+                return null;
 
             LogDebug("Worst case channel and power table");
+            int col = modeNames == null ? 1 : 2;     // the channel column
             object oMissing = Missing.Value;
-            Word.Table tbl = WordDoc.Tables.Add(range, 1, 3, ref oMissing, ref oMissing);
-            tbl.Borders.InsideLineStyle = WdLineStyle.wdLineStyleSingle;
-            tbl.Borders.OutsideLineStyle = WdLineStyle.wdLineStyleSingle;
-            tbl.Range.Font.Size = 10;
-            tbl.Cell(1, 1).Range.Text = "Mode";
-            tbl.Cell(1, 2).Range.Text = "Channel";
-            tbl.Cell(1, 3).Range.Text = "RF output power (㏈m)";
-            SetFont(tbl, 1, 3, "㏈", 1);
+            Word.Table table = WordDoc.Tables.Add(range, 1, col + 1, ref oMissing, ref oMissing);
+            table.Borders.InsideLineStyle = WdLineStyle.wdLineStyleSingle;
+            table.Borders.OutsideLineStyle = WdLineStyle.wdLineStyleSingle;
+            table.Range.Font.Size = 10;
+            if (modeNames != null)
+                table.Cell(1, 1).Range.Text = "Mode";
+            table.Cell(1, col).Range.Text = "Channel";
+            table.Cell(1, col + 1).Range.Text = powerHeader;
 
-            for (int i = 0; i < channelList.Count; i++)
+            for (int k = 0; k < channelList.Count; k++)
             {
-                if (!supported[i / 4]) continue;
+                int mode = Array.FindLastIndex(modeFirstRows, row => row <= 6 + k);
+                if (modes[mode] == false)
+                    continue;
 
-                Word.Row row = tbl.Rows.Add();
-                row.Cells[1].Range.Text = modeNames[i / 4];
-                row.Cells[2].Range.Text = channelList[i];
-                row.Cells[3].Range.Text = powerList[i];
+                Word.Row newRow = table.Rows.Add();
+                if (modeNames != null)
+                    newRow.Cells[1].Range.Text = modeNames[mode];
+                newRow.Cells[col].Range.Text = channelList[k];
+                newRow.Cells[col + 1].Range.Text = powerList[k];
             }
-            return true;
+            return table;
+        }
+
+        /// <summary>
+        /// Hides rows firstRows[i] to firstRows[i + 1] - 1 of every mode i up to lastRow whose flag is
+        /// false, so a copy of the sheet leaves them out.
+        /// </summary>
+        protected void HideModeRows(_Worksheet sheet, bool[] modes, int[] firstRows, int lastRow)
+        {
+            sheet.Unprotect("300328");
+            for (int i = 0; i < firstRows.Length - 1 && firstRows[i] <= lastRow; i++)
+            {
+                if (modes[i] == false)
+                    sheet.Rows[String.Format("{0}:{1}", firstRows[i], firstRows[i + 1] - 1)].EntireRow.Hidden = true;
+            }
         }
 
         /// <summary>
