@@ -436,9 +436,8 @@ namespace RadioCEReportMaker
         {
             string chartFile = string.Empty;
             object oMissing = System.Reflection.Missing.Value;
-            // The shapes are counted with 1-based indices. ChartObjects(i) uses the same index i
-            // as Shapes, so the two line up only while every shape before a chart is itself a
-            // chart.
+            // The shapes are counted with 1-based indices. A chart is looked up in ChartObjects by
+            // its shape's name, since a picture before it shifts the two indices apart.
             for (int i = 1; i <= sheet.Shapes.Count; i++)
             {
                 Excel.Shape shape = sheet.Shapes.Item(i);
@@ -446,7 +445,7 @@ namespace RadioCEReportMaker
                 {
                     if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoChart)
                     {
-                        Excel.ChartObject chartobject = sheet.ChartObjects(i) as Excel.ChartObject;
+                        Excel.ChartObject chartobject = sheet.ChartObjects(shape.Name) as Excel.ChartObject;
                         chartobject.Select(Missing.Value);
 
                         Excel.Chart chart;

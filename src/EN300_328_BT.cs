@@ -1132,9 +1132,8 @@ namespace RadioCEReportMaker
         /// Copies a block of worksheet cells into the Word range. Rows whose index-column text is
         /// one character or shorter are hidden first, so the pasted table leaves them out. The
         /// block is copied through the clipboard, so the Word range is replaced by whatever Excel
-        /// put there. On failure the whole sequence is retried twice after a one-second pause. The
-        /// retries skip the row-hiding loop, but rows already hidden by an earlier attempt stay
-        /// hidden. Only the last failure is logged, and the caller is not told.
+        /// put there. On failure the whole sequence, row hiding included, is retried twice after a
+        /// one-second pause. Only the last failure is logged, and the caller is not told.
         /// </summary>
         private void CopyExcelTableExceptEmptyCell(Word.Range range, string sheetName, int rowStart, int rowEnd,
                                                    string colStart, string colEnd, double cellWidth,
@@ -1212,6 +1211,9 @@ namespace RadioCEReportMaker
                         sheet.Range[str1, str2].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                     }
 
+                    for (int i = rowStart; i <= rowEnd; i++)
+                        if (sheet.Range[sheet.Cells[i, IndexCol], sheet.Cells[i, IndexCol]].Text.Length <= 1)
+                            sheet.Range[sheet.Rows[i + ":" + i], Type.Missing].EntireRow.Hidden = true;
                     // 열의 넓이.
                     sheet.Range[sheet.Columns[colStart + ":" + colEnd], Type.Missing].ColumnWidth = (float)cellWidth;
 
@@ -1239,6 +1241,9 @@ namespace RadioCEReportMaker
                             sheet.Range[str1, str2].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                         }
 
+                        for (int i = rowStart; i <= rowEnd; i++)
+                            if (sheet.Range[sheet.Cells[i, IndexCol], sheet.Cells[i, IndexCol]].Text.Length <= 1)
+                                sheet.Range[sheet.Rows[i + ":" + i], Type.Missing].EntireRow.Hidden = true;
                         // 열의 넓이.
                         sheet.Range[sheet.Columns[colStart + ":" + colEnd], Type.Missing].ColumnWidth = (float)cellWidth;
 

@@ -108,9 +108,8 @@ namespace RadioCEReportMaker
                 // The Word range is selected before the paste lands.
                 range.Select();
                 range.Paste();
-                // The rows are shown again only after the paste, so the workbook is left with
-                // every row visible. If an exception happens first, they stay hidden until a retry
-                // reaches this line.
+                // The rows are shown again after the paste, so the workbook is left with every row
+                // visible; after a third failure the last handler shows them again.
                 sheet.Rows[string.Concat(hideStart, ":", hideEnd)].EntireRow.Hidden = false;
 
             }
@@ -143,11 +142,16 @@ namespace RadioCEReportMaker
                     sheet.Range[
                         thinStart,
                         thinEnd
-                        ].Borders.Weight = Excel.XlBorderWeight.xlThick;
+                        ].Borders.Weight = Excel.XlBorderWeight.xlThin;
                     sheet.Range[
                         thinStart,
                         thinEnd
                         ].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    //tr, mr
+                    sheet.Range[colStart + (rowStart + 3), colEnd + (rowStart + 3)].Borders[Excel.XlBordersIndex.xlEdgeTop].Weight = Excel.XlBorderWeight.xlThin;
+                    sheet.Range[colStart + (rowStart + 3), colEnd + (rowStart + 3)].Borders[Excel.XlBordersIndex.xlEdgeTop].LineStyle = Excel.XlLineStyle.xlContinuous;
+                    sheet.Range[colStart + rowEnd, colEnd + rowEnd].Borders[Excel.XlBordersIndex.xlEdgeBottom].Weight = Excel.XlBorderWeight.xlThin;
+                    sheet.Range[colStart + rowEnd, colEnd + rowEnd].Borders[Excel.XlBordersIndex.xlEdgeBottom].LineStyle = Excel.XlLineStyle.xlContinuous;
                     sheet.Columns[string.Concat(colStart, ":", colEnd)].ColumnWidth = (float)cellWidth;
                     sheet.Columns["G:G"].ColumnWidth = (float)cellWidth - 2;
                     sheet.Columns["J:J"].ColumnWidth = (float)cellWidth - 2;
@@ -158,7 +162,7 @@ namespace RadioCEReportMaker
                     sheet.Columns["R:R"].ColumnWidth = (float)cellWidth + 2;
                     sheet.Columns["Y:Y"].ColumnWidth = (float)cellWidth + 2;
                     //for mini size
-                    sheet.Rows[string.Concat(rowStart + 3, ":", hideEnd)].EntireRow.Font.Bold = 0;
+                    sheet.Rows[string.Concat(rowStart + 3, ":", rowEnd)].EntireRow.Font.Bold = 0;
                     sheet.Rows[string.Concat(rowStart, ":", hideEnd)].EntireRow.Font.Size = 10;
                     // The font size is then applied again up to rowEnd, so the whole table gets
                     // size 10 whichever bound is larger.
@@ -203,11 +207,16 @@ namespace RadioCEReportMaker
                         sheet.Range[
                             thinStart,
                             thinEnd
-                            ].Borders.Weight = Excel.XlBorderWeight.xlThick;
+                            ].Borders.Weight = Excel.XlBorderWeight.xlThin;
                         sheet.Range[
                             thinStart,
                             thinEnd
                             ].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                        //tr, mr
+                        sheet.Range[colStart + (rowStart + 3), colEnd + (rowStart + 3)].Borders[Excel.XlBordersIndex.xlEdgeTop].Weight = Excel.XlBorderWeight.xlThin;
+                        sheet.Range[colStart + (rowStart + 3), colEnd + (rowStart + 3)].Borders[Excel.XlBordersIndex.xlEdgeTop].LineStyle = Excel.XlLineStyle.xlContinuous;
+                        sheet.Range[colStart + rowEnd, colEnd + rowEnd].Borders[Excel.XlBordersIndex.xlEdgeBottom].Weight = Excel.XlBorderWeight.xlThin;
+                        sheet.Range[colStart + rowEnd, colEnd + rowEnd].Borders[Excel.XlBordersIndex.xlEdgeBottom].LineStyle = Excel.XlLineStyle.xlContinuous;
                         sheet.Columns[string.Concat(colStart, ":", colEnd)].ColumnWidth = (float)cellWidth;
                         sheet.Columns["G:G"].ColumnWidth = (float)cellWidth - 2;
                         sheet.Columns["J:J"].ColumnWidth = (float)cellWidth - 2;
@@ -240,6 +249,8 @@ namespace RadioCEReportMaker
                         // Only the third exception reaches the log. The exceptions from the first
                         // two attempts are discarded.
                         LogError("-----" + exception.ToString());
+                        // The helper rows hidden before the failure are shown again.
+                        sheet.Rows[string.Concat(hideStart, ":", hideEnd)].EntireRow.Hidden = false;
                     }
                 }
             }

@@ -56,10 +56,9 @@ namespace RadioCEReportMaker
 
                 if (currentShape.Type == Microsoft.Office.Core.MsoShapeType.msoChart)
                 {
-                    // ChartObjects(r) is indexed with the Shapes index r, so the right chart comes
-                    // back only while each shape up to r is a chart. Another shape type placed
-                    // before a chart shifts the two numberings apart.
-                    Microsoft.Office.Interop.Excel.ChartObject manageChart = sheet.ChartObjects(r) as Microsoft.Office.Interop.Excel.ChartObject;
+                    // The chart object is looked up by the shape's name: its index in ChartObjects
+                    // differs from r when a picture or text box comes before it in Shapes.
+                    Microsoft.Office.Interop.Excel.ChartObject manageChart = sheet.ChartObjects(currentShape.Name) as Microsoft.Office.Interop.Excel.ChartObject;
                     manageChart.Select(System.Reflection.Missing.Value);
                     Microsoft.Office.Interop.Excel.Chart chart = manageChart.Chart;
 

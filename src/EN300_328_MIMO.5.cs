@@ -51,8 +51,8 @@ namespace RadioCEReportMaker
                 ExRange.Copy();
                 range.Select();
                 range.Paste();
-                // Rows are unhidden only after a successful paste; if a step throws between hiding
-                // and this line, they stay hidden until a retry reaches it.
+                // Rows are unhidden after a successful paste; if a step throws between hiding and
+                // this line, a retry or, after the third failure, the last handler unhides them.
                 excelSheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = false;                
             }
             catch (Exception e)
@@ -106,6 +106,7 @@ namespace RadioCEReportMaker
                         // After the third attempt nothing is rethrown, so the caller continues as
                         // if the table was copied.
                         LogError("-----" + lastError.ToString());
+                        excelSheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = false;
                     }
                 }
             }

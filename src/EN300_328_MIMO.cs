@@ -65,8 +65,8 @@ namespace RadioCEReportMaker
             WorTemplateFolder = pathInfo.TemplatePath;
             ExcelSource = Path.GetDirectoryName(pathInfo.WorksheetPath) + "\\328MIMO_" + DateTime.Now.ToString("MMddhhmm");
             // The copy has no extension and a minute-level timestamp in 12-hour form, so a second
-            // run in the same minute makes File.Copy throw because the target already exists.
-            File.Copy(pathInfo.WorksheetPath, ExcelSource);
+            // run in the same minute finds it already there and overwrites it.
+            File.Copy(pathInfo.WorksheetPath, ExcelSource, true);
 
             String ExcelSourceAX = "";
             // An empty AxWorksheetPath means no ax worksheet; ExcelSourceAX stays empty and is
@@ -74,12 +74,14 @@ namespace RadioCEReportMaker
             if (pathInfo.AxWorksheetPath != "")
             {
                 ExcelSourceAX = Path.GetDirectoryName(pathInfo.AxWorksheetPath) + "\\328MIMO_ax_" + DateTime.Now.ToString("MMddhhmm");
-                File.Copy(pathInfo.AxWorksheetPath, ExcelSourceAX);
+                File.Copy(pathInfo.AxWorksheetPath, ExcelSourceAX, true);
                 // The ax workbook is opened before the main one, so a failure here returns before
                 // the main workbook or Word is opened.
                 bRes = OpenExcelAx(ExcelSourceAX);
                 if (!bRes)
                 {
+                    File.Delete(ExcelSource);
+                    File.Delete(ExcelSourceAX);
                     return bRes;
                 }
             }
@@ -87,6 +89,9 @@ namespace RadioCEReportMaker
             bRes = OpenExcel(ExcelSource);
             if (!bRes)
             {
+                CloseExcelAx();
+                File.Delete(ExcelSource);
+                if (ExcelSourceAX != "") File.Delete(ExcelSourceAX);
                 return bRes;
             }
 
@@ -94,6 +99,8 @@ namespace RadioCEReportMaker
             if (!bRes)
             {
                 CloseExcel(ExcelSource + "Temp");
+                File.Delete(ExcelSource);
+                if (ExcelSourceAX != "") File.Delete(ExcelSourceAX);
                 return bRes;
             }
 
@@ -103,8 +110,7 @@ namespace RadioCEReportMaker
             CloseExcelAx();
             bRes &= CloseWord(pathInfo.WordOutputFile);
 
-            // The temporary copies are deleted only on the full path; each early return above
-            // leaves them on disk.
+            // The temporary copies are deleted here and on each early return above.
             File.Delete(ExcelSource);
             if (ExcelSourceAX != "")
             {

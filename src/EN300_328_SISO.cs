@@ -427,8 +427,8 @@ namespace RadioCEReportMaker
             spd.Columns["P:S", Type.Missing].ColumnWidth =  9.8;
             spd.Columns["T:W", Type.Missing].ColumnWidth =  9.8;
 
-            // Up to three attempts. A failure is swallowed and retried with no delay and no log.
-            // If every attempt fails, nothing is pasted.
+            // Up to three attempts. A failure is retried with no delay; only the third is logged,
+            // and then nothing is pasted.
             for (int i = 0; i < 3; i++)
             {
                 try
@@ -482,8 +482,9 @@ namespace RadioCEReportMaker
                     range.Select();
                     range.Paste();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    if (i == 2) LogError("-----" + ex.ToString());
                     continue;
                 }
 
@@ -536,7 +537,8 @@ namespace RadioCEReportMaker
             psdData.Add(GetCellData(spd, 49, "P").ToString("N2"));
             psdData.Add(GetCellData(spd, 49, "T").ToString("N2"));
 
-            foreach (string data in psdData) if (data == "" || data == string.Empty) retVal = false;
+            // An empty cell reads as -9999, which makes the result false.
+            foreach (string data in psdData) if (data == "" || data == (-9999d).ToString("N2")) retVal = false;
 
             double value = 0;
 
@@ -746,9 +748,9 @@ namespace RadioCEReportMaker
                 }
                 else if (shape.Type == Microsoft.Office.Core.MsoShapeType.msoChart)
                 {
-                    // The chart object is fetched by the same index n as the shape. The code
-                    // relies on the two collections sharing that order.
-                    Excel.ChartObject epsilonChart = sheet.ChartObjects(n) as Excel.ChartObject;
+                    // The chart object is fetched by the shape's name, since its index in
+                    // ChartObjects differs from n when a picture comes before it.
+                    Excel.ChartObject epsilonChart = sheet.ChartObjects(shape.Name) as Excel.ChartObject;
                     epsilonChart.Select();
                     Excel.Chart chart = epsilonChart.Chart;
                     savePath = folderPath + "\\" + "Chart" + (baseNum + n).ToString() + ".png";
@@ -1084,7 +1086,7 @@ namespace RadioCEReportMaker
             dataList.Add(GetCellData(spd, (int)freq + 1, "Y").ToString("N2"));
             dataList.Add(GetCellData(spd, (int)freq + 1, "AA").ToString("N2"));
 
-            foreach (string data in dataList) if (data == "" || data == string.Empty) retVal = false;
+            foreach (string data in dataList) if (data == "" || data == (-9999d).ToString("N2")) retVal = false;
 
             return retVal;
         }

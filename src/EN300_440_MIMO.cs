@@ -63,9 +63,9 @@ namespace RadioCEReportMaker
             WorTemplateFolder = pathInfo.TemplatePath;
 
             // Copies get a name stamped to the minute, e.g. 3:07 PM on 5 March gives
-            // "440MIMO_03050307". File.Copy without overwrite throws if that name already exists.
+            // "440MIMO_03050307". A copy left under that name is overwritten.
             ExcelSource = Path.GetDirectoryName(pathInfo.WorksheetPath) + "\\440MIMO_" + DateTime.Now.ToString("MMddhhmm");
-            File.Copy(pathInfo.WorksheetPath, ExcelSource);
+            File.Copy(pathInfo.WorksheetPath, ExcelSource, true);
 
             string ExcelTemp = "";
             // An empty path means there is no second-mode workbook. ExcelTemp then stays empty, so
@@ -73,22 +73,35 @@ namespace RadioCEReportMaker
             if (pathInfo.AxWorksheetPath != "")
             {
                 ExcelTemp = Path.GetDirectoryName(pathInfo.AxWorksheetPath) + "\\440MIMO_ax_" + DateTime.Now.ToString("MMddhhmm");
-                File.Copy(pathInfo.AxWorksheetPath, ExcelTemp);
+                File.Copy(pathInfo.AxWorksheetPath, ExcelTemp, true);
                 // The second-mode workbook is opened before the main one. If it fails to open, the
-                // method returns false at once.
+                // copies are deleted and the method returns false at once.
                 bResult = OpenExcelAx(ExcelTemp);
                 if (bResult == false)
+                {
+                    File.Delete(ExcelSource);
+                    File.Delete(ExcelTemp);
                     return bResult;
+                }
             }
 
             bResult = OpenExcel(ExcelSource);
             if (bResult == false)
+            {
+                CloseExcelAx();
+                File.Delete(ExcelSource);
+                if (ExcelTemp != "")
+                    File.Delete(ExcelTemp);
                 return bResult;
+            }
 
             bResult = OpenWord(WorTemplateFolder + "\\HeaderFooter.docx");
             if (bResult == false)
             {
                 CloseExcel(ExcelSource + "Temp");
+                File.Delete(ExcelSource);
+                if (ExcelTemp != "")
+                    File.Delete(ExcelTemp);
                 return bResult;
             }
 

@@ -112,15 +112,11 @@ namespace RadioCEReportMaker
                     {
                         string rangeBegin = string.Format("{0}{1}", colStart, rowStart);
                         string rangeEnd = string.Format("{0}{1}", colEnd, rowStart + 2);
-                        // The retry paths draw the three header rows with thick borders while the
-                        // first attempt uses thin ones. The report's look depends on which attempt
-                        // succeeded.
-                        Sheet.Range[rangeBegin, rangeEnd].Borders.Weight = XlBorderWeight.xlThick;
+                        Sheet.Range[rangeBegin, rangeEnd].Borders.Weight = XlBorderWeight.xlThin;
                         Sheet.Range[rangeBegin, rangeEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
 
-                        // This retry leaves out the Bold reset, so body rows keep whatever weight
-                        // the sheet already had.
                         Sheet.Columns[colStart + ":" + colEnd, System.Type.Missing].ColumnWidth = cellWidth;
+                        Sheet.Rows[(rowStart + 3) + ":" + rowEnd, System.Type.Missing].EntireRow.Font.Bold = 0;
                         Sheet.Rows[rowStart + ":" + rowEnd, System.Type.Missing].EntireRow.Font.Size = 10;
                         Sheet.Rows[rowStart + ":" + rowEnd, System.Type.Missing].EntireRow.RowHeight = 16;
                         
@@ -150,7 +146,7 @@ namespace RadioCEReportMaker
                         {
                             string rangeBegin = string.Format("{0}{1}", colStart, rowStart);
                             string rangeEnd = string.Format("{0}{1}", colEnd, rowStart + 2);
-                            Sheet.Range[rangeBegin, rangeEnd].Borders.Weight = XlBorderWeight.xlThick;
+                            Sheet.Range[rangeBegin, rangeEnd].Borders.Weight = XlBorderWeight.xlThin;
                             Sheet.Range[rangeBegin, rangeEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
 
                             Sheet.Columns[colStart + ":" + colEnd, System.Type.Missing].ColumnWidth = cellWidth;

@@ -264,7 +264,7 @@ namespace RadioCEReportMaker
             {
                 case TechType5GHz.A:
                     oTable.Columns[3].Cells[2].Range.Text = "Frequency\n(5 500 ㎒)";
-                    oTable.Columns[4].Cells[2].Range.Text = "Frequency\n(5 370 ㎒)";
+                    oTable.Columns[4].Cells[2].Range.Text = "Frequency\n(5 700 ㎒)";
                     break;
                 case TechType5GHz.N20:
                     oTable.Columns[3].Cells[2].Range.Text = "Frequency\n(5 500 ㎒)";
@@ -633,9 +633,9 @@ namespace RadioCEReportMaker
 
                 if (obj.Type == Core.MsoShapeType.msoChart)
                 {
-                    // The chart is fetched from ChartObjects using the same index as in the Shapes
-                    // collection.
-                    Excel.ChartObject chart = sheet.ChartObjects(i) as Excel.ChartObject;
+                    // The chart is fetched from ChartObjects by the shape's name; its index there
+                    // differs from i when a picture or text box comes before it.
+                    Excel.ChartObject chart = sheet.ChartObjects(obj.Name) as Excel.ChartObject;
                     chart.Select();
 
                     Excel.Chart newChart = chart.Chart;

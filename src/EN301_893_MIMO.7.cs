@@ -42,10 +42,9 @@ namespace RadioCEReportMaker
             for (int i = 0; i < nTotalRows; i++)
             {
                 // Each row i gets "freq ㎒ : 2 × half = data ㎳", e.g. data "120" prints "2 × 60 =
-                // 120". Convert.ToInt32 throws on a non-integer string, and integer division drops
-                // the remainder, so "7" prints "2 × 3 = 7".
+                // 120" and "7" prints "2 × 3.5 = 7".
                 tbl.Columns[2].Cells[i + 1].Range.Text = string.Format("{0} ㎒ : 2 × {1}\t=\t{2}\t㎳",
-                    freqList[i], Convert.ToInt32(dataList[i]) / 2, dataList[i]);
+                    freqList[i], Convert.ToDouble(dataList[i]) / 2, dataList[i]);
             }
             // Only the first two modes are used; each one fills a column-1 cell that is merged
             // with the cell below, so mode 0 spans rows 1-2 and mode 1 spans rows 3-4.

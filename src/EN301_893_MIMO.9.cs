@@ -58,8 +58,7 @@ namespace RadioCEReportMaker
             {
                 try
                 {
-                    // The first retry does not hide empty rows again, so rows hidden before the
-                    // failure stay hidden and the rest stay visible.
+                    // Each retry hides the empty rows again before the copy.
                     Thread.Sleep(1000);
                     sheet.Unprotect("300328");
                     if (drawTable)
@@ -69,6 +68,9 @@ namespace RadioCEReportMaker
                         string cellEnd = $"{colEnd}{rowEnd}";
                         sheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
+                    for (int rowTmp = rowStart; rowTmp <= rowEnd; rowTmp++)
+                        if (sheet.Range[sheet.Cells[rowTmp, IndexCol], sheet.Cells[rowTmp, IndexCol]].Text.Length <= 1)
+                            sheet.Rows[$"{rowTmp}:{rowTmp}", Type.Missing].EntireRow.Hidden = true;
                     sheet.Columns[$"{colStart}:{colEnd}", Type.Missing].ColumnWidth = (float)cellWidth;//或cellWidth均可
 
                     Microsoft.Office.Interop.Excel.Range range1 = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
@@ -89,6 +91,9 @@ namespace RadioCEReportMaker
                             string cellEnd = $"{colEnd}{rowEnd}";
                             sheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
+                        for (int rowTmp = rowStart; rowTmp <= rowEnd; rowTmp++)
+                            if (sheet.Range[sheet.Cells[rowTmp, IndexCol], sheet.Cells[rowTmp, IndexCol]].Text.Length <= 1)
+                                sheet.Rows[$"{rowTmp}:{rowTmp}", Type.Missing].EntireRow.Hidden = true;
                         sheet.Columns[$"{colStart}:{colEnd}", Type.Missing].ColumnWidth = (float)cellWidth;
 
                         Microsoft.Office.Interop.Excel.Range range1 = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];

@@ -75,10 +75,13 @@ namespace RadioCEReportMaker
             }
 
             bRet = base.OpenExcel(this.ExcelSource);
-            if (bRet == false) return bRet;
+            if (bRet == false)
+            {
+                CloseExcelAx();
+                return bRet;
+            }
 
-            // If the Word template fails to open, only the extra workbook is closed here; the main
-            // workbook opened above is left as it is.
+            // If the Word template fails to open, both workbooks opened above are closed here.
             bRet = base.OpenWord(WorTemplateFolder + "\\HeaderFooter.docx");
             if (bRet == false)
             {

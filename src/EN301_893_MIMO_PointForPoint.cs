@@ -60,6 +60,7 @@ namespace RadioCEReportMaker
                         oSheet.Range[cellRange, cellRange1].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
                     oSheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                    oSheet.Columns[colStart2 + ":" + colEnd2].ColumnWidth = (float)cellWidth2;
                     Microsoft.Office.Interop.Excel.Range CopyRange = oSheet.Range[oSheet.Cells[rowStart, colStart], oSheet.Cells[rowEnd, colEnd]];
                     CopyRange.Copy();
                     range.Select();
@@ -79,6 +80,7 @@ namespace RadioCEReportMaker
                             oSheet.Range[cellRange, cellRange1].Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
                         oSheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                        oSheet.Columns[colStart2 + ":" + colEnd2].ColumnWidth = (float)cellWidth2;
                         Microsoft.Office.Interop.Excel.Range CopyRange = oSheet.Range[oSheet.Cells[rowStart, colStart], oSheet.Cells[rowEnd, colEnd]];
                         CopyRange.Copy();
                         range.Select();

@@ -588,8 +588,8 @@ namespace RadioCEReportMaker
             string filePath = string.Empty;
             object oMissing = System.Reflection.Missing.Value;
             
-            // Shapes is 1-based. The chart is fetched from ChartObjects with the same index i as
-            // the shape.
+            // Shapes is 1-based. The chart is fetched from ChartObjects by the shape's name, as
+            // its index there differs from i when a picture comes before it.
             for (int i = 1; i <= sheet.Shapes.Count; i++)
             {
                 Microsoft.Office.Interop.Excel.Shape graphSheet = sheet.Shapes.Item(i);
@@ -598,7 +598,7 @@ namespace RadioCEReportMaker
                 }
                 else if (graphSheet.Type == MsoShapeType.msoChart)
                 {
-                    ChartObject chartObj = sheet.ChartObjects(i) as ChartObject;
+                    ChartObject chartObj = sheet.ChartObjects(graphSheet.Name) as ChartObject;
                     // The chart object is selected before export.
                     chartObj.Select(System.Reflection.Missing.Value);
                     Microsoft.Office.Interop.Excel.Chart chart = chartObj.Chart;
@@ -617,13 +617,12 @@ namespace RadioCEReportMaker
         //문자열에 3번째 "_" 기호의 인덱스 반환 함수
         int IndexOfThird(string source)
         {
-            // For "a_b_c_d" this returns 5. With no "_" at all every search yields -1, so the
-            // result is -1.
+            // For "a_b_c_d" this returns 5. With fewer than three "_" the result is -1.
             int result = 0;
             string str = source;
             result = str.IndexOf("_", result);
             result = str.IndexOf("_", result + 1);
-            result = str.IndexOf("_", result + 1);
+            if (result >= 0) result = str.IndexOf("_", result + 1);
             return result;
         }
 
@@ -760,11 +759,10 @@ namespace RadioCEReportMaker
             // entries.
             for (int i = 0; i < 4; i++)
             {
-                // The halving is integer division, so "250" becomes "2 × 125 = 250" and an odd
-                // value loses its remainder. Convert.ToInt32 throws on text that is not an
-                // integer.
+                // The value is halved as a number, so "250" becomes "2 × 125 = 250" and "7"
+                // becomes "2 × 3.5 = 7".
                 tbl.Columns[2].Cells[i + 1].Range.Text = string.Format("{0} ㎒ : 2 ×\t{1}\t=\t{2}\t㎳",
-                    freqList[i], Convert.ToInt32(dataList[i]) / 2, dataList[i]);
+                    freqList[i], Convert.ToDouble(dataList[i]) / 2, dataList[i]);
             }
 
             // Rows 1–2 and 3–4 of column 1 are merged so each mode label spans its two frequency

@@ -59,6 +59,7 @@ namespace RadioCEReportMaker
                         wksheet.Range[begin, end].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                     }
                     wksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                    wksheet.Columns[colStart2 + ":" + colEnd2].ColumnWidth = (float)cellWidth2;
                     Excel.Range xlSelection = wksheet.Range[wksheet.Cells[rowStart, colStart], wksheet.Cells[rowEnd, colEnd]];
                     xlSelection.Copy(Type.Missing);
                     range.Select();
@@ -79,6 +80,7 @@ namespace RadioCEReportMaker
                             wksheet.Range[begin, end].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                         }
                         wksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                        wksheet.Columns[colStart2 + ":" + colEnd2].ColumnWidth = (float)cellWidth2;
                         Excel.Range xlSelection = wksheet.Range[wksheet.Cells[rowStart, colStart], wksheet.Cells[rowEnd, colEnd]];
                         xlSelection.Copy(Type.Missing);
                         range.Select();

@@ -55,9 +55,7 @@ namespace RadioCEReportMaker
             }
             catch (Exception)
             {
-                // The retries redo the borders, widths, copy and paste but not the row hiding, so
-                // rows hidden before the first failure stay hidden and later blank rows stay
-                // visible.
+                // The retries redo the borders, the row hiding, widths, copy and paste.
                 try
                 {
                     System.Threading.Thread.Sleep(1000);
@@ -71,6 +69,9 @@ namespace RadioCEReportMaker
 
                         excelSheets.Range[range1, range2].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
+                    for (int i = rowStart; i <= rowEnd; i++)
+                        if (excelSheets.Range[excelSheets.Cells[i, IndexCol], excelSheets.Cells[i, IndexCol]].Text.Length <= 1)
+                            excelSheets.Rows[i + ":" + i, System.Reflection.Missing.Value].EntireRow.Hidden = true;
                     excelSheets.Columns[colStart + ":" + colEnd,
                     System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth;
 
@@ -94,6 +95,9 @@ namespace RadioCEReportMaker
 
                             excelSheets.Range[range1, range2].Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
+                        for (int i = rowStart; i <= rowEnd; i++)
+                            if (excelSheets.Range[excelSheets.Cells[i, IndexCol], excelSheets.Cells[i, IndexCol]].Text.Length <= 1)
+                                excelSheets.Rows[i + ":" + i, System.Reflection.Missing.Value].EntireRow.Hidden = true;
                         excelSheets.Columns[colStart + ":" + colEnd,
                         System.Reflection.Missing.Value].ColumnWidth = (float)cellWidth;
 

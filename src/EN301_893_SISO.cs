@@ -477,11 +477,11 @@ namespace RadioCEReportMaker
             // so lowList and highList each end with 6 entries.
             for (int count = 0; count < 6; count = count + 2)
             {
-                lowList.Add(GetCellString(ws, Offset + count, "L") + " " + GetCellString(ws, Offset + count, "M") + GetCellString(ws, Offset, "O"));
+                lowList.Add(GetCellString(ws, Offset + count, "L") + " " + GetCellString(ws, Offset + count, "M") + GetCellString(ws, Offset + count, "O"));
                 // "N2" gives two decimals with group separators in the current culture, e.g. 5150
                 // becomes "5,150.00" under an English culture.
                 lowList.Add("\t " + GetCellData(ws, Offset + count + 1, "M").ToString("N2") + " " + GetCellString(ws, Offset + count + 1, "O"));
-                highList.Add(GetCellString(ws, Offset + count, "P") + " " + GetCellString(ws, Offset + count, "Q") + GetCellString(ws, Offset, "S"));
+                highList.Add(GetCellString(ws, Offset + count, "P") + " " + GetCellString(ws, Offset + count, "Q") + GetCellString(ws, Offset + count, "S"));
                 highList.Add("\t " + GetCellData(ws, Offset + count + 1, "Q").ToString("N2") + " " + GetCellString(ws, Offset + count + 1, "S"));
             }
 

@@ -72,10 +72,10 @@ namespace RadioCEReportMaker
         private void ReportProc()
         {
 
-            // FirstOrDefault returns key 0 when no entry matches the configured report type, so an
-            // unknown type silently selects whatever type has key 0 rather than failing here.
+            // FirstOrDefault returns an empty entry when no entry matches the configured report
+            // type; -1 then reaches the switch's "Not Implemented" branch.
             KeyValuePair<int, string> item = rowConf.CETypeList.FirstOrDefault(x => x.Value == pathInfo.ReportType);
-            int nItem = item.Key;
+            int nItem = item.Value == null ? -1 : item.Key;
 
             if (pathInfo.WorksheetPath == null || pathInfo.WorksheetPath == "")
             {
@@ -86,7 +86,7 @@ namespace RadioCEReportMaker
             // The report lands in a "Test Report" folder beside the worksheet, named by report
             // type plus a minute-resolution timestamp, e.g. "<type>20240131_1422.docx"; two runs
             // in the same minute produce the same name.
-            pathInfo.WordOutputFile = System.IO.Path.GetDirectoryName(pathInfo.WorksheetPath) + "\\" + "Test Report" + "\\" + rowConf.CETypeList[nItem] + string.Format("{0:yyyyMMdd_HHmm}", DateTime.Now) + ".docx";
+            pathInfo.WordOutputFile = System.IO.Path.GetDirectoryName(pathInfo.WorksheetPath) + "\\" + "Test Report" + "\\" + pathInfo.ReportType + string.Format("{0:yyyyMMdd_HHmm}", DateTime.Now) + ".docx";
 
             switch ((ReportTypeCE)nItem)
             {

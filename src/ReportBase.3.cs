@@ -11,8 +11,8 @@ namespace RadioCEReportMaker
     {
         public int FindLastRow(Microsoft.Office.Interop.Excel._Worksheet sheet, int nStart, int nStop, string Column)
         {
-            // If the first cell is already empty, this returns nStart - 1.
-            int LastRow = nStart;
+            // If the first cell is already empty, this returns nStart - 1; if none is, nStop.
+            int LastRow = nStop;
             for (int i = nStart; i <= nStop; i++)
             {
                 if (sheet.Cells[i, Column].Value2 == null)
@@ -55,9 +55,9 @@ namespace RadioCEReportMaker
             if (oRng.Value2 == null)
                 return string.Empty;
             else if (oRng.Value2.GetType() == typeof(double))
-                return string.Format("{0:F3}", (float)oRng.Value2);
+                return string.Format("{0:F3}", (double)oRng.Value2);
             else
-                return (string)oRng.Value2;
+                return Convert.ToString(oRng.Value2);
         }
 
         public void UpdateIndex(Microsoft.Office.Interop.Word.TableOfContents toc)

@@ -20,26 +20,26 @@ namespace RadioCEReportMaker
                 // place is shown.
                 if (aCell.Value2 * 10 == (int)(aCell.Value2 * 10))
                 {
-                    estr = String.Format("{0:# ##0.#}", (float)aCell.Value2);
+                    estr = String.Format("{0:# ##0.#}", (double)aCell.Value2);
                 }
                 else if (aCell.Value2 * 100 == (int)(aCell.Value2 * 100))
                 {
-                    estr = String.Format("{0:# ##0.##}", (float)aCell.Value2);
+                    estr = String.Format("{0:# ##0.##}", (double)aCell.Value2);
                 }
                 else if (aCell.Value2 * 1000 == (int)(aCell.Value2 * 1000))
                 {
-                    estr = String.Format("{0:# ##0.###}", (float)aCell.Value2);
+                    estr = String.Format("{0:# ##0.###}", (double)aCell.Value2);
                 }
                 else
                 {
                     // Beyond three places, the value is rounded to three, keeping at least two;
                     // 1.23456 becomes 1.235.
-                    estr = String.Format("{0:0.00#}", (float)aCell.Value2);
+                    estr = String.Format("{0:0.00#}", (double)aCell.Value2);
                 }
             }
             else
             {
-                estr = (string)aCell.Value2;
+                estr = Convert.ToString(aCell.Value2);
             }
             return estr;
 

@@ -32,7 +32,7 @@ namespace RadioCEReportMaker
                 else
                 {
                     // More than three decimals: at least two and at most three are shown.
-                    return string.Format("{0:0.00#}", (float)cell.Value2);
+                    return string.Format("{0:0.00#}", (double)cell.Value2);
                 }
 
             }

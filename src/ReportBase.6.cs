@@ -21,7 +21,7 @@ namespace RadioCEReportMaker
             }
             else
             {
-                return (string)range.Value2;
+                return Convert.ToString(range.Value2);
             }
         }
 
@@ -39,7 +39,7 @@ namespace RadioCEReportMaker
             }
             else
             {
-                return (string)range.Value2;
+                return Convert.ToString(range.Value2);
             }
         }
 
@@ -54,13 +54,12 @@ namespace RadioCEReportMaker
             }
             if (range.Value2.GetType() == typeof(double))
             {
-                // Truncation after adding 0.5 rounds positives half up (2.5 → 3) but moves
-                // negatives toward zero (-2.7 → -2).
-                return string.Format("{0}", (int)(range.Value2 + 0.5));  //四捨五入して整数で表示する。
+                // Halves round away from zero, so 2.5 → 3 and -2.7 → -3.
+                return string.Format("{0}", (int)Math.Round(range.Value2, MidpointRounding.AwayFromZero));  //四捨五入して整数で表示する。
             }
             else
             {
-                return (string)range.Value2;
+                return Convert.ToString(range.Value2);
             }
         }
 

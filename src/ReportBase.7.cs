@@ -26,23 +26,23 @@ namespace RadioCEReportMaker
                 {
                     // With subPoint 0 the "#" after the point keeps one decimal only when the
                     // value has one. For example, 12.0 shows no decimals and 12.5 shows one.
-                    return string.Format("{0:# ##0.#}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.#}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 1)
                 {
-                    return string.Format("{0:# ##0.0}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.0}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 2)
                 {
-                    return string.Format("{0:# ##0.00}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.00}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 3)
                 {
-                    return string.Format("{0:# ##0.000}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.000}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 4)
                 {
-                    return string.Format("{0:# ##0.0000}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.0000}", (double)worksheet.Value2);
                 }
             }
             else
@@ -51,7 +51,7 @@ namespace RadioCEReportMaker
                 // wording.
                 return "0.00";
             }
-            return (string)worksheet.Value2;
+            return Convert.ToString(worksheet.Value2);
         }
 
         /// <summary>
@@ -69,38 +69,38 @@ namespace RadioCEReportMaker
             {
                 if (subPoint == 0)
                 {
-                    return string.Format("{0:# ##0}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 1)
                 {
-                    return string.Format("{0:# ##0.0}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.0}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 2)
                 {
-                    return string.Format("{0:# ##0.00}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.00}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 3)
                 {
-                    return string.Format("{0:# ##0.000}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.000}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 4)
                 {
-                    return string.Format("{0:# ##0.0000}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.0000}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 5)
                 {
-                    return string.Format("{0:# ##0.00000}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.00000}", (double)worksheet.Value2);
                 }
                 else if (subPoint == 6)
                 {
-                    return string.Format("{0:# ##0.000000}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.000000}", (double)worksheet.Value2);
                 }
                 else
                 {
-                    return string.Format("{0:# ##0.000000}", (float)worksheet.Value2);
+                    return string.Format("{0:# ##0.000000}", (double)worksheet.Value2);
                 }
             }
-            return (string)worksheet.Value2;
+            return Convert.ToString(worksheet.Value2);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace RadioCEReportMaker
 
             if (worksheet.Value2.GetType() == typeof(double))
             {
-                double dummy = worksheet.get_Value(Missing.Value);
+                object dummy = worksheet.get_Value(Missing.Value);
                 return (double)worksheet.Value2;
             }
             else

@@ -77,11 +77,15 @@ namespace RadioCEReportMaker
         {
             LogTitle("Excel Close");
 
-            // ExcelWorkbook must have been opened first, otherwise this throws; after this call
-            // ExcelApp is null and OpenExcel cannot be used again on this instance.
-            ExcelWorkbook.Close(false);
+            // Closes whichever workbooks are open and clears them, so ReleaseObject does not close
+            // them again; after this call ExcelApp is null and OpenExcel cannot be used again on
+            // this instance.
+            if (ExcelWorkbook != null)
+                ExcelWorkbook.Close(false);
             if (AxWorkbook != null)
                 AxWorkbook.Close(false);
+            ExcelWorkbook = null;
+            AxWorkbook = null;
             LogDebug("ExclApp Close");
             ExcelApp.Quit();
             ExcelApp = null;
@@ -103,6 +107,10 @@ namespace RadioCEReportMaker
             ExcelWorkbook.SaveAs(strNewName);
             ExcelWorkbook.Close(false);
             ExcelWorkbook = null;
+            // An extra workbook still open is closed too, so Quit leaves no workbook behind.
+            if (AxWorkbook != null)
+                AxWorkbook.Close(false);
+            AxWorkbook = null;
 
             LogDebug("ExclApp Close");
             ExcelApp.Quit();

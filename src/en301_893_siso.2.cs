@@ -90,9 +90,8 @@ namespace RadioCEReportMaker
             {
                 try
                 {
-                    // The first retry waits a second and repeats the sequence. It draws header
-                    // borders thick instead of thin and skips the fixed F70:S76 borders and the
-                    // blank cells. It also leaves header-row bold unchanged.
+                    // The first retry waits a second and repeats the sequence. It skips the fixed
+                    // F70:S76 borders and the blank cells.
                     Thread.Sleep(1000);
                     newWs.Unprotect("300328");
                     if (drawTable)
@@ -105,10 +104,11 @@ namespace RadioCEReportMaker
 
                     string rangeStart = string.Format("{0}{1}", colStart, rowStart);
                     string rangeEnd = string.Format("{0}{1}", colEnd, rowStart + 2);
-                    newWs.Range[rangeStart, rangeEnd].Borders.Weight = XlBorderWeight.xlThick;
+                    newWs.Range[rangeStart, rangeEnd].Borders.Weight = XlBorderWeight.xlThin;
                     newWs.Range[rangeStart, rangeEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
 
                     newWs.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                    newWs.Rows[rowStart + 3 + ":" + rowEnd].EntireRow.Font.Bold = 0;
                     newWs.Rows[rowStart + ":" + rowEnd].EntireRow.Font.Size = 10;
                     newWs.Rows[rowStart + ":" + rowEnd].EntireRow.RowHeight = 16;
 
@@ -135,7 +135,7 @@ namespace RadioCEReportMaker
 
                         string rangeStart = string.Format("{0}{1}", colStart, rowStart);
                         string rangeEnd = string.Format("{0}{1}", colEnd, rowStart + 2);
-                        newWs.Range[rangeStart, rangeEnd].Borders.Weight = XlBorderWeight.xlThick;
+                        newWs.Range[rangeStart, rangeEnd].Borders.Weight = XlBorderWeight.xlThin;
                         newWs.Range[rangeStart, rangeEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
 
                         newWs.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;

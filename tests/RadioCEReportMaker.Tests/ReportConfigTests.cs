@@ -25,7 +25,7 @@ namespace RadioCEReportMaker.Tests
         static ReportTypeCE Choose(string reportType)
         {
             KeyValuePair<int, string> item = new RowConf().CETypeList.FirstOrDefault(x => x.Value == reportType);
-            return (ReportTypeCE)item.Key;
+            return (ReportTypeCE)(item.Value == null ? -1 : item.Key);
         }
 
         [Fact]
