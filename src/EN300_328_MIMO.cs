@@ -80,8 +80,7 @@ namespace RadioCEReportMaker
                 bRes = OpenExcelAx(ExcelSourceAX);
                 if (!bRes)
                 {
-                    File.Delete(ExcelSource);
-                    File.Delete(ExcelSourceAX);
+                    DeleteCopies(ExcelSource, ExcelSourceAX);
                     return bRes;
                 }
             }
@@ -90,8 +89,7 @@ namespace RadioCEReportMaker
             if (!bRes)
             {
                 CloseExcelAx();
-                File.Delete(ExcelSource);
-                if (ExcelSourceAX != "") File.Delete(ExcelSourceAX);
+                DeleteCopies(ExcelSource, ExcelSourceAX);
                 return bRes;
             }
 
@@ -99,8 +97,7 @@ namespace RadioCEReportMaker
             if (!bRes)
             {
                 CloseExcel(ExcelSource + "Temp");
-                File.Delete(ExcelSource);
-                if (ExcelSourceAX != "") File.Delete(ExcelSourceAX);
+                DeleteCopies(ExcelSource, ExcelSourceAX);
                 return bRes;
             }
 
@@ -111,11 +108,7 @@ namespace RadioCEReportMaker
             bRes &= CloseWord(pathInfo.WordOutputFile);
 
             // The temporary copies are deleted here and on each early return above.
-            File.Delete(ExcelSource);
-            if (ExcelSourceAX != "")
-            {
-                File.Delete(ExcelSourceAX);
-            }
+            DeleteCopies(ExcelSource, ExcelSourceAX);
             return bRes;
         }
 

@@ -79,8 +79,7 @@ namespace RadioCEReportMaker
                 bResult = OpenExcelAx(ExcelTemp);
                 if (bResult == false)
                 {
-                    File.Delete(ExcelSource);
-                    File.Delete(ExcelTemp);
+                    DeleteCopies(ExcelSource, ExcelTemp);
                     return bResult;
                 }
             }
@@ -89,9 +88,7 @@ namespace RadioCEReportMaker
             if (bResult == false)
             {
                 CloseExcelAx();
-                File.Delete(ExcelSource);
-                if (ExcelTemp != "")
-                    File.Delete(ExcelTemp);
+                DeleteCopies(ExcelSource, ExcelTemp);
                 return bResult;
             }
 
@@ -99,9 +96,7 @@ namespace RadioCEReportMaker
             if (bResult == false)
             {
                 CloseExcel(ExcelSource + "Temp");
-                File.Delete(ExcelSource);
-                if (ExcelTemp != "")
-                    File.Delete(ExcelTemp);
+                DeleteCopies(ExcelSource, ExcelTemp);
                 return bResult;
             }
 
@@ -110,9 +105,7 @@ namespace RadioCEReportMaker
             bResult &= MakeReportBody();
             CloseExcelAx();
             bResult &= CloseWord(pathInfo.WordOutputFile);
-            File.Delete(ExcelSource);
-            if (ExcelTemp != "")
-                File.Delete(ExcelTemp);
+            DeleteCopies(ExcelSource, ExcelTemp);
 
             return bResult;
         }	// End of MakeReport

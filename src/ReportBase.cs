@@ -129,6 +129,16 @@ namespace RadioCEReportMaker
             return true;
         }
 
+        /// <summary>
+        /// Deletes the worksheet copies a report made; an empty name stands for a copy not made.
+        /// </summary>
+        protected void DeleteCopies(params string[] copies)
+        {
+            foreach (string copy in copies)
+                if (copy != "")
+                    File.Delete(copy);
+        }
+
         public bool CloseWord( string targetWord )
         {
             LogTitle("Saving Report Word");
