@@ -12,37 +12,37 @@ namespace RadioCEReportMaker
         /// Formats a numeric cell with subPoint decimals (0 to 4). An empty cell gives an empty
         /// string, and a non-numeric cell gives the fixed text "0.00".
         /// </summary>
-        protected string GetCellString(Excel._Worksheet sheet, int Col, string Row, int subPoint)
+        protected string GetCellString(Excel._Worksheet sheet, int Row, string Col, int subPoint)
         {
-            Excel.Range worksheet = sheet.Cells[Col, Row];
-            if (worksheet.Value2 == null)
+            Excel.Range cell = sheet.Cells[Row, Col];
+            if (cell.Value2 == null)
             {
                 return string.Empty;
             }
 
-            if (worksheet.Value2.GetType() == typeof(double))
+            if (cell.Value2.GetType() == typeof(double))
             {
                 if (subPoint == 0)
                 {
                     // With subPoint 0 the "#" after the point keeps one decimal only when the
                     // value has one. For example, 12.0 shows no decimals and 12.5 shows one.
-                    return string.Format("{0:# ##0.#}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.#}", (double)cell.Value2);
                 }
                 else if (subPoint == 1)
                 {
-                    return string.Format("{0:# ##0.0}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.0}", (double)cell.Value2);
                 }
                 else if (subPoint == 2)
                 {
-                    return string.Format("{0:# ##0.00}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.00}", (double)cell.Value2);
                 }
                 else if (subPoint == 3)
                 {
-                    return string.Format("{0:# ##0.000}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.000}", (double)cell.Value2);
                 }
                 else if (subPoint == 4)
                 {
-                    return string.Format("{0:# ##0.0000}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.0000}", (double)cell.Value2);
                 }
             }
             else
@@ -51,7 +51,7 @@ namespace RadioCEReportMaker
                 // wording.
                 return "0.00";
             }
-            return Convert.ToString(worksheet.Value2);
+            return Convert.ToString(cell.Value2);
         }
 
         /// <summary>
@@ -59,48 +59,48 @@ namespace RadioCEReportMaker
         /// </summary>
         protected string GetCellFreq(Excel._Worksheet sheet, int Row, string Col, int subPoint)
         {
-            Excel.Range worksheet = sheet.Cells[Row, Col];
-            if (worksheet.Value2 == null)
+            Excel.Range cell = sheet.Cells[Row, Col];
+            if (cell.Value2 == null)
             {
                 return string.Empty;
             }
 
-            if (worksheet.Value2.GetType() == typeof(double))
+            if (cell.Value2.GetType() == typeof(double))
             {
                 if (subPoint == 0)
                 {
-                    return string.Format("{0:# ##0}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0}", (double)cell.Value2);
                 }
                 else if (subPoint == 1)
                 {
-                    return string.Format("{0:# ##0.0}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.0}", (double)cell.Value2);
                 }
                 else if (subPoint == 2)
                 {
-                    return string.Format("{0:# ##0.00}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.00}", (double)cell.Value2);
                 }
                 else if (subPoint == 3)
                 {
-                    return string.Format("{0:# ##0.000}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.000}", (double)cell.Value2);
                 }
                 else if (subPoint == 4)
                 {
-                    return string.Format("{0:# ##0.0000}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.0000}", (double)cell.Value2);
                 }
                 else if (subPoint == 5)
                 {
-                    return string.Format("{0:# ##0.00000}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.00000}", (double)cell.Value2);
                 }
                 else if (subPoint == 6)
                 {
-                    return string.Format("{0:# ##0.000000}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.000000}", (double)cell.Value2);
                 }
                 else
                 {
-                    return string.Format("{0:# ##0.000000}", (double)worksheet.Value2);
+                    return string.Format("{0:# ##0.000000}", (double)cell.Value2);
                 }
             }
-            return Convert.ToString(worksheet.Value2);
+            return Convert.ToString(cell.Value2);
         }
 
         /// <summary>
@@ -110,16 +110,16 @@ namespace RadioCEReportMaker
         protected double GetCellData(Excel._Worksheet sheet, int Row, string Col)
         {
             // Excel's Cells takes the row first. The column may be given as letters.
-            Excel.Range worksheet = sheet.Cells[Row, Col];
-            if (worksheet.Value2 == null)
+            Excel.Range cell = sheet.Cells[Row, Col];
+            if (cell.Value2 == null)
             {
                 return -9999;
             }
 
-            if (worksheet.Value2.GetType() == typeof(double))
+            if (cell.Value2.GetType() == typeof(double))
             {
-                object dummy = worksheet.get_Value(Missing.Value);
-                return (double)worksheet.Value2;
+                object dummy = cell.get_Value(Missing.Value);
+                return (double)cell.Value2;
             }
             else
             {

@@ -174,14 +174,14 @@ namespace RadioCEReportMaker
                 AxWorkbook.Close(false);
             if (ExcelApp != null)
                 ExcelApp.Quit();
-            ReleaseExcelObject(ExcelApp);
+            ReleaseOfficeObject(ExcelApp);
 
             ((Word._Application)WordApp).Quit(false);
-            ReleaseExcelObject(WordApp);
+            ReleaseOfficeObject(WordApp);
 
         }
 
-        private static void ReleaseExcelObject(object obj)
+        private static void ReleaseOfficeObject(object obj)
         {
             try
             {
@@ -232,13 +232,13 @@ namespace RadioCEReportMaker
             object Extend;
             object times = 1;
             object Unit2;
-            object Extand2;
+            object Extend2;
 
             Unit = WdUnits.wdLine;
             Extend = Missing.Value;
 
             Unit2 = WdUnits.wdCharacter;
-            Extand2 = WdMovementType.wdExtend;
+            Extend2 = WdMovementType.wdExtend;
 
 
             Word.Range bmrange = GetBookMarkRange(bookmark, false);
@@ -250,7 +250,7 @@ namespace RadioCEReportMaker
                 // MoveUp with extend selects from the start of the bookmark's line back to the
                 // start of the line above, so Delete removes the line before the bookmark together
                 // with its break.
-                curSel.MoveUp(ref Unit, ref times, ref Extand2);
+                curSel.MoveUp(ref Unit, ref times, ref Extend2);
                 curSel.Delete(ref Unit2, ref Extend);
             }
         }
@@ -262,13 +262,13 @@ namespace RadioCEReportMaker
             object Extend;
             object times = 1;
             object Unit2;
-            object Extand2;
+            object Extend2;
 
             Unit = WdUnits.wdLine;
             Extend = Missing.Value;
 
             Unit2 = WdUnits.wdCharacter;
-            Extand2 = WdMovementType.wdExtend;
+            Extend2 = WdMovementType.wdExtend;
 
             Word.Range bmrange = GetBookMarkRange(bookmark, false);
             if (bmrange != null)
@@ -278,7 +278,7 @@ namespace RadioCEReportMaker
                 curSel.HomeKey(ref Unit, ref Extend);
                 // MoveDown with extend selects the bookmark's whole line including its break, so
                 // Delete removes that line from the report.
-                curSel.MoveDown(ref Unit, ref times, ref Extand2);
+                curSel.MoveDown(ref Unit, ref times, ref Extend2);
                 curSel.Delete(ref Unit2, ref Extend);
             }
         }
