@@ -58,15 +58,15 @@ namespace RadioCEReportMaker
             txtStatus1.Foreground = System.Windows.Media.Brushes.White;
             // Report generation runs off the UI thread so the window keeps repainting progress;
             // every UI update from it must go through the Dispatcher helpers below.
-            Thread mainThead = new Thread(delegate ()
+            Thread reportThread = new Thread(delegate ()
             {
                 ReportProc();
 
             });
             // Office Interop COM objects need a single-threaded apartment, so the worker thread is
             // set to STA before Start; it cannot be changed after the thread starts.
-            mainThead.SetApartmentState(ApartmentState.STA);
-            mainThead.Start();
+            reportThread.SetApartmentState(ApartmentState.STA);
+            reportThread.Start();
         }
 
         private void ReportProc()
