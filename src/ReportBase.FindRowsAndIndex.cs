@@ -62,7 +62,6 @@ namespace RadioCEReportMaker
 
         public void UpdateIndex(Microsoft.Office.Interop.Word.TableOfContents toc)
         {
-            object oMissing = System.Reflection.Missing.Value;//缺少参数
             toc.Update();
             // If the formatting throws, the same formatting is tried once more from a freshly read
             // range.
