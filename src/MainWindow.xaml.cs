@@ -302,14 +302,14 @@ namespace RadioCEReportMaker
                 LogToFile("Reporting Failed");
             }
         }
-        private delegate void BkMessageBoxInvoker(string msg, string title, MessageBoxButton button, MessageBoxImage img);
+        private delegate void MessageBoxInvoker(string msg, string title, MessageBoxButton button, MessageBoxImage img);
         public void ShowMessageBox(string msg, string title = "", MessageBoxButton button = MessageBoxButton.OK, MessageBoxImage img = MessageBoxImage.Hand)
         {
             // The message box is shown on the UI thread and owned by this window, so the worker
             // thread blocks until the user dismisses it.
             if (!this.Dispatcher.CheckAccess())
             {
-                this.Dispatcher.Invoke(new BkMessageBoxInvoker(ShowMessageBox), new object[] { msg, title, button, img });
+                this.Dispatcher.Invoke(new MessageBoxInvoker(ShowMessageBox), new object[] { msg, title, button, img });
                 return;
             }
             MessageBox.Show(this, msg, title, button, img);
