@@ -26,9 +26,9 @@ namespace RadioCEReportMaker
                 {
                     System.Threading.Thread.Sleep(1000);
                     // On this first attempt, borders start at column L instead of colStart.
-                    string str = string.Format("{0}{1}", "L", rowStart);
-                    string printRange2 = string.Format("{0}{1}", colEnd, rowEnd);
-                    sheet.Range[str, printRange2].Borders.LineStyle = XlLineStyle.xlContinuous;
+                    string rangeStart = string.Format("{0}{1}", "L", rowStart);
+                    string rangeEnd = string.Format("{0}{1}", colEnd, rowEnd);
+                    sheet.Range[rangeStart, rangeEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                 }
                 sheet.Rows[rowStart + ":" + rowEnd].EntireRow.Font.Size = 9;
                 sheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
@@ -44,10 +44,10 @@ namespace RadioCEReportMaker
                 // the pasted block.
                 sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = true;
                 sheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
-                Microsoft.Office.Interop.Excel.Range range2 = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+                Microsoft.Office.Interop.Excel.Range excelRange = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
                 // Copy goes through the clipboard, so another clipboard user between Copy and
                 // Paste can change what lands in Word.
-                range2.Copy(Missing.Value);
+                excelRange.Copy(Missing.Value);
                 range.Select();
                 // Pastes over the selected Word range, replacing its content.
                 range.Paste();
@@ -67,16 +67,16 @@ namespace RadioCEReportMaker
                     if (drawTable)
                     {
                         System.Threading.Thread.Sleep(1000);
-                        string str2 = string.Format("{0}{1}", colStart, rowStart);
-                        string str3 = string.Format("{0}{1}", colEnd, rowEnd);
-                        sheet.Range[str2, str3].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        string rangeStart = string.Format("{0}{1}", colStart, rowStart);
+                        string rangeEnd = string.Format("{0}{1}", colEnd, rowEnd);
+                        sheet.Range[rangeStart, rangeEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
                     sheet.Rows[rowStart + ":" + rowEnd].EntireRow.Font.Size = 10;
                     sheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                     sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = true;
                     sheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
-                    Microsoft.Office.Interop.Excel.Range range3 = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
-                    range3.Copy(Missing.Value);
+                    Microsoft.Office.Interop.Excel.Range excelRange = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+                    excelRange.Copy(Missing.Value);
                     range.Select();
                     range.Paste();
                     sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = false;
@@ -92,16 +92,16 @@ namespace RadioCEReportMaker
                         if (drawTable)
                         {
                             System.Threading.Thread.Sleep(1000);
-                            string str4 = string.Format("{0}{1}", colStart, rowStart);
-                            string str5 = string.Format("{0}{1}", colEnd, rowEnd);
-                            sheet.Range[str4, str5].Borders.LineStyle = XlLineStyle.xlContinuous;
+                            string rangeStart = string.Format("{0}{1}", colStart, rowStart);
+                            string rangeEnd = string.Format("{0}{1}", colEnd, rowEnd);
+                            sheet.Range[rangeStart, rangeEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
                         sheet.Rows[rowStart + ":" + rowEnd].EntireRow.Font.Size = 10;
                         sheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                         sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = true;
                         sheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
-                        Microsoft.Office.Interop.Excel.Range range4 = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
-                        range4.Copy(Missing.Value);
+                        Microsoft.Office.Interop.Excel.Range excelRange = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+                        excelRange.Copy(Missing.Value);
                         range.Select();
                         range.Paste();
                         sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = false;

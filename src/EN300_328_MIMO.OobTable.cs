@@ -129,9 +129,9 @@ namespace RadioCEReportMaker
 
             // The list is still filled when a cell is empty; the false result only flags it and
             // does not stop the table from being written.
-            foreach (string name in dataList)
+            foreach (string data in dataList)
             {
-                if (name == "" || name == String.Empty) rt = false;
+                if (data == "" || data == String.Empty) rt = false;
             }
 
             return rt;

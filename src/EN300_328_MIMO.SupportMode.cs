@@ -12,18 +12,18 @@ namespace RadioCEReportMaker
         private void ReadSupportMode()
         {
             // There is one flag row every third row, so index j maps to SupportMode[j].
-            int[] SN_Row = { 6, 9, 12, 15, 18, 21 };
+            int[] modeRows = { 6, 9, 12, 15, 18, 21 };
 
             Excel._Worksheet WS = ExcelWorkbook.Sheets["Worst case configuration"];
 
             for (int j = 0; j < 6; j++)
             {
-                if (WS.Cells[SN_Row[j], "AA"] == null)
+                if (WS.Cells[modeRows[j], "AA"] == null)
                 { SupportMode[j] = false; }
                 else
                 {
                     // An empty cell counts as unsupported, so a blank row yields false.
-                    SupportMode[j] = (WS.Cells[SN_Row[j], "AA"].Value == null) ? false : WS.Cells[SN_Row[j], "AA"].Value;
+                    SupportMode[j] = (WS.Cells[modeRows[j], "AA"].Value == null) ? false : WS.Cells[modeRows[j], "AA"].Value;
                 }
             }
 
@@ -35,11 +35,11 @@ namespace RadioCEReportMaker
 
                 for (int j = 0; j < 2; j++)
                 {
-                    if (WSx.Cells[SN_Row[j], "AA"] == null)
+                    if (WSx.Cells[modeRows[j], "AA"] == null)
                     { AxMode[j] = false; }
                     else
                     {
-                        AxMode[j] = (WSx.Cells[SN_Row[j], "AA"].Value == null) ? false : WSx.Cells[SN_Row[j], "AA"].Value;
+                        AxMode[j] = (WSx.Cells[modeRows[j], "AA"].Value == null) ? false : WSx.Cells[modeRows[j], "AA"].Value;
                     }
                 }
 

@@ -165,8 +165,8 @@ namespace RadioCEReportMaker
             Word.Range FirstParagraph = WordDoc.Paragraphs[1].Range;
             // Collapsing to the start of the first paragraph leaves the caret at the top of the
             // document instead of after the last chapter.
-            object missEntire = Word.WdCollapseDirection.wdCollapseStart;
-            FirstParagraph.Collapse(ref missEntire);
+            object collapseStart = Word.WdCollapseDirection.wdCollapseStart;
+            FirstParagraph.Collapse(ref collapseStart);
             FirstParagraph.Select();
 
             return bRes;
