@@ -44,7 +44,7 @@ namespace RadioCEReportMaker
                 // the pasted block.
                 sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = true;
                 sheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
-                Microsoft.Office.Interop.Excel.Range excelRange = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+                Microsoft.Office.Interop.Excel.Range excelRange = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
                 // Copy goes through the clipboard, so another clipboard user between Copy and
                 // Paste can change what lands in Word.
                 excelRange.Copy(Missing.Value);
@@ -75,7 +75,7 @@ namespace RadioCEReportMaker
                     sheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                     sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = true;
                     sheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
-                    Microsoft.Office.Interop.Excel.Range excelRange = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+                    Microsoft.Office.Interop.Excel.Range excelRange = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
                     excelRange.Copy(Missing.Value);
                     range.Select();
                     range.Paste();
@@ -100,7 +100,7 @@ namespace RadioCEReportMaker
                         sheet.Columns[colStart + ":" + colEnd].ColumnWidth = cellWidth;
                         sheet.Columns[hideColStart + ":" + hideColEnd].EntireColumn.Hidden = true;
                         sheet.Rows[hideStart + ":" + hideEnd].EntireRow.Hidden = true;
-                        Microsoft.Office.Interop.Excel.Range excelRange = (Microsoft.Office.Interop.Excel.Range) sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
+                        Microsoft.Office.Interop.Excel.Range excelRange = sheet.Range[sheet.Cells[rowStart, colStart], sheet.Cells[rowEnd, colEnd]];
                         excelRange.Copy(Missing.Value);
                         range.Select();
                         range.Paste();

@@ -52,7 +52,7 @@ namespace RadioCEReportMaker
 
             for (int r = 1; r <= sheet.Shapes.Count; r++)
             {
-                Microsoft.Office.Interop.Excel.Shape currentShape = sheet.Shapes.Item(r) as Microsoft.Office.Interop.Excel.Shape;
+                Microsoft.Office.Interop.Excel.Shape currentShape = sheet.Shapes.Item(r);
 
                 if (currentShape.Type == Microsoft.Office.Core.MsoShapeType.msoChart)
                 {
