@@ -750,9 +750,9 @@ namespace RadioCEReportMaker
                 {
                     // The chart object is fetched by the shape's name, since its index in
                     // ChartObjects differs from n when a picture comes before it.
-                    Excel.ChartObject epsilonChart = sheet.ChartObjects(shape.Name) as Excel.ChartObject;
-                    epsilonChart.Select();
-                    Excel.Chart chart = epsilonChart.Chart;
+                    Excel.ChartObject chartObject = sheet.ChartObjects(shape.Name) as Excel.ChartObject;
+                    chartObject.Select();
+                    Excel.Chart chart = chartObject.Chart;
                     savePath = folderPath + "\\" + "Chart" + (baseNum + n).ToString() + ".png";
                     chart.Export(savePath, "PNG", missing);
                 }
@@ -932,9 +932,9 @@ namespace RadioCEReportMaker
                         range.Select();
                         range.Paste();
                     }
-                    catch (Exception on)
+                    catch (Exception ex)
                     {
-                        LogError("-----" + on.ToString());
+                        LogError("-----" + ex.ToString());
                     }
                 }
             }
@@ -1151,9 +1151,9 @@ namespace RadioCEReportMaker
                         System.Threading.Thread.Sleep(1000);
 
                         string s = String.Format("{0}{1}", colStart, rowStart);
-                        string ee = String.Format("{0}{1}", colEnd, rowEnd);
+                        string e = String.Format("{0}{1}", colEnd, rowEnd);
 
-                        spd.Range[s, ee].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                        spd.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                     }
 
                     // The fallback attempts use font size 10, where the first attempt used 9. They
@@ -1184,9 +1184,9 @@ namespace RadioCEReportMaker
                             System.Threading.Thread.Sleep(1000);
 
                             string s = String.Format("{0}{1}", colStart, rowStart);
-                            string ee = String.Format("{0}{1}", colEnd, rowEnd);
+                            string e = String.Format("{0}{1}", colEnd, rowEnd);
 
-                            spd.Range[s, ee].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                            spd.Range[s, e].Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                         }
 
                         spd.Rows[string.Format("{0}:{1}", rowStart, rowEnd)].EntireRow.Font.Size              = 10;
@@ -1201,9 +1201,9 @@ namespace RadioCEReportMaker
                         range.Select();
                         range.Paste();
                     }
-                    catch (Exception on)
+                    catch (Exception ex)
                     {
-                        LogError("-----" + on.ToString());
+                        LogError("-----" + ex.ToString());
                     }
                 }
 
