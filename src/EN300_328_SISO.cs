@@ -1065,26 +1065,24 @@ namespace RadioCEReportMaker
 
             dataList.Clear();
 
-            // Holds a row number even though it is named freq and typed double. It is cast to int
-            // at every use.
-            double          freq = 104.0;
+            int             row = 104;
 
-            if (Type == TechType.G)   freq = 106.0;
-            if (Type == TechType.N20) freq = 108.0;
-            if (Type == TechType.N40) freq = 113.0;
+            if (Type == TechType.G)   row = 106;
+            if (Type == TechType.N20) row = 108;
+            if (Type == TechType.N40) row = 113;
 
-            temp   = GetCellString     (spd, (int)freq    , "H");
-            volt   = GetCellString_UnderPoint2(spd, (int)freq    , "K");
+            temp   = GetCellString     (spd, row    , "H");
+            volt   = GetCellString_UnderPoint2(spd, row    , "K");
 
-            dataList.Add(GetCellData(spd, (int)freq    , "U").ToString("N2"));
-            dataList.Add(GetCellData(spd, (int)freq    , "W").ToString("N2"));
-            dataList.Add(GetCellData(spd, (int)freq    , "Y").ToString("N2"));
-            dataList.Add(GetCellData(spd, (int)freq    , "AA").ToString("N2"));
+            dataList.Add(GetCellData(spd, row    , "U").ToString("N2"));
+            dataList.Add(GetCellData(spd, row    , "W").ToString("N2"));
+            dataList.Add(GetCellData(spd, row    , "Y").ToString("N2"));
+            dataList.Add(GetCellData(spd, row    , "AA").ToString("N2"));
 
-            dataList.Add(GetCellData(spd, (int)freq + 1, "U").ToString("N2"));
-            dataList.Add(GetCellData(spd, (int)freq + 1, "W").ToString("N2"));
-            dataList.Add(GetCellData(spd, (int)freq + 1, "Y").ToString("N2"));
-            dataList.Add(GetCellData(spd, (int)freq + 1, "AA").ToString("N2"));
+            dataList.Add(GetCellData(spd, row + 1, "U").ToString("N2"));
+            dataList.Add(GetCellData(spd, row + 1, "W").ToString("N2"));
+            dataList.Add(GetCellData(spd, row + 1, "Y").ToString("N2"));
+            dataList.Add(GetCellData(spd, row + 1, "AA").ToString("N2"));
 
             foreach (string data in dataList) if (data == "" || data == (-9999d).ToString("N2")) retVal = false;
 
