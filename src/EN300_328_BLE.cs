@@ -10,15 +10,14 @@ using Microsoft.Office.Interop.Excel;
 using System.Threading;
 using System.Drawing;
 using Microsoft.Office.Core;
-using RTapRadioReport = BriroTroRadioReport;
 
 namespace RadioCEReportMaker
 {
     partial class EN300_328_BLE : ReportBase
     {
-        RTapRadioReport.Conf config;
-        RTapRadioReport.PathInfo pathInfo;
-        RTapRadioReport.RowConf rowConf;
+        BriroTroRadioReport.Conf config;
+        BriroTroRadioReport.PathInfo pathInfo;
+        BriroTroRadioReport.RowConf rowConf;
         private MainWindow mainWnd;
         private string WorTemplateFolder;
         private string ExcelSource;
@@ -42,9 +41,9 @@ namespace RadioCEReportMaker
             PHY_LE_2M_Title = "LE 2M PHY";
         }
 
-        public bool MakeReport(RTapRadioReport.PathInfo pathInfo,
-                                                RTapRadioReport.RowConf rowConf,
-                                                RTapRadioReport.Conf conf)
+        public bool MakeReport(BriroTroRadioReport.PathInfo pathInfo,
+                                                BriroTroRadioReport.RowConf rowConf,
+                                                BriroTroRadioReport.Conf conf)
         {
             bool log = true;
             //initialization
