@@ -501,11 +501,11 @@ namespace RadioCEReportMaker
         /// index 1 to 4 for row 42 and at index 5 to 8 for row 43, both shifted down by rowOffset.
         /// MakeOOBTableHeader reads them by these fixed indices.
         /// </summary>
-        public bool CheckOOBData(ref List<string> oobData, string shhetName, int rowOffset)
+        public bool CheckOOBData(ref List<string> oobData, string sheetName, int rowOffset)
         {
             bool boolResult = true;
 
-            Excel._Worksheet sheet = (Excel._Worksheet)ExcelWorkbook.Sheets[shhetName];
+            Excel._Worksheet sheet = (Excel._Worksheet)ExcelWorkbook.Sheets[sheetName];
             oobData.Add(this.GetCellString(sheet, 5, "H"));
             oobData.Add(this.GetCellFreq(sheet, 42 + rowOffset, "X", 2));
             oobData.Add(this.GetCellString_UnderPoint2(sheet, 42 + rowOffset, "Y"));
@@ -528,49 +528,49 @@ namespace RadioCEReportMaker
         /// The table is expected to be 5 rows by 7 columns, with oobData already filled in by
         /// CheckOOBData.
         /// </summary>
-        private void MakeOOBTableHeader(List<string> oobData, Wd.Table pelsaraTable)
+        private void MakeOOBTableHeader(List<string> oobData, Wd.Table table)
         {
 
-            pelsaraTable.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
+            table.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
 
-            pelsaraTable.Range.Bold = 0;
-            pelsaraTable.Range.Font.Size = 10;
+            table.Range.Bold = 0;
+            table.Range.Font.Size = 10;
 
-            pelsaraTable.Borders.InsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
-            pelsaraTable.Borders.OutsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
-            pelsaraTable.LeftPadding = 0f; pelsaraTable.RightPadding = 0f;
-            pelsaraTable.Rows.Height = 20;
-            pelsaraTable.Columns[1].Width = 81;
-            pelsaraTable.Columns[2].Width = 81;
-            pelsaraTable.Columns[3].Width = 40;
-            pelsaraTable.Columns[4].Width = 70;
-            pelsaraTable.Columns[5].Width = 70;
-            pelsaraTable.Columns[6].Width = 70;
-            pelsaraTable.Columns[7].Width = 70;
-            pelsaraTable.Cell(1, 1).Range.Text = "Test temp. (°C)";
-            pelsaraTable.Cell(1, 2).Range.Text = "Voltage (Vd.c.)";
-            pelsaraTable.Cell(1, 3).Range.Text = "Band";
-            pelsaraTable.Cell(1, 4).Range.Text = "Transmitter spurious emission in the OOB domain";
-            pelsaraTable.Cell(2, 4).Range.Text = "Low ch. (2 402 ㎒)";
-            pelsaraTable.Cell(2, 6).Range.Text = "High ch. (2 480 ㎒)";
-            pelsaraTable.Cell(3, 4).Range.Text = "Frequency (㎒)";
-            pelsaraTable.Cell(3, 5).Range.Text = "E.I.R.P.\n(㏈m/㎒)";
-            pelsaraTable.Cell(3, 6).Range.Text = "Frequency (㎒)";
-            pelsaraTable.Cell(3, 7).Range.Text = "E.I.R.P.\n(㏈m/㎒)";
+            table.Borders.InsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
+            table.Borders.OutsideLineStyle = Wd.WdLineStyle.wdLineStyleSingle;
+            table.LeftPadding = 0f; table.RightPadding = 0f;
+            table.Rows.Height = 20;
+            table.Columns[1].Width = 81;
+            table.Columns[2].Width = 81;
+            table.Columns[3].Width = 40;
+            table.Columns[4].Width = 70;
+            table.Columns[5].Width = 70;
+            table.Columns[6].Width = 70;
+            table.Columns[7].Width = 70;
+            table.Cell(1, 1).Range.Text = "Test temp. (°C)";
+            table.Cell(1, 2).Range.Text = "Voltage (Vd.c.)";
+            table.Cell(1, 3).Range.Text = "Band";
+            table.Cell(1, 4).Range.Text = "Transmitter spurious emission in the OOB domain";
+            table.Cell(2, 4).Range.Text = "Low ch. (2 402 ㎒)";
+            table.Cell(2, 6).Range.Text = "High ch. (2 480 ㎒)";
+            table.Cell(3, 4).Range.Text = "Frequency (㎒)";
+            table.Cell(3, 5).Range.Text = "E.I.R.P.\n(㏈m/㎒)";
+            table.Cell(3, 6).Range.Text = "Frequency (㎒)";
+            table.Cell(3, 7).Range.Text = "E.I.R.P.\n(㏈m/㎒)";
 
             // Formatting takes place while every cell still has its unmerged coordinates, before
             // the merges further down.
-            this.SetSubscript(pelsaraTable, 1, 2, "d.c.", 4, true);
+            this.SetSubscript(table, 1, 2, "d.c.", 4, true);
 
-            this.SetFont(pelsaraTable, 2, 4, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 2, 6, "㎒", 1, "바탕");
+            this.SetFont(table, 2, 4, "㎒", 1, "바탕"); this.SetFont(table, 2, 6, "㎒", 1, "바탕");
 
-            this.SetFont(pelsaraTable, 3, 4, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 3, 5, "㎒", 1, "바탕");
-            this.SetFont(pelsaraTable, 3, 5, "㏈", 1, "바탕");
+            this.SetFont(table, 3, 4, "㎒", 1, "바탕"); this.SetFont(table, 3, 5, "㎒", 1, "바탕");
+            this.SetFont(table, 3, 5, "㏈", 1, "바탕");
 
-            this.SetFont(pelsaraTable, 3, 6, "㎒", 1, "바탕"); this.SetFont(pelsaraTable, 3, 7, "㎒", 1, "바탕");
-            this.SetFont(pelsaraTable, 3, 7, "㏈", 1, "바탕");
+            this.SetFont(table, 3, 6, "㎒", 1, "바탕"); this.SetFont(table, 3, 7, "㎒", 1, "바탕");
+            this.SetFont(table, 3, 7, "㏈", 1, "바탕");
 
-            pelsaraTable.AutoFitBehavior(Wd.WdAutoFitBehavior.wdAutoFitWindow);
+            table.AutoFitBehavior(Wd.WdAutoFitBehavior.wdAutoFitWindow);
             Color gray = Color.FromArgb(192, 192, 192);
             // Word's WdColor packs the colour as R + 256·G + 65536·B. For 192, 192, 192 that gives
             // 12632256.
@@ -578,38 +578,38 @@ namespace RadioCEReportMaker
 
             for (int i = 1; i <= 3; i++)
             {
-                pelsaraTable.Rows[i].Range.Bold = 1;
-                pelsaraTable.Rows[i].Range.Shading.BackgroundPatternColor = myColor;
+                table.Rows[i].Range.Bold = 1;
+                table.Rows[i].Range.Shading.BackgroundPatternColor = myColor;
             }
 
-            pelsaraTable.Cell(4, 1).Range.Text = "T nom = 23";
-            SetSubscript(pelsaraTable, 4, 1, "nom", 3, true);
-            pelsaraTable.Cell(4, 2).Range.Text = "V nom = " + oobData[0];
-            SetSubscript(pelsaraTable, 4, 2, "nom", 3, true);
-            pelsaraTable.Cell(4, 3).Range.Text = "A"; pelsaraTable.Cell(5, 3).Range.Text = "B";
+            table.Cell(4, 1).Range.Text = "T nom = 23";
+            SetSubscript(table, 4, 1, "nom", 3, true);
+            table.Cell(4, 2).Range.Text = "V nom = " + oobData[0];
+            SetSubscript(table, 4, 2, "nom", 3, true);
+            table.Cell(4, 3).Range.Text = "A"; table.Cell(5, 3).Range.Text = "B";
 
-            pelsaraTable.Cell(4, 4).Range.Text = oobData[1]; pelsaraTable.Cell(4, 5).Range.Text = oobData[2];
-            pelsaraTable.Cell(4, 6).Range.Text = oobData[3]; pelsaraTable.Cell(4, 7).Range.Text = oobData[4];
+            table.Cell(4, 4).Range.Text = oobData[1]; table.Cell(4, 5).Range.Text = oobData[2];
+            table.Cell(4, 6).Range.Text = oobData[3]; table.Cell(4, 7).Range.Text = oobData[4];
 
-            pelsaraTable.Cell(5, 4).Range.Text = oobData[5]; pelsaraTable.Cell(5, 5).Range.Text = oobData[6];
-            pelsaraTable.Cell(5, 6).Range.Text = oobData[7]; pelsaraTable.Cell(5, 7).Range.Text = oobData[8];
+            table.Cell(5, 4).Range.Text = oobData[5]; table.Cell(5, 5).Range.Text = oobData[6];
+            table.Cell(5, 6).Range.Text = oobData[7]; table.Cell(5, 7).Range.Text = oobData[8];
 
             // All text goes in before any merge, because merging shifts cell indices. The merges
             // also run from right to left and from the bottom up, so every Cell(row, col) here
             // still points at the cell it was meant for when it is merged.
-            pelsaraTable.Cell(2, 6).Merge(pelsaraTable.Cell(2, 7));
+            table.Cell(2, 6).Merge(table.Cell(2, 7));
 
-            pelsaraTable.Cell(2, 4).Merge(pelsaraTable.Cell(2, 5));
+            table.Cell(2, 4).Merge(table.Cell(2, 5));
 
-            pelsaraTable.Cell(1, 4).Merge(pelsaraTable.Cell(1, 7));
+            table.Cell(1, 4).Merge(table.Cell(1, 7));
 
-            pelsaraTable.Cell(1, 3).Merge(pelsaraTable.Cell(3, 3));
+            table.Cell(1, 3).Merge(table.Cell(3, 3));
 
-            pelsaraTable.Cell(4, 2).Merge(pelsaraTable.Cell(5, 2));
-            pelsaraTable.Cell(1, 2).Merge(pelsaraTable.Cell(3, 2));
+            table.Cell(4, 2).Merge(table.Cell(5, 2));
+            table.Cell(1, 2).Merge(table.Cell(3, 2));
 
-            pelsaraTable.Cell(4, 1).Merge(pelsaraTable.Cell(5, 1));
-            pelsaraTable.Cell(1, 1).Merge(pelsaraTable.Cell(3, 1));
+            table.Cell(4, 1).Merge(table.Cell(5, 1));
+            table.Cell(1, 1).Merge(table.Cell(3, 1));
 
         }
 
