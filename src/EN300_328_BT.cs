@@ -808,7 +808,7 @@ namespace RadioCEReportMaker
         /// the minimum channel, T the range and V the limit.
         /// </summary>
         public bool GetHoppSeq(ref List<string> packetTypeList, ref List<string> maxHoppChanList, 
-            ref List<string> minHoppChanList, ref List<string> hoppRnageList, ref List<string> minHoppRnageLimList, 
+            ref List<string> minHoppChanList, ref List<string> hoppRangeList, ref List<string> minHoppRangeLimList, 
             string sheetName)
         {
             bool result = true;
@@ -818,8 +818,8 @@ namespace RadioCEReportMaker
             packetTypeList.Clear();
             maxHoppChanList.Clear();
             minHoppChanList.Clear();
-            hoppRnageList.Clear();
-            minHoppRnageLimList.Clear();
+            hoppRangeList.Clear();
+            minHoppRangeLimList.Clear();
 
             string XConPacktType = "D";
             string YHopFreqCotent = "P";
@@ -859,20 +859,20 @@ namespace RadioCEReportMaker
             minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YPeriodContent));
 
             pinPos = pinStartPos;
-            hoppRnageList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRnageList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRnageList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRnageList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRnageList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRnageList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
 
             pinPos = pinStartPos;
-            minHoppRnageLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRnageLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRnageLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRnageLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRnageLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRnageLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
 
             foreach (string data in maxHoppChanList)
             {
@@ -888,14 +888,14 @@ namespace RadioCEReportMaker
                     result = false;
                 }
             }
-            foreach (string data in hoppRnageList)
+            foreach (string data in hoppRangeList)
             {
                 if (data == "" || data == string.Empty)
                 {
                     result = false;
                 }
             }
-            foreach (string data in minHoppRnageLimList)
+            foreach (string data in minHoppRangeLimList)
             {
                 if (data == "" || data == string.Empty)
                 {
