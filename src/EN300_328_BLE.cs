@@ -424,8 +424,7 @@ namespace RadioCEReportMaker
 
             foreach (double item in psdData)
             {
-                double value = item;
-                if (value == -9999) { boolResult = false; }
+                if (item == -9999) { boolResult = false; }
             }
 
             return boolResult;
