@@ -68,23 +68,23 @@ namespace RadioCEReportMaker
         {
             bool bRet = true;
 
-            string sFeildFre = "N";
-            string sFeildR   = "R";
+            string sFieldFre = "N";
+            string sFieldR   = "R";
             string sField    = "T";
 
             // The four measurement rows are 132, 134, 136 and 138, in this order; MakeCh8SubTable
             // pairs them two per mode, so the row order decides which frequencies fall under which
             // mode.
-            freqList.Add(GetCellString(sheet1,  132, sFeildFre));
-            freqList.Add(GetCellString(sheet1,  134, sFeildFre));
-            freqList.Add(GetCellString(sheet1,  136, sFeildFre));
-            freqList.Add(GetCellString(sheet1,  138, sFeildFre));
+            freqList.Add(GetCellString(sheet1,  132, sFieldFre));
+            freqList.Add(GetCellString(sheet1,  134, sFieldFre));
+            freqList.Add(GetCellString(sheet1,  136, sFieldFre));
+            freqList.Add(GetCellString(sheet1,  138, sFieldFre));
             // These values are later passed to Convert.ToInt32, so the R column has to read back
             // as whole numbers.
-            data1List.Add(GetCellIntTypeString(sheet1, 132, sFeildR));
-            data1List.Add(GetCellIntTypeString(sheet1, 134, sFeildR));
-            data1List.Add(GetCellIntTypeString(sheet1, 136, sFeildR));
-            data1List.Add(GetCellIntTypeString(sheet1, 138, sFeildR));
+            data1List.Add(GetCellIntTypeString(sheet1, 132, sFieldR));
+            data1List.Add(GetCellIntTypeString(sheet1, 134, sFieldR));
+            data1List.Add(GetCellIntTypeString(sheet1, 136, sFieldR));
+            data1List.Add(GetCellIntTypeString(sheet1, 138, sFieldR));
             data2List.Add(GetCellFreq(sheet1, 132, sField, 3));
             data2List.Add(GetCellFreq(sheet1, 134, sField, 3));
             data2List.Add(GetCellFreq(sheet1, 136, sField, 3));

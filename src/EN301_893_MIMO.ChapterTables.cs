@@ -22,24 +22,24 @@ namespace RadioCEReportMaker
         private bool GetOBData(string sheetName, TechType5GHz type, ref string data1, ref string data2)
         {
             bool bResult = true;
-            Excel._Worksheet xlCh1 = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
             switch (type)
             {
                 case TechType5GHz.A:
-                    data1 = GetCellString(xlCh1, 92, "L");
-                    data2 = GetCellString(xlCh1, 92, "P");
+                    data1 = GetCellString(sheet, 92, "L");
+                    data2 = GetCellString(sheet, 92, "P");
                     break;
                 case TechType5GHz.N20:
-                    data1 = GetCellString(xlCh1, 93, "L");
-                    data2 = GetCellString(xlCh1, 93, "P");
+                    data1 = GetCellString(sheet, 93, "L");
+                    data2 = GetCellString(sheet, 93, "P");
                     break;
                 case TechType5GHz.N40:
-                    data1 = GetCellString(xlCh1, 98, "L");
-                    data2 = GetCellString(xlCh1, 98, "P");
+                    data1 = GetCellString(sheet, 98, "L");
+                    data2 = GetCellString(sheet, 98, "P");
                     break;
                 case TechType5GHz.AC80:
-                    data1 = GetCellString(xlCh1, 103, "L");
-                    data2 = GetCellString(xlCh1, 103, "P");
+                    data1 = GetCellString(sheet, 103, "L");
+                    data2 = GetCellString(sheet, 103, "P");
                     break;
                 default:
                     System.Windows.MessageBox.Show("No Expected Type");
@@ -209,7 +209,7 @@ namespace RadioCEReportMaker
         /// Styles the first table inside the range. Any failure, such as a range with no table, is
         /// swallowed, so the document is left as it was.
         /// </summary>
-        private void CH4TableStyl(Word.Range range)
+        private void CH4TableStyle(Word.Range range)
         {
             try
             {
@@ -442,15 +442,15 @@ namespace RadioCEReportMaker
         private bool GetDataCh4(string sheetName, TechType5GHz type, ref List<string> data1, ref List<string> data2, Boolean bHighChannel)
         {
             bool bResult = true;
-            Excel._Worksheet xlCh1 = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
             data1.Clear();
             data2.Clear();
-            string strType = "N";
-            string strType2 = "R";
+            string strCol = "N";
+            string strCol2 = "R";
             if (bHighChannel)
             {
-                strType = "V";
-                strType2 = "Z";
+                strCol = "V";
+                strCol2 = "Z";
             }
             // If the type is unknown, the base row stays 23, which is the same as type A.
             int base1 = 23;
@@ -476,8 +476,8 @@ namespace RadioCEReportMaker
             
             for (int i = 0; i < 6; i++)
             {
-                data1.Add(GetCellString(xlCh1, base1 + i, strType, 2));
-                data2.Add(GetCellString(xlCh1, base1 + i, strType2, 2));
+                data1.Add(GetCellString(sheet, base1 + i, strCol, 2));
+                data2.Add(GetCellString(sheet, base1 + i, strCol2, 2));
             }
             return bResult;
         }
@@ -584,14 +584,14 @@ namespace RadioCEReportMaker
         private bool GetDataCh4(string sheetName, TechType5GHz type, ref string data1, ref string data2, Boolean bHighChannel)
         {
             bool bResult = true;
-            Excel._Worksheet xlCh1 = ExcelWorkbook.Sheets[sheetName];
+            Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];
 
-            string strType = "L";
-            string strType2 = "P";
+            string strCol = "L";
+            string strCol2 = "P";
             if (bHighChannel)
             {
-                strType = "T";
-                strType2 = "X";
+                strCol = "T";
+                strCol2 = "X";
             }
             int base1 = 83;
             switch (type)
@@ -612,8 +612,8 @@ namespace RadioCEReportMaker
             }
             // The final argument 2 is passed through to GetCellString, in the same way as in the
             // list overload.
-            data1 = GetCellString(xlCh1, base1, strType, 2);
-            data2 = GetCellString(xlCh1, base1, strType2, 2);
+            data1 = GetCellString(sheet, base1, strCol, 2);
+            data2 = GetCellString(sheet, base1, strCol2, 2);
             return bResult;
         }
 
@@ -647,10 +647,10 @@ namespace RadioCEReportMaker
         }
         /// <summary>
         /// Builds a 5x4 DFS timing table with one header row and four data rows. freqList and
-        /// dataList need four entries and modeList needs two. bTrans chooses between
+        /// dataList need four entries and modeList needs two. bClosingTime chooses between
         /// closing-transmission time with a 1 000 ms limit and channel move time with a 10 s limit.
         /// </summary>
-        private bool MakeCh8PowerDFSTable(string bookMark, List<string> modeList, List<string> freqList, List<string> dataList, Boolean bTrans)
+        private bool MakeCh8PowerDFSTable(string bookMark, List<string> modeList, List<string> freqList, List<string> dataList, Boolean bClosingTime)
         {
             bool bResult = true;
 
@@ -679,7 +679,7 @@ namespace RadioCEReportMaker
 
             oTable.Columns[1].Cells[1].Range.Text = "Mode";
             oTable.Columns[2].Cells[1].Range.Text = "Frequency\n(㎒)";
-            if(bTrans)
+            if(bClosingTime)
             {
                 oTable.Columns[3].Cells[1].Range.Text = "Aggregate channel closing\ntransmission time (㎳)";
             }
@@ -701,7 +701,7 @@ namespace RadioCEReportMaker
             {
                 oTable.Columns[2].Cells[2 + i].Range.Text = freqList[i];
                 oTable.Columns[3].Cells[2 + i].Range.Text = dataList[i];
-                if (bTrans)
+                if (bClosingTime)
                 {
                     oTable.Columns[4].Cells[2 + i].Range.Text = "Not exceed 1 000 ㎳";
                 }

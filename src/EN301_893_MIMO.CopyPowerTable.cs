@@ -161,11 +161,11 @@ namespace RadioCEReportMaker
                             range.Paste();
                         }
                     }
-                    catch (System.Exception exx)
+                    catch (System.Exception ex)
                     {
                         // Only the exception from the last attempt is logged. Errors from the
                         // earlier attempts are swallowed.
-                        LogError("-----" + exx.ToString());
+                        LogError("-----" + ex.ToString());
                     }
                 }
             }

@@ -20,41 +20,41 @@ namespace RadioCEReportMaker
             // IEEE 802.11a/n
             int[] Row = new int[] { 6, 10, 14, 18, 22, 26, 30, 31 };
             {
-                var withBlock = (_Worksheet)ExcelWorkbook.Sheets["Worst case configuration"];
+                var sheet = (_Worksheet)ExcelWorkbook.Sheets["Worst case configuration"];
                 for (int i = 0; i <= 7; i++)
                 {
                     // An empty cell counts as unsupported; a non-empty value is assigned as a
                     // bool, so text in column AA will throw at runtime.
-                    if (withBlock.Cells[Row[i], "AA"] == null || withBlock.Cells[Row[i], "AA"].Value == null)
+                    if (sheet.Cells[Row[i], "AA"] == null || sheet.Cells[Row[i], "AA"].Value == null)
                     {
                         SupportMode[i] = false;
                     }
                     else
-                        SupportMode[i] = withBlock.Cells[Row[i], "AA"].Value;
+                        SupportMode[i] = sheet.Cells[Row[i], "AA"].Value;
                 }
                 // Both the last mode flag and a loaded AxWorkbook are required; either missing
                 // falls through to clearing AxMode.
                 if (SupportMode[7] && (AxWorkbook is object))
                 {
-                    withBlock = (_Worksheet)AxWorkbook.Sheets["Worst case configuration"];
+                    sheet = (_Worksheet)AxWorkbook.Sheets["Worst case configuration"];
 
                     // IEEE 802.11a/n/ax/ax 6GHz
                     for (int i = 0; i <= 3; i++)
                     {
-                        if (withBlock.Cells[Row[i], "AA"] == null || withBlock.Cells[Row[i], "AA"].Value == null)
+                        if (sheet.Cells[Row[i], "AA"] == null || sheet.Cells[Row[i], "AA"].Value == null)
                         {
                             AxMode[i] = false;
                         }
                         else
-                            AxMode[i] = withBlock.Cells[Row[i], "AA"].Value;
+                            AxMode[i] = sheet.Cells[Row[i], "AA"].Value;
                     }
                     // The fifth ax flag is read from row 24, which is not in Row.
-                    if (withBlock.Cells[24, "AA"] == null || withBlock.Cells[24, "AA"].Value == null)
+                    if (sheet.Cells[24, "AA"] == null || sheet.Cells[24, "AA"].Value == null)
                     {
                         AxMode[4] = false;
                     }
                     else
-                        AxMode[4] = withBlock.Cells[24, "AA"].Value;
+                        AxMode[4] = sheet.Cells[24, "AA"].Value;
                 }
                 else
                 {

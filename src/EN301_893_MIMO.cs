@@ -223,7 +223,7 @@ namespace RadioCEReportMaker
             Microsoft.Office.Interop.Word.Range range = GetBookMarkRange("CH4_Table", true);
             if (range == null) return false;
             CopyPowerTable(range, sheetName, 68, 76, "F", "S", 4.5, true);
-            CH4TableStyl(range);
+            CH4TableStyle(range);
 
             List<string> data1 = new List<string>();
             List<string> data2 = new List<string>();
