@@ -79,7 +79,7 @@ namespace RadioCEReportMaker
 
                     // Cells[row, col] takes a column letter here, so colStart and colEnd must be
                     // letters such as "F", not column numbers.
-                    Range myRange = (Range)Sheet.Range[Sheet.Cells[rowStart, colStart], Sheet.Cells[rowEnd, colEnd]];
+                    Range myRange = Sheet.Range[Sheet.Cells[rowStart, colStart], Sheet.Cells[rowEnd, colEnd]];
                     // The copy uses the shared clipboard, so any other clipboard use between Copy
                     // and Paste would insert the wrong content.
                     myRange.Copy(System.Type.Missing);
@@ -120,7 +120,7 @@ namespace RadioCEReportMaker
                         Sheet.Rows[rowStart + ":" + rowEnd, System.Type.Missing].EntireRow.Font.Size = 10;
                         Sheet.Rows[rowStart + ":" + rowEnd, System.Type.Missing].EntireRow.RowHeight = 16;
                         
-                        Range myRange = (Range)Sheet.Range[Sheet.Cells[rowStart, colStart], Sheet.Cells[rowEnd, colEnd]];
+                        Range myRange = Sheet.Range[Sheet.Cells[rowStart, colStart], Sheet.Cells[rowEnd, colEnd]];
                         myRange.Copy(System.Type.Missing);
                         range.Select();
                         range.Paste();
@@ -155,7 +155,7 @@ namespace RadioCEReportMaker
                             Sheet.Rows[rowStart + ":" + rowEnd, System.Type.Missing].EntireRow.Font.Size = 10;
                             Sheet.Rows[rowStart + ":" + rowEnd, System.Type.Missing].EntireRow.RowHeight = 16;
 
-                            Range myRange = (Range)Sheet.Range[Sheet.Cells[rowStart, colStart], Sheet.Cells[rowEnd, colEnd]];
+                            Range myRange = Sheet.Range[Sheet.Cells[rowStart, colStart], Sheet.Cells[rowEnd, colEnd]];
                             myRange.Copy(System.Type.Missing);
                             range.Select();
                             range.Paste();

@@ -63,14 +63,11 @@ namespace RadioCEReportMaker
             this.WorTemplateFolder = pathInfo.TemplatePath;
             this.ExcelSource = pathInfo.WorksheetPath;
 
-            string axFilePath = "";
-
             // An empty AxWorksheetPath skips the extra workbook entirely; if it is set and fails
             // to open, the report stops before the main workbook or Word is touched.
             if (pathInfo.AxWorksheetPath != "")
             {
-                axFilePath = pathInfo.AxWorksheetPath;
-                bRet = this.OpenExcelAx(axFilePath);
+                bRet = this.OpenExcelAx(pathInfo.AxWorksheetPath);
                 if (bRet == false) return bRet;
             }
 
@@ -102,7 +99,6 @@ namespace RadioCEReportMaker
         public bool MakeReportBody()
         {
             bool bRet = true;
-            object oMissing = System.Reflection.Missing.Value;
             Microsoft.Office.Interop.Word.Range wordRange = null;
             wordRange = WordDoc.Content;
             wordRange.Font.Name = "Arial";
