@@ -127,10 +127,10 @@ namespace RadioCEReportMaker
             SetFont(tbl, 2, 4, "㎒", 1);
 
             // Rows[1], Rows[2]의 글자 속성: Bold, 배경: 회색
-            System.Drawing.Color foreColor = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
+            System.Drawing.Color gray = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
             // Word's WdColor packs colour as R + 256·G + 65536·B, which is the reverse byte order
             // of RGB. For gray 0xC0 in all channels this gives 12632256 (0xC0C0C0).
-            WdColor WinWdColor = (WdColor)(foreColor.R + (256 * foreColor.G) + (256 * 256 * foreColor.B));
+            WdColor WinWdColor = (WdColor)(gray.R + (256 * gray.G) + (256 * 256 * gray.B));
 
             for (int i = 1; i <= 2; i++)
             {
@@ -259,8 +259,8 @@ namespace RadioCEReportMaker
             SetFont(tbl, 2, 4, "㎒", 1);
 
             // Rows[1], Rows[2]의 글자 속성: Bold, 배경: 회색
-            System.Drawing.Color foreColor = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
-            WdColor WinWdColor = (WdColor)(foreColor.R + (256 * foreColor.G) + (256 * 256 * foreColor.B));
+            System.Drawing.Color gray = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
+            WdColor WinWdColor = (WdColor)(gray.R + (256 * gray.G) + (256 * 256 * gray.B));
 
             for (int i = 1; i <= 2; i++)
             {
@@ -377,8 +377,8 @@ namespace RadioCEReportMaker
             SetFont(tbl, 2, 3, "㎒", 1);
 
             // Rows[1], Rows[2]의 글자 속성: Bold, 배경: 회색
-            System.Drawing.Color foreColor = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
-            WdColor WinWdColor = (WdColor)(foreColor.R + (256 * foreColor.G) + (256 * 256 * foreColor.B));
+            System.Drawing.Color gray = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
+            WdColor WinWdColor = (WdColor)(gray.R + (256 * gray.G) + (256 * 256 * gray.B));
 
             for (int i = 1; i <= 2; i++)
             {
@@ -497,8 +497,8 @@ namespace RadioCEReportMaker
             SetFont(tbl, 2, 3, "㎒", 1);
 
             // Rows[1], Rows[2]의 글자 속성: Bold, 배경: 회색
-            System.Drawing.Color foreColor = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
-            WdColor WinWdColor = (WdColor)(foreColor.R + (256 * foreColor.G) + (256 * 256 * foreColor.B));
+            System.Drawing.Color gray = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
+            WdColor WinWdColor = (WdColor)(gray.R + (256 * gray.G) + (256 * 256 * gray.B));
 
             for (int i = 1; i <= 2; i++)
             {
@@ -592,13 +592,13 @@ namespace RadioCEReportMaker
             // its index there differs from i when a picture comes before it.
             for (int i = 1; i <= sheet.Shapes.Count; i++)
             {
-                Microsoft.Office.Interop.Excel.Shape graphSheet = sheet.Shapes.Item(i);
-                if (graphSheet.Type == MsoShapeType.msoPicture)
+                Microsoft.Office.Interop.Excel.Shape shape = sheet.Shapes.Item(i);
+                if (shape.Type == MsoShapeType.msoPicture)
                 {
                 }
-                else if (graphSheet.Type == MsoShapeType.msoChart)
+                else if (shape.Type == MsoShapeType.msoChart)
                 {
-                    ChartObject chartObj = sheet.ChartObjects(graphSheet.Name) as ChartObject;
+                    ChartObject chartObj = sheet.ChartObjects(shape.Name) as ChartObject;
                     // The chart object is selected before export.
                     chartObj.Select(System.Reflection.Missing.Value);
                     Microsoft.Office.Interop.Excel.Chart chart = chartObj.Chart;
@@ -681,8 +681,8 @@ namespace RadioCEReportMaker
             SetFont(tbl, 1, 3, "㎳", 1);
 
             // Rows[1]의 글자 속성: Bold, 배경: 회색
-            System.Drawing.Color foreColor = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
-            WdColor WinWdColor = (WdColor)(foreColor.R + (256 * foreColor.G) + (256 * 256 * foreColor.B));
+            System.Drawing.Color gray = System.Drawing.Color.FromArgb(0xC0, 0xC0, 0xC0);
+            WdColor WinWdColor = (WdColor)(gray.R + (256 * gray.G) + (256 * 256 * gray.B));
 
             // Only the single header row is bold and shaded here.
             for (int i = 1; i <= 1; i++)

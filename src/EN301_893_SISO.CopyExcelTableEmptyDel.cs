@@ -33,10 +33,10 @@ namespace RadioCEReportMaker
                 {
                     // Text gives the displayed value, so a cell that is formatted to show nothing
                     // counts as empty.
-                    string xxx = excelSheets.Range[excelSheets.Cells[i, IndexCol], excelSheets.Cells[i, IndexCol]].Text;
+                    string indexText = excelSheets.Range[excelSheets.Cells[i, IndexCol], excelSheets.Cells[i, IndexCol]].Text;
                     // A row is hidden when the index column shows one character or none, so a lone
                     // placeholder such as a dash counts as no entry.
-                    if (xxx.Length <= 1)
+                    if (indexText.Length <= 1)
                     {
                         excelSheets.Rows[i + ":" + i,
                         System.Reflection.Missing.Value].EntireRow.Hidden = true;
@@ -115,7 +115,7 @@ namespace RadioCEReportMaker
                 }
             }
         }
-        private static String gb(FileInfo fi)
+        private static String GetFileName(FileInfo fi)
         {
             return fi.Name;
         }

@@ -13,11 +13,11 @@ namespace RadioCEReportMaker
         {
             // The sheet lookup is outside every try, so an unknown sheet name throws to the caller
             // instead of being retried or logged.
-            Microsoft.Office.Interop.Excel._Worksheet _Worksheet = ExcelWorkbook.Sheets[sheetName];
+            Microsoft.Office.Interop.Excel._Worksheet worksheet = ExcelWorkbook.Sheets[sheetName];
             try
             {
 
-                _Worksheet.Unprotect("300328");
+                worksheet.Unprotect("300328");
 
                 string cellStart = "", cellEnd = "";
                 if (drawTable)
@@ -27,15 +27,15 @@ namespace RadioCEReportMaker
                     // B3:F12.
                     cellStart = string.Format("{0}{1}", colStart, rowStart);
                     cellEnd = string.Format("{0}{1}", colEnd, rowEnd);
-                    _Worksheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
+                    worksheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                 }
                 // Widths and borders are set on the sheet before copying so the pasted table
                 // carries them into Word.
-                _Worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
                 // Cells accepts the column as a letter string, so rows and columns here use the
                 // same "B", 3 form as the border range; the copy covers the full rectangle
                 // inclusive of both ends.
-                Microsoft.Office.Interop.Excel.Range sourceRange = _Worksheet.Range[_Worksheet.Cells[rowStart, colStart], _Worksheet.Cells[rowEnd, colEnd]];
+                Microsoft.Office.Interop.Excel.Range sourceRange = worksheet.Range[worksheet.Cells[rowStart, colStart], worksheet.Cells[rowEnd, colEnd]];
                 // The copy goes through the system clipboard, so anything else using the clipboard
                 // between Copy and Paste changes what lands in the report.
                 sourceRange.Copy(Type.Missing);
@@ -49,17 +49,17 @@ namespace RadioCEReportMaker
                     // Second of three attempts, after a one-second pause. The whole sequence runs
                     // again from the unprotect step.
                     Thread.Sleep(1000);
-                    _Worksheet.Unprotect("300328");
+                    worksheet.Unprotect("300328");
                     string cellStart = "", cellEnd = "";
                     if (drawTable)
                     {
                         Thread.Sleep(1000);
                         cellStart = string.Format("{0}{1}", colStart, rowStart);
                         cellEnd = string.Format("{0}{1}", colEnd, rowEnd);
-                        _Worksheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        worksheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
-                    _Worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
-                    Microsoft.Office.Interop.Excel.Range sourceRange = _Worksheet.Range[_Worksheet.Cells[rowStart, colStart], _Worksheet.Cells[rowEnd, colEnd]];
+                    worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                    Microsoft.Office.Interop.Excel.Range sourceRange = worksheet.Range[worksheet.Cells[rowStart, colStart], worksheet.Cells[rowEnd, colEnd]];
                     sourceRange.Copy(Type.Missing);
                     range.Select();
                     range.Paste();
@@ -69,17 +69,17 @@ namespace RadioCEReportMaker
                     try
                     {
                         Thread.Sleep(1000);
-                        _Worksheet.Unprotect("300328");
+                        worksheet.Unprotect("300328");
                         string cellStart = "", cellEnd = "";
                         if (drawTable)
                         {
                             Thread.Sleep(1000);
                             cellStart = string.Format("{0}{1}", colStart, rowStart);
                             cellEnd = string.Format("{0}{1}", colEnd, rowEnd);
-                            _Worksheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
+                            worksheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
-                        _Worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
-                        Microsoft.Office.Interop.Excel.Range sourceRange = _Worksheet.Range[_Worksheet.Cells[rowStart, colStart], _Worksheet.Cells[rowEnd, colEnd]];
+                        worksheet.Columns[colStart + ":" + colEnd].ColumnWidth = (float)cellWidth;
+                        Microsoft.Office.Interop.Excel.Range sourceRange = worksheet.Range[worksheet.Cells[rowStart, colStart], worksheet.Cells[rowEnd, colEnd]];
                         sourceRange.Copy(Type.Missing);
                         range.Select();
                         range.Paste();

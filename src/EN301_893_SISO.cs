@@ -418,7 +418,7 @@ namespace RadioCEReportMaker
         {
             bool ret = true;
             Microsoft.Office.Interop.Excel._Worksheet ws = ExcelWorkbook.Sheets[sheetName];
-            String channe_col = "H";
+            String channel_col = "H";
             String power_col = "I";
 
             // The lists are cleared so a reused list holds only this sheet's rows.
@@ -432,7 +432,7 @@ namespace RadioCEReportMaker
             for (int i = startRow; i <= endRow; i++)
             {
                 {
-                    channelList.Add(GetCellString(ws, i, channe_col));
+                    channelList.Add(GetCellString(ws, i, channel_col));
                     PowerList.Add(GetCellString_UnderPoint2(ws, i, power_col));
                 }
             }
