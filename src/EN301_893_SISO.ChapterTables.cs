@@ -18,8 +18,7 @@ namespace RadioCEReportMaker
             // data2 from that same row.
             bool bResult = true;
             _Worksheet data = ExcelWorkbook.Sheets[sheetName];
-            TechType5GHz rfType = type;
-            switch (rfType)
+            switch (type)
             {
                 case TechType5GHz.A:
                     //11A
@@ -95,8 +94,7 @@ namespace RadioCEReportMaker
             tbl.Columns[3].Cells[1].Range.Text = "Occupied Channel Bandwidth (㎒)";
             SetFont(tbl, 1, 3, "㎒", 1);
 
-            TechType5GHz rfType = type;
-            switch (rfType)
+            switch (type)
             {
                 case TechType5GHz.A:
                     //11A
@@ -206,8 +204,7 @@ namespace RadioCEReportMaker
             tbl.Columns[3].Cells[1].Range.Text = "RF output power (㏈m)";
             SetFont(tbl, 1, 3, "㏈", 1);
 
-            TechType5GHz rfType = type;
-            switch (rfType)
+            switch (type)
             {
                 case TechType5GHz.A:
                 // A, N20 and AC20 share the 20 MHz channel labels. bHighChannel selects the upper
@@ -354,8 +351,7 @@ namespace RadioCEReportMaker
             tbl.Columns[3].Cells[1].Range.Text = "RF output power (㏈m)";
             SetFont(tbl, 1, 3, "㏈", 1);
 
-            TechType5GHz rfType = type;
-            switch (rfType)
+            switch (type)
             {
                 case TechType5GHz.A:
                     tbl.Columns[3].Cells[2].Range.Text = "Frequency\n(5 500 ㎒)";
@@ -558,8 +554,7 @@ namespace RadioCEReportMaker
             // An unexpected type keeps row 83, the same row as type A, after the message is shown.
             int row = 83;
             
-            TechType5GHz rfType = type;
-            switch (rfType)
+            switch (type)
             {
                 case TechType5GHz.A:
                     row = 83;
@@ -619,10 +614,9 @@ namespace RadioCEReportMaker
         {
             // For "a_b_c_d" this returns 5. With fewer than three "_" the result is -1.
             int result = 0;
-            string str = source;
-            result = str.IndexOf("_", result);
-            result = str.IndexOf("_", result + 1);
-            if (result >= 0) result = str.IndexOf("_", result + 1);
+            result = source.IndexOf("_", result);
+            result = source.IndexOf("_", result + 1);
+            if (result >= 0) result = source.IndexOf("_", result + 1);
             return result;
         }
 

@@ -62,7 +62,6 @@ namespace RadioCEReportMaker
         public bool MakeReportBody()
         {
             bool ret = true;
-            object temp = System.Reflection.Missing.Value;
 
             ret = AddChapterCover("Cover.docx");
             if (!ret)
