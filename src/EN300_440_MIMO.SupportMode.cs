@@ -16,17 +16,17 @@ namespace RadioCEReportMaker
         {
             // Rows holding the eight mode flags; entry i maps to SupportMode[i], and the extra
             // workbook reuses the first two.
-            int[] n1 = ModeFirstRows;
+            int[] firstRows = ModeFirstRows;
             _Worksheet sh = ExcelWorkbook.Sheets["Worst case configuration"];
 
             for (int i = 0; i < 8; i++)
             {
                 // An empty cell counts as unsupported; a non-boolean value fails the dynamic
                 // conversion at runtime.
-                if ((sh.Cells[n1[i], "AA"] == null) || (sh.Cells[n1[i], "AA"].Value == null))
+                if ((sh.Cells[firstRows[i], "AA"] == null) || (sh.Cells[firstRows[i], "AA"].Value == null))
                     SupportMode[i] = false;
                 else
-                    SupportMode[i] = sh.Cells[n1[i], "AA"].Value;
+                    SupportMode[i] = sh.Cells[firstRows[i], "AA"].Value;
             }
 
             if (SupportMode[7] && AxWorkbook != null)
@@ -34,10 +34,10 @@ namespace RadioCEReportMaker
                 sh = AxWorkbook.Sheets["Worst case configuration"];
                 for (int i = 0; i < 2; i++)
                 {
-                    if ((sh.Cells[n1[i], "AA"] == null) || (sh.Cells[n1[i], "AA"].Value == null))
+                    if ((sh.Cells[firstRows[i], "AA"] == null) || (sh.Cells[firstRows[i], "AA"].Value == null))
                         AxMode[i] = false;
                     else
-                        AxMode[i] = sh.Cells[n1[i], "AA"].Value;
+                        AxMode[i] = sh.Cells[firstRows[i], "AA"].Value;
                 }
 
                 // AxMode[2] and AxMode[3] come from rows 11 and 12 of the extra workbook.

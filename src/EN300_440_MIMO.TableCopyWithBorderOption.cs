@@ -25,17 +25,17 @@ namespace RadioCEReportMaker
 
                 // The sheet must be unprotected before borders and column widths can be changed.
                 TheSheet.Unprotect("300328");
-                string cellStitle;
-                string cellEtitle;
+                string cellStart;
+                string cellEnd;
                 if (drawTable)
                 {
 
                     // Pause before touching the sheet, presumably to give the automation server
                     // time to settle after earlier calls.
                     Thread.Sleep(1000);
-                    cellStitle = String.Format("{0}{1}", colStart, rowStart);
-                    cellEtitle = String.Format("{0}{1}", colEnd, rowEnd);
-                    TheSheet.Range[cellStitle, cellEtitle].Borders.LineStyle = XlLineStyle.xlContinuous;
+                    cellStart = String.Format("{0}{1}", colStart, rowStart);
+                    cellEnd = String.Format("{0}{1}", colEnd, rowEnd);
+                    TheSheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                 }
                 // Widths are set before copying so the pasted table takes them; e.g. "B" and "F"
                 // give "B:F", all five columns at cellWidth.
@@ -57,15 +57,15 @@ namespace RadioCEReportMaker
                     // applied twice; this is harmless because both are idempotent.
                     Thread.Sleep(1000);
                     TheSheet.Unprotect("300328");
-                    string cellStitle;
-                    string cellEtitle;
+                    string cellStart;
+                    string cellEnd;
                     if (drawTable)
                     {
 
                         Thread.Sleep(1000);
-                        cellStitle = String.Format("{0}{1}", colStart, rowStart);
-                        cellEtitle = String.Format("{0}{1}", colEnd, rowEnd);
-                        TheSheet.Range[cellStitle, cellEtitle].Borders.LineStyle = XlLineStyle.xlContinuous;
+                        cellStart = String.Format("{0}{1}", colStart, rowStart);
+                        cellEnd = String.Format("{0}{1}", colEnd, rowEnd);
+                        TheSheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                     }
                     TheSheet.Columns[String.Concat(colStart, ":", colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
 
@@ -80,15 +80,15 @@ namespace RadioCEReportMaker
                     {
                         Thread.Sleep(1000);
                         TheSheet.Unprotect("300328");
-                        string cellStitle;
-                        string cellEtitle;
+                        string cellStart;
+                        string cellEnd;
                         if (drawTable)
                         {
 
                             Thread.Sleep(1000);
-                            cellStitle = String.Format("{0}{1}", colStart, rowStart);
-                            cellEtitle = String.Format("{0}{1}", colEnd, rowEnd);
-                            TheSheet.Range[cellStitle, cellEtitle].Borders.LineStyle = XlLineStyle.xlContinuous;
+                            cellStart = String.Format("{0}{1}", colStart, rowStart);
+                            cellEnd = String.Format("{0}{1}", colEnd, rowEnd);
+                            TheSheet.Range[cellStart, cellEnd].Borders.LineStyle = XlLineStyle.xlContinuous;
                         }
                         TheSheet.Columns[String.Concat(colStart, ":", colEnd), Missing.Value].ColumnWidth = (float)cellWidth;
 

@@ -114,10 +114,10 @@ namespace RadioCEReportMaker
                 CopyExcelTable(range, sheet3, 4, 25, "G", "N", false, "300328");
 
                 // This takes the first table in the range as the one CopyExcelTable just inserted.
-                Microsoft.Office.Interop.Word.Table tbl300_328 = range.Tables[1];
-                tbl300_328.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
+                Microsoft.Office.Interop.Word.Table testItemTable = range.Tables[1];
+                testItemTable.Range.ParagraphFormat.Alignment = Microsoft.Office.Interop.Word.WdParagraphAlignment.wdAlignParagraphCenter;
 
-                tbl300_328.AutoFitBehavior(Microsoft.Office.Interop.Word.WdAutoFitBehavior.wdAutoFitWindow);
+                testItemTable.AutoFitBehavior(Microsoft.Office.Interop.Word.WdAutoFitBehavior.wdAutoFitWindow);
             }
             else
             {
