@@ -25,8 +25,8 @@ namespace RadioCEReportMaker
         bool []SupportMode = new bool[8];
 
         // Worksheet rows read from column AA, one per SupportMode slot in the same order; mode i
-        // takes the rows from readingLogic[i] up to the next mode's row.
-        int[] readingLogic = new int[8] { 6, 9, 12, 15, 17, 19, 20, 21 };
+        // takes the rows from ModeFirstRows[i] up to the next mode's row.
+        int[] ModeFirstRows = new int[8] { 6, 9, 12, 15, 17, 19, 20, 21 };
 
         public EN300_440_SISO(MainWindow wnd) : base(wnd)
         {
@@ -153,7 +153,7 @@ namespace RadioCEReportMaker
             if (GetWorstPower(ref channelList, ref powerList, "RF Output Power") == false)
                 LogWarnig("RF Output Power : channel or power missing in rows 6 ~ 18");
 
-            Word.Table table = AddChannelPowerTable("CH2_WorstPower", "Power (dBm)", channelList, powerList, SupportMode, readingLogic);
+            Word.Table table = AddChannelPowerTable("CH2_WorstPower", "Power (dBm)", channelList, powerList, SupportMode, ModeFirstRows);
             if (table == null) return false;
             ResizeTable(table.Range);
 
@@ -194,7 +194,7 @@ namespace RadioCEReportMaker
 
         /// <summary>
         /// Pastes G4:N19 of the sheet (header rows 4 and 5, then the modes' rows from 6 to 19 as
-        /// readingLogic lays them out) at the bookmark; rows of unsupported modes 0 to 5 are
+        /// ModeFirstRows lays them out) at the bookmark; rows of unsupported modes 0 to 5 are
         /// hidden first, so the copy leaves them out.
         /// </summary>
         private bool CopyModeTable(string bookMark, string sheetName)
@@ -204,7 +204,7 @@ namespace RadioCEReportMaker
 
             LogDebug("Table : " + sheetName);
             Excel._Worksheet xlSheet = ExcelWorkbook.Sheets[sheetName];
-            HideModeRows(xlSheet, SupportMode, readingLogic, 19);
+            HideModeRows(xlSheet, SupportMode, ModeFirstRows, 19);
             CopyExcelTable(range, xlSheet, 4, 19, "G", "N");
             ResizeTable(range);
 
@@ -220,13 +220,13 @@ namespace RadioCEReportMaker
             {
                 // A cell whose value is empty marks the mode unsupported; otherwise the value is
                 // assigned straight to bool, so a non-boolean cell value fails at run time.
-                if (xlSheet.Cells[readingLogic[i], "AA"] == null || xlSheet.Cells[readingLogic[i], "AA"].Value == null)
+                if (xlSheet.Cells[ModeFirstRows[i], "AA"] == null || xlSheet.Cells[ModeFirstRows[i], "AA"].Value == null)
                 {
                     SupportMode[i] = false;
                 }
                 else
                 {
-                    SupportMode[i] = xlSheet.Cells[readingLogic[i], "AA"].Value;
+                    SupportMode[i] = xlSheet.Cells[ModeFirstRows[i], "AA"].Value;
                 }
             }
           
@@ -289,9 +289,9 @@ namespace RadioCEReportMaker
                 try
                 {
                     // Only the first table inside the range is resized.
-                    Word.Table lastTable = range.Tables[1];
-                    lastTable.Range.Font.Size = 10;
-                    lastTable.PreferredWidth = 492;
+                    Word.Table firstTable = range.Tables[1];
+                    firstTable.Range.Font.Size = 10;
+                    firstTable.PreferredWidth = 492;
                 }
                 catch (Exception)
                 {
