@@ -68,7 +68,6 @@ namespace RadioCEReportMaker
         public bool MakeReportBody()
         {
             bool ret = true;
-            object oMissing = System.Reflection.Missing.Value;
 
             ret = AddChapterCover("Cover.docx");
             if (ret == false) return ret;
