@@ -179,7 +179,7 @@ namespace RadioCEReportMaker
 
             List<double> psdData = new List<double>();
             // The 2M values stay -9999 when the device has no 2M PHY, so a miss is only a warning.
-            if (!CheckPSDData(ref psdData)) LogWarnig("PSD value missing (1M low/mid/high, 2M low/mid/high) : " + string.Join(" / ", psdData));
+            if (!CheckPSDData(ref psdData)) LogWarning("PSD value missing (1M low/mid/high, 2M low/mid/high) : " + string.Join(" / ", psdData));
 
             log &= AddPSDPart("CH2_1M_", "328LE(1M) Density", PHY_LE_1M_Title);
             if (bPHY_LE_2M) log &= AddPSDPart("CH2_2M_", "328LE(2M) Density", PHY_LE_2M_Title);
@@ -221,7 +221,7 @@ namespace RadioCEReportMaker
 
             List<string> ocbData = new List<string>();
             // The 2M cells stay empty when the device has no 2M PHY, so a miss is only a warning.
-            if (!CheckOCBData(ref ocbData)) LogWarnig("OCB value missing (1M, 2M) : " + string.Join(" / ", ocbData));
+            if (!CheckOCBData(ref ocbData)) LogWarning("OCB value missing (1M, 2M) : " + string.Join(" / ", ocbData));
 
             log &= SetBookMarkText("CH3_1M_Title", PHY_LE_1M_Title);
             Wd.Range range = GetBookMarkRange("CH3_1M_Table", true);
@@ -732,7 +732,7 @@ namespace RadioCEReportMaker
             }
             catch (Exception)
             {
-                this.LogWarnig("Call rejected by Callee. Rery.");
+                this.LogWarning("Call rejected by Callee. Rery.");
 
                 Thread.Sleep(500);
 
@@ -758,7 +758,7 @@ namespace RadioCEReportMaker
                 }
                 catch (Exception)
                 {
-                    this.LogWarnig("Call rejected by Callee. Rery.");
+                    this.LogWarning("Call rejected by Callee. Rery.");
 
                     Thread.Sleep(1000);
 

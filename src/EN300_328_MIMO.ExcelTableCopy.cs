@@ -54,7 +54,7 @@ namespace RadioCEReportMaker
                     }
                     else
                     {
-                        LogWarnig(ex.ToString());
+                        LogWarning(ex.ToString());
                         // Backoff grows with the attempt: 0, 500, 1000 and 1500 ms before attempts
                         // 2 to 5.
                         Thread.Sleep(i * 500);
@@ -105,7 +105,7 @@ namespace RadioCEReportMaker
                     }
                     else
                     {
-                        LogWarnig(ex.ToString());
+                        LogWarning(ex.ToString());
                         Thread.Sleep(i * 500);
                         continue;
                     }
@@ -172,7 +172,7 @@ namespace RadioCEReportMaker
                     }
                     else
                     {
-                        LogWarnig(ex.ToString());
+                        LogWarning(ex.ToString());
                         Thread.Sleep(i * 500);
                         continue;
                     }

@@ -592,7 +592,7 @@ namespace RadioCEReportMaker
                                 "\nCopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth)");
                     }
 
-                    LogWarnig(exe.ToString());
+                    LogWarning(exe.ToString());
 
                     System.Threading.Thread.Sleep(i*500);
 
@@ -645,7 +645,7 @@ namespace RadioCEReportMaker
                                 "\nCopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)");
                     }
 
-                    LogWarnig(exe.ToString());
+                    LogWarning(exe.ToString());
 
                     System.Threading.Thread.Sleep(i * 500);
 
@@ -716,7 +716,7 @@ namespace RadioCEReportMaker
                                 "\nCopyExcelTable(Word.Range range, string sheetName, int rowStart, int rowEnd, string colStart, string colEnd, double cellWidth, bool drawTable)");
                     }
 
-                    LogWarnig(exe.ToString());
+                    LogWarning(exe.ToString());
 
                     System.Threading.Thread.Sleep(i * 500);
 

@@ -115,7 +115,7 @@ namespace RadioCEReportMaker
             }
             catch (Exception)//call rejected by callee exception sometimes occur we need re try then
             {
-                LogWarnig("Call rejected by Callee. Rery.");
+                LogWarning("Call rejected by Callee. Rery.");
                 System.Threading.Thread.Sleep(500);
                 try
                 {
@@ -140,7 +140,7 @@ namespace RadioCEReportMaker
                 }
                 catch (Exception)
                 {
-                    LogWarnig("Call rejected by Callee. Rery.");
+                    LogWarning("Call rejected by Callee. Rery.");
                     System.Threading.Thread.Sleep(1000);
                     try
                     {

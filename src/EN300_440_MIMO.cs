@@ -194,7 +194,7 @@ namespace RadioCEReportMaker
             List<string> powerList = new List<string>();
             // Rows of unsupported modes are empty, so a false here is only a warning.
             if (GetWorstPower(ref channelList, ref powerList, sheetName) == false)
-                LogWarnig("Empty channel or power in " + sheetName + " rows 6-18");
+                LogWarning("Empty channel or power in " + sheetName + " rows 6-18");
 
             // Entry i comes from row 6 + i (modes 0-4 in rows 6-18).
             Table table = AddChannelPowerTable("CH2_WorstPower", "e.i.r.p. (dBm)", channelList, powerList, SupportMode, ModeFirstRows);

@@ -150,7 +150,7 @@ namespace RadioCEReportMaker
             List<string> channelList = new List<string>();
             List<string> powerList = new List<string>();
             if (GetWorstPower(ref channelList, ref powerList, "RF Output Power") == false)
-                LogWarnig("RF Output Power : channel or power missing in rows 6 ~ 18");
+                LogWarning("RF Output Power : channel or power missing in rows 6 ~ 18");
 
             Word.Table table = AddChannelPowerTable("CH2_WorstPower", "Power (dBm)", channelList, powerList, SupportMode, ModeFirstRows);
             if (table == null) return false;

@@ -125,7 +125,7 @@ namespace RadioCEReportMaker
             }
             catch (Exception)
             {
-                LogWarnig("Call rejected by Callee. Rery.");
+                LogWarning("Call rejected by Callee. Rery.");
                 System.Threading.Thread.Sleep(500);
                 try
                 {
@@ -145,7 +145,7 @@ namespace RadioCEReportMaker
                 }
                 catch (Exception)
                 {
-                    LogWarnig("Call rejected by Callee. Rery.");
+                    LogWarning("Call rejected by Callee. Rery.");
                     System.Threading.Thread.Sleep(1000);
                     try
                     {

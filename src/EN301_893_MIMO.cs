@@ -163,7 +163,7 @@ namespace RadioCEReportMaker
             List<string> channelList = new List<string>();
             List<string> powerList = new List<string>();
             if (!GetWorstPower(ref channelList, ref powerList, "Worst case configuration"))
-                LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
+                LogWarning("Worst case configuration : channel or power missing in rows 6 ~ 25");
 
             // The modes start at rows 6, 10, 14, 18 and 22, four rows each.
             Table tbl = AddChannelPowerTable("CH1_WorstPower", "RF output power (㏈m)", channelList, powerList,

@@ -45,7 +45,7 @@ namespace RadioCEReportMaker
             {
                 // Any exception counts as a busy-callee rejection here, not only COM call
                 // rejections.
-                LogWarnig("Call rejected by Callee. Rery.");
+                LogWarning("Call rejected by Callee. Rery.");
                 Thread.Sleep(500);
                 try
                 {
@@ -66,7 +66,7 @@ namespace RadioCEReportMaker
                 }
                 catch (Exception)
                 {
-                    LogWarnig("Call rejected by Callee. Rery.");
+                    LogWarning("Call rejected by Callee. Rery.");
                     // The last attempt waits twice as long as the first retry.
                     Thread.Sleep(1000);
                     try

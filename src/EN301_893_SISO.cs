@@ -142,7 +142,7 @@ namespace RadioCEReportMaker
             List<String> channelList = new List<String>();
             List<String> powerList = new List<String>();
             if (!GetWorstPower(ref channelList, ref powerList, "Worst case configuration"))
-                LogWarnig("Worst case configuration : channel or power missing in rows 6 ~ 25");
+                LogWarning("Worst case configuration : channel or power missing in rows 6 ~ 25");
 
             // Each mode has four rows (6-9, 10-13, ...).
             Microsoft.Office.Interop.Word.Table tbl = AddChannelPowerTable("CH1_WorstPower", "RF output power (㏈m)", channelList, powerList,

@@ -328,7 +328,7 @@ namespace RadioCEReportMaker
         }
         public void LogDebug(string msg)
         {
-            // LogDebug, LogWarnig and LogError always marshal through the Dispatcher, even on the
+            // LogDebug, LogWarning and LogError always marshal through the Dispatcher, even on the
             // UI thread, and differ only in text colour.
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate ()
             {
@@ -344,7 +344,7 @@ namespace RadioCEReportMaker
             }));
         }
 
-        public void LogWarnig(string msg)
+        public void LogWarning(string msg)
         {
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(delegate ()
             {

@@ -425,7 +425,7 @@ namespace RadioCEReportMaker
 
         public void LogTitle(string msg)   { mainWnd.LogTitle(msg); }
         public void LogDebug(string msg)   { mainWnd.LogDebug(msg); }
-        public void LogWarnig(string msg)  { mainWnd.LogWarnig(msg); }
+        public void LogWarning(string msg) { mainWnd.LogWarning(msg); }
         public void LogError(string msg)   { mainWnd.LogError(msg); }
         public void LogToFile(string msg)  { mainWnd.LogToFile(msg); }
 
