@@ -142,7 +142,7 @@ namespace RadioCEReportMaker
         /// Each list gets rows 105 and 107 of one column (AC, AE, AG), in that order. All three
         /// lists are checked before returning, so every list is always filled.
         /// </summary>
-        private bool GetThreadHodeData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
+        private bool GetThresholdData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
         {
             bool isSuccess = true;
             Excel._Worksheet sheet = ExcelWorkbook.Sheets[sheetName];

@@ -327,7 +327,7 @@ namespace RadioCEReportMaker
                 bRes &= SetBookMarkText("CH5_Result_" + (k + 1), valueList[k]);
             }
 
-            bRes &= GetThreadHodeData(ref data1List, ref data2List, ref data3List, "Adaptivity");
+            bRes &= GetThresholdData(ref data1List, ref data2List, ref data3List, "Adaptivity");
             List<string>[] thresholdLists = { data1List, data2List, data3List };
             for (int i = 0; i < thresholdLists.Length; i++)
             {

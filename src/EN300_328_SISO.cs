@@ -281,7 +281,7 @@ namespace RadioCEReportMaker
 
             for (int i = 0; i < 4; i++) retVal &= SetBookMarkText("CH5_Result_" + (i + 1), resList[i]);
 
-            retVal &= GetThreadHodeData(ref data1List, ref data2List, ref data3List, sheetName);
+            retVal &= GetThresholdData(ref data1List, ref data2List, ref data3List, sheetName);
 
             List<string>[] thresholdList = { data1List, data2List, data3List };
 
@@ -803,7 +803,7 @@ namespace RadioCEReportMaker
         /// data2List from AC, and data3List from AE. Each list is cleared first, so stale values
         /// from an earlier call never remain.
         /// </summary>
-        bool GetThreadHodeData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
+        bool GetThresholdData(ref List<string> data1List, ref List<string> data2List, ref List<string> data3List, string sheetName)
         {
             bool retVal = true;
 
