@@ -343,7 +343,7 @@ namespace RadioCEReportMaker
         /// Single-frequency form of MakeCh4Table with one result column of width 300. Only data1 is
         /// written; data2 and bHighChannel are not read.
         /// </summary>
-        private bool MakeCh4Table1(string bookMark, TechType5GHz type, List<string> data1, List<string> data2, Boolean bHighChannel)
+        private bool MakeCh4SingleFreqTable(string bookMark, TechType5GHz type, List<string> data1, List<string> data2, Boolean bHighChannel)
         {
             bool bResult = true;
 

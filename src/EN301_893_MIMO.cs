@@ -231,7 +231,7 @@ namespace RadioCEReportMaker
                 // V/Z are read; with no second frequency measured the single-frequency table is used.
                 bRet &= GetDataCh4(sheetName, type, ref data1, ref data2, true);
                 if (data2.All(s => s == string.Empty))
-                    bRet &= MakeCh4Table1("CH4_Power" + type, type, data1, data2, true);
+                    bRet &= MakeCh4SingleFreqTable("CH4_Power" + type, type, data1, data2, true);
                 else
                     bRet &= MakeCh4Table("CH4_Power" + type, type, data1, data2, true);
             }

@@ -314,7 +314,7 @@ namespace RadioCEReportMaker
         /// <summary>
         /// 채널 넘버 다른 버전, 시험결과서 버전 차이
         /// </summary>
-        bool MakeCh4Table1(string bookMark, TechType5GHz type, List<string> data1, List<string> data2, bool bHighChannel)
+        bool MakeCh4SingleFreqTable(string bookMark, TechType5GHz type, List<string> data1, List<string> data2, bool bHighChannel)
         {
             bool bResult = true;
 

@@ -250,7 +250,7 @@ namespace RadioCEReportMaker
                 // A result sheet with no second high channel (column Z empty) gets the one
                 // frequency table.
                 if (data2.All(s => s == String.Empty))
-                    ret &= MakeCh4Table1("CH4_Power_High_" + types[i], types[i], data1, data2, true);
+                    ret &= MakeCh4SingleFreqTable("CH4_Power_High_" + types[i], types[i], data1, data2, true);
                 else
                     ret &= MakeCh4Table("CH4_Power_High_" + types[i], types[i], data1, data2, true);
             }
