@@ -42,7 +42,7 @@ namespace RadioCEReportMaker
                 {
                     // Only non-empty cells are formatted; the column index is turned into a column
                     // name before calling GetCellFreq.
-                    s += GetCellFreq(sheet, row, NumberToString(j), 3) + " ";
+                    s += GetCellFreq(sheet, row, ColumnLetter(j), 3) + " ";
                 }
             }
             try

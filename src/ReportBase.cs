@@ -597,7 +597,7 @@ namespace RadioCEReportMaker
             return WordDoc.Range(cell.Start + pos, cell.Start + pos + count);
         }
 
-        protected string NumberToString(int number)
+        protected string ColumnLetter(int number)
         {
             string Endmark = "";
             // Maps 1 to 'A', 2 to 'B' and 26 to 'Z' by adding 64 to the number; only single-letter
