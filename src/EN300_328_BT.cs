@@ -803,9 +803,8 @@ namespace RadioCEReportMaker
         }
 
         /// <summary>
-        /// Hopping-sequence block at fixed rows 90..95, with no frequency offset. The local column
-        /// names are reused from the dwell-time readers, but here P holds the maximum channel, R
-        /// the minimum channel, T the range and V the limit.
+        /// Hopping-sequence block at fixed rows 90..95, with no frequency offset: P holds the
+        /// maximum channel, R the minimum channel, T the range and V the limit.
         /// </summary>
         public bool GetHoppSeq(ref List<string> packetTypeList, ref List<string> maxHoppChanList, 
             ref List<string> minHoppChanList, ref List<string> hoppRangeList, ref List<string> minHoppRangeLimList, 
@@ -822,10 +821,10 @@ namespace RadioCEReportMaker
             minHoppRangeLimList.Clear();
 
             string XConPacktType = "D";
-            string YHopFreqCotent = "P";
-            string YPeriodContent = "R";
-            string YDwellTimeContent = "T";
-            string YMinChanSepContent = "V";
+            string YMaxChanContent = "P";
+            string YMinChanContent = "R";
+            string YRangeContent = "T";
+            string YRangeLimContent = "V";
 
 
             int pinStartPos = 90;
@@ -843,36 +842,36 @@ namespace RadioCEReportMaker
             packetTypeList.Add(this.GetCellString(sheet, pinPos, XConPacktType)); //5
 
             pinPos = pinStartPos;
-            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YHopFreqCotent));
-            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YHopFreqCotent));
-            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YHopFreqCotent));
-            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YHopFreqCotent));
-            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YHopFreqCotent));
-            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YHopFreqCotent));
+            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMaxChanContent));
+            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMaxChanContent));
+            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMaxChanContent));
+            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMaxChanContent));
+            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMaxChanContent));
+            maxHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMaxChanContent));
 
             pinPos = pinStartPos;
-            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YPeriodContent));
-            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YPeriodContent));
-            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YPeriodContent));
-            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YPeriodContent));
-            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YPeriodContent));
-            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YPeriodContent));
+            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMinChanContent));
+            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMinChanContent));
+            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMinChanContent));
+            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMinChanContent));
+            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMinChanContent));
+            minHoppChanList.Add(this.GetCellString(sheet, pinPos++, YMinChanContent));
 
             pinPos = pinStartPos;
-            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
-            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YDwellTimeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YRangeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YRangeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YRangeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YRangeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YRangeContent));
+            hoppRangeList.Add(this.GetCellString_UnderPoint2(sheet, pinPos++, YRangeContent));
 
             pinPos = pinStartPos;
-            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
-            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YMinChanSepContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YRangeLimContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YRangeLimContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YRangeLimContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YRangeLimContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YRangeLimContent));
+            minHoppRangeLimList.Add(this.GetCellString(sheet, pinPos++, YRangeLimContent));
 
             foreach (string data in maxHoppChanList)
             {
