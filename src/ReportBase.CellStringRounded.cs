@@ -45,7 +45,6 @@ namespace RadioCEReportMaker
 
         protected string GetCellIntTypeString(_Worksheet sheet, int Row, string Col)
         {
-            // The first argument is the row number, the second the column letter.
             Range range = sheet.Cells[Row, Col];
 
             if (range.Value2 == null)
