@@ -58,9 +58,9 @@ namespace RadioCEReportMaker
                 {
                     // The chart object is looked up by the shape's name: its index in ChartObjects
                     // differs from r when a picture or text box comes before it in Shapes.
-                    Microsoft.Office.Interop.Excel.ChartObject manageChart = sheet.ChartObjects(currentShape.Name) as Microsoft.Office.Interop.Excel.ChartObject;
-                    manageChart.Select(System.Reflection.Missing.Value);
-                    Microsoft.Office.Interop.Excel.Chart chart = manageChart.Chart;
+                    Microsoft.Office.Interop.Excel.ChartObject chartObject = sheet.ChartObjects(currentShape.Name) as Microsoft.Office.Interop.Excel.ChartObject;
+                    chartObject.Select(System.Reflection.Missing.Value);
+                    Microsoft.Office.Interop.Excel.Chart chart = chartObject.Chart;
 
                     // File numbers continue from baseNum. With baseNum 10 the first exported chart
                     // is Chart11.png, so callers need to pass a baseNum that keeps file names from
